@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Reads line-based text from Resources or StreamingAssets; lines are split on CRLF only.
+/// </summary>
+public class FileRead : MonoBehaviour {
+	public static int GetFileLines(string FilePath)
+	{
+		int lines = 0;
+		TextAsset configs = Resources.Load(FilePath) as TextAsset;
+		// Empty lines are dropped, so blank lines are not counted.
+		string[] allLine = configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries);
+		lines = allLine.Length;
+		return lines;
+	}
+	public static string ReadOnlyCsvExtract(string FilePath, int LevelNumber)
+	{
+		string returnstring = string.Empty;
+		
+		// Blocks the frame in a busy wait until the download completes.
+		WWW www = new WWW( FilePath );
+		while(!www.isDone);
+		// Empty entries are kept here so LevelNumber stays a true line index.
+		string[] lines = www.text.Split(new string[] {"\r\n"},System.StringSplitOptions.None);
+		if(lines.Length > LevelNumber)
+		{
+			returnstring = lines[LevelNumber];
+		}
+		
+		// Both a missing line and an empty line give null.
+		if(!returnstring.Equals(string.Empty))
+		{
+			return returnstring;	
+		}
+		return null;
+	}
+	public static string[] GetFileContent(string FilePath)
+	{
+		TextAsset configs = Resources.Load(FilePath) as TextAsset;
+		string[] allLine = configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries);
+		
+		return allLine;
+	}
+	public static string GetCSVFilePath(string FileName)
+	{
+		string returnstring = string.Empty;
+		returnstring = Application.streamingAssetsPath + "/CSV/" + FileName + ".csv";
+		
+		return returnstring;	
+	}
+	
+	
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+
+public class LevelLoad : MonoBehaviour {
+
+	private AsyncOperation async;
+
+	public float progress;
+
+	private int levelnumber;
+	private int levelscenenumber;
+
+	private void Start () {
+
+		Platform.hideFeatureView();
+
+		progress = 0f;
+		
+		levelnumber = GlobalData.NextLoadedLevel;
+
+		if (levelnumber == 0 || levelnumber>GlobalData.LevelNumbers)
+		{
+			levelscenenumber = 0;
+		}
+		else
+		{
+			if(GlobalData.LoadingLittleGame)
+			{
+				float[] temp = GameInfo.GetLevelInfo(levelnumber - GameInfo.beforelevelstartline);
+
+				levelscenenumber = (int)temp[0];
+				GlobalData.NextLoadedIndex = (int)temp[1];
+
+			}
+			else
+			{
+				float[] temp = GameInfo.GetLevelInfo(levelnumber);
+
+				levelscenenumber = (int)temp[0];
+				GlobalData.LevelBallLimit = (int)temp[1];
+			}
+		}
+		StartCoroutine (loading());
+	}
+	
+	private void Update () {
+	
+		if (async != null && progress < 0.4f)
+			progress += 0.01f;
+	}
+
+	private IEnumerator loading()
+	{
+		async = Application.LoadLevelAsync (levelscenenumber);
+		
+		yield return async;
+
+	}
+	private void OnDestroy()
+	{
+        GlobalData.FakeProgress = progress;
+	}
+}

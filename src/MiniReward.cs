@@ -1,0 +1,8 @@
+using UnityEngine;
+public class MiniReward : MenuPage
+{
+    public override void Show()
+    {
+        base.Show();        
+    }
+}

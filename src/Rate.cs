@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty page.
+/// </summary>
+public class Rate : MenuPage {
+	
+}
