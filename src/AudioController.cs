@@ -1,23 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// The order must match the audioSources and isMusicList indices.
-/// </summary>
-public enum AudioType
-{
-    Bgm,
-    Click,
-    Complete,
-    Rolling,
-    ScoreBallEffect,
-    Button,
-    InGameBgm,
-    
-};
-
-
-
-/// <summary>
 /// Plays sounds by AudioType, checking the music or sound setting.
 /// </summary>
 public class AudioController : MonoBehaviour

@@ -132,7 +132,7 @@ public class BigSaleMenu : MenuPage {
 	{
 		Platform.showFeatureView();
         timeremaining = PlayerData.SaleEndDate - System.DateTime.Now;
-        if (MainMenuPageSwitch.instance != null && timeremaining.Ticks > 0 && !PlayerData.SaleSellOut && MainMenuPageSwitch.instance.NowState == MenuState.Default)
+        if (MainMenuPageSwitch.instance != null && timeremaining.Ticks > 0 && !PlayerData.SaleSellOut && MainMenuPageSwitch.instance.NowState == MainMenuState.Title)
         {
             MainMenuPageSwitch.instance.te.ShowTitleCountDown();
         }

@@ -30,6 +30,6 @@ public class ExitDoor : MonoBehaviour {
 	}
 	public void Trigger(){
 		Open = true;
-		AudioController.instance.play(AudioType.ExitOpen);
+		AudioController.instance.play(AudioType.CheckPoint);
 	}
 }

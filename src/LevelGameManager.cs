@@ -149,7 +149,7 @@ public class LevelGameManager : BaseGameManager {
 				return;
 			}
 			
-			if(InGamePopUps.instance != null && InGamePopUps.instance.IGType != InGamePopType.None) {
+			if(InGamePopUps.instance != null && InGamePopUps.instance.IGType != InGamePopType.Empty) {
 				InGamePopUps.instance.Close();
 				
 				return;

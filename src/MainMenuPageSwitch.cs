@@ -1,13 +1,6 @@
 using UnityEngine;
 using System;
 
-public enum MainMenuState 
-{
-	Title,
-	Mission,
-	Mini,
-	None,
-};
 
 /// <summary>
 /// Scene-level controller for the main menu; most members go through the static instance, so only

@@ -46,7 +46,7 @@ public class NoAddFive : MenuPage {
 	
 	public void GoToAddFiveStore()
 	{
-		GlobalData.NextItem = NextShowedItem.AddFive;
+		GlobalData.NextItem = (int)NextShowedItem.AddFive;
 		LevelGameManager.instance.GoToStore();	
 	}
 }

@@ -137,8 +137,6 @@ public enum NotificationType
 #region Obstacle
 //障礙物動態類型
 public enum ObstacleState		{Move, Nothing}
-//開關發動條件
-public enum SwitchTriggerType	{EveryThing, Player, Enemy}
 
 public enum TrapRandomResult 	{ NoTrap = 0,
 								SpeedUp,
