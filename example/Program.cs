@@ -1,1 +1,85 @@
-public static class Program { public static void Main() { } }
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>The start: registers the scenes, loads scene 0 and runs frames, reading one command a line
+/// from standard input (tap, key, wait, focus, labels) until Application.Quit or the end of input.</summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Engine.Reset(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "player.prefs"));
+		Scenes.RegisterAll();
+		Engine.LoadScene(0);
+		Engine.Frame();
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string error = Run(line);
+			if (error != null) Console.WriteLine("! " + error);
+		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Runs one command; gives an error text or null.</summary>
+	public static string Run(string line)
+	{
+		string[] p = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (p.Length == 0 || p[0].StartsWith("#")) return null;
+		switch (p[0])
+		{
+			case "tap":
+				if (p.Length < 3) return "tap <object path> <method> [<argument object path>]";
+				return Tap(p[1], p[2], p.Length > 3 ? p[3] : null);
+			case "key":
+				KeyCode key;
+				if (p.Length < 3 || !Enum.TryParse(p[1], out key)) return "key <KeyCode> <seconds>";
+				Input.SetKey(key, true);
+				Engine.Run(Math.Max(Engine.FrameTime, float.Parse(p[2], CultureInfo.InvariantCulture)));
+				Input.SetKey(key, false);
+				Engine.Frame();
+				return null;
+			case "wait":
+				if (p.Length < 2) return "wait <seconds>";
+				Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture));
+				return null;
+			case "focus":
+				if (p.Length < 2) return "focus <true|false>";
+				Engine.SetFocus(bool.Parse(p[1]));
+				Engine.Frame();
+				return null;
+			case "labels":
+				foreach (UILabel l in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+					Console.WriteLine(Scenes.PathOf(l.transform) + ": " + l.text.Replace("\n", "\\n"));
+				return null;
+			default:
+				return "unknown command " + p[0];
+		}
+	}
+
+	/// <summary>What a click on an NGUI button does: the named method on the object's behaviours,
+	/// with the argument object where the handler takes one; then a frame runs.</summary>
+	public static string Tap(string path, string method, string argumentPath = null)
+	{
+		GameObject go = Scenes.Find(path);
+		if (go == null || !go.activeInHierarchy) return "no active object " + path;
+		GameObject arg = argumentPath == null ? null : Scenes.Find(argumentPath);
+		if (argumentPath != null && arg == null) return "no object " + argumentPath;
+		bool called = false;
+		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+		{
+			MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(x => x.Name == method && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
+			if (m == null) continue;
+			called = true;
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+		}
+		if (!called) return "no method " + method + " on " + path;
+		Engine.Frame();
+		return null;
+	}
+}

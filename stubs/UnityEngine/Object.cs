@@ -56,6 +56,8 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
+		/// <summary>Every live scene object, active or not (for the host).</summary>
+		public static GameObject[] FindObjectsOfTypeAll() { return Engine.sceneObjects.Where(g => !g.destroyed).ToArray(); }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
