@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,19 +13,25 @@ using Xunit;
 public static class Harness
 {
 	static bool registered;
+	static Dictionary<FieldInfo, object> initial;
+	static object Copy(object v) { Array a = v as Array; return a != null ? a.Clone() : v; }
 
-	/// <summary>Clears the stand-ins' state and the game's static fields; a new prefs file unless one is given.</summary>
+	/// <summary>Clears the stand-ins' state and puts the game's static fields back as a new process has them; a new prefs file unless one is given.</summary>
 	public static string Fresh(string prefsFile = null)
 	{
 		prefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 		Engine.Reset(prefsFile);
-		foreach (Type t in typeof(GlobalData).Assembly.GetTypes())
+		if (initial == null)
 		{
-			if (t.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GlobalData).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+					initial[f] = Copy(f.GetValue(null));
+			}
 		}
+		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, Copy(f.Value));
 		if (!registered) { Scenes.RegisterAll(); registered = true; }
 		return prefsFile;
 	}
