@@ -27,7 +27,7 @@ public static class Program
 	/// <summary>Runs one command; gives an error text or null.</summary>
 	public static string Run(string line)
 	{
-		string[] p = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		string[] p = System.Text.RegularExpressions.Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray(); // "a path with spaces"
 		if (p.Length == 0 || p[0].StartsWith("#")) return null;
 		switch (p[0])
 		{
@@ -68,6 +68,11 @@ public static class Program
 		if (go == null || !go.activeInHierarchy) return "no active object " + path;
 		GameObject arg = argumentPath == null ? null : Scenes.Find(argumentPath);
 		if (argumentPath != null && arg == null) return "no object " + argumentPath;
+		foreach (GameObject clicked in new[] { go, arg })
+		{
+			UIButton button = clicked == null ? null : clicked.GetComponent<UIButton>();
+			if (button != null && !button.isEnabled) return "button disabled: " + Scenes.PathOf(clicked.transform);
+		}
 		bool called = false;
 		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
 		{

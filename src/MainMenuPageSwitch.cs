@@ -86,6 +86,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 			if(Screen.height <=320&& Screen.width <=240)
 			{
 				GlobalData.NeedBanMiniGame = true;
+				PlayerData.GetTutorialPassedState();
 				PlayerData.SetTutorialPassedState(1,true);
 			}
 		}

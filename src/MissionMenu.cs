@@ -104,6 +104,7 @@ public class MissionMenu : MenuPage {
 		
 		//Initialize FirstInHighLight
 		TutorialManager.instance.onHintFirstLevel();
+		FirstInHighLight.gameObject.active = TutorialManager.instance.isInTutorial && TutorialManager.instance.currentTutorial == TutorialType.FirstLevelHighLight;
 
 		//Initialize LevelMark
 		LevelMark.gameObject.active = false;

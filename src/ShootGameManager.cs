@@ -125,8 +125,6 @@ public class ShootGameManager : BaseGameManager
 		// Pause state makes later goals and lost balls ignored.
 		GameState = GameState_Pause;
 		GetReward();
-        ShootMenuController.instance.Finished();
-        
 
 		// Best score is saved only when it is strictly beaten.
 		if (Score > BestScore) 
@@ -134,6 +132,7 @@ public class ShootGameManager : BaseGameManager
 			PlayerData.STB_SetBest(Score);
 			BestScore = Score;
 		}
+        ShootMenuController.instance.Finished();
 		
 	}
 

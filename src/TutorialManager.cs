@@ -115,6 +115,7 @@ public class TutorialManager : MonoBehaviour
         switch (type)
         {
             case TutorialType.FirstLevelHighLight:
+                MissionMenu.MM.FirstInHighLight.gameObject.active = false;
                 PlayerData.SetTutorialPassedState((int)type, true);
                 break;
             case TutorialType.MiniGameHighLight:
@@ -147,6 +148,7 @@ public class TutorialManager : MonoBehaviour
                 AudioController.instance.play(AudioType.InGameBgm);
                 PlayerData.AddRSTutorialTime();
                 RollingSkyGameManager.instance.GameState = RollingSkyGameManager.GameState_Running;
+                RollingSkyGameManager.instance.Pausing = false;
                 if (PlayerData.RSShowedTime >= 3)
                 {
                     PlayerData.SetTutorialPassedState((int)type, true);

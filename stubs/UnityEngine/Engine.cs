@@ -166,6 +166,7 @@ namespace UnityEngine
 			if (b == null || c.gameObject.isAsset) return;
 			behaviours.Add(b);
 			if (building == 0) Sync(c.gameObject, false);
+			else if (!pendingWake.Contains(c.gameObject)) pendingWake.Add(c.gameObject);
 		}
 
 		internal static void EnabledChanged(Behaviour b) { if (building == 0 && !b.gameObject.isAsset) Sync(b.gameObject, false); }
