@@ -6,7 +6,7 @@ public static partial class Scenes
 	/// <summary>The mission levels the level scene holds a root for (LevelInitialize keeps the one played).
 	/// Each is a runway along +Z: floor, an extra ball at z 2, a checkpoint at z 4, the finish at z 20.
 	/// Level mechanisms go under a root's ActiveObjects (reset on death, restarted on Restart).</summary>
-	public static readonly int[] MissionLevels = { 1, 2, 3, 6, 7, 10 };
+	public static readonly int[] MissionLevels = { 1, 2, 3, 6, 7, 10, 12, 13 };
 
 	/// <summary>Scene "Level": the objects it holds, named as the code looks them up, fields wired.</summary>
 	public static void BuildLevel()
@@ -48,7 +48,7 @@ public static partial class Scenes
 			FinishPoint fp = box("FinishPoint", act, new Vector3(0, 0.5f, 20), new Vector3(3, 1, 1), true).AddComponent<FinishPoint>();
 			fp.InWork = true;
 			fp.FPt = at("FPt", fp.transform, new Vector3(0, 0.5f, 20.5f)).transform;
-			at("Pos0", Make("ItemGrowPos", lv).transform, new Vector3(1, 0.5f, 8));
+			at("Pos0", Make("ItemGrowPos", lv).transform, new Vector3(-1.2f, 0.5f, 16));
 			if (n == 3) BuildDevices(lv, act);
 			if (n == 6) BuildMovers(lv, act);
 		}
@@ -69,6 +69,8 @@ public static partial class Scenes
 		bm.GD.transform.localPosition = new Vector3(0, -0.47f, 0);
 		bm.GD.bm = bm;
 		bm.Friction = 2;
+		WireMovers(ball.transform);
+		WireDevices(ball.transform);
 		GameObject cam = Make("Main Camera", null, typeof(Camera));
 		cam.tag = "MainCamera";
 		CamFollow follow = cam.AddComponent<CamFollow>();

@@ -50,8 +50,8 @@ public static partial class Scenes
 				lb.gameObject.AddComponent<UIButton>();
 				lb.BG = C<UISprite>("BG", lb.transform);
 				lb.Level = Label("Label", lb.transform);
-				lb.Stars = new UISprite[3];
-				for (int s = 0; s < 3; s++) lb.Stars[s] = C<UISprite>("Star" + (s + 1), lb.transform);
+				lb.Stars = new UISprite[5];
+				for (int s = 0; s < 5; s++) lb.Stars[s] = C<UISprite>("Star" + (s + 1), lb.transform);
 			}
 		}
 		mm.FirstInHighLight = C<UISprite>("FirstInHighLight", mm.Areas[0].Lbtns[0].transform, false);
@@ -60,8 +60,8 @@ public static partial class Scenes
 		ld.MissionNum = Label("Mission", ld.transform);
 		ld.Label_TimeLadder = new UILabel[5];
 		for (int i = 0; i < 5; i++) ld.Label_TimeLadder[i] = Label("Time" + (i + 1), ld.transform);
-		ld.Stars = new UISprite[3];
-		for (int i = 0; i < 3; i++) ld.Stars[i] = C<UISprite>("Star" + (i + 1), ld.transform);
+		ld.Stars = new UISprite[5];
+		for (int i = 0; i < 5; i++) ld.Stars[i] = C<UISprite>("Star" + (i + 1), ld.transform);
 		ld.mBar = C<UIProgressBar>("Best", ld.transform);
 		ld.PlayButton = Btn("Play", ld.transform, "Sprite");
 		ld.FreeCardPlayButton = Btn("FreePlay", ld.transform, "Sprite");

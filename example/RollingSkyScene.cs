@@ -46,7 +46,7 @@ public static partial class Scenes
 			piece.AddComponent<Rigidbody>().isKinematic = true;
 			piece.AddComponent<RSPlain>().Speed = new Vector3(1, 0, 0);
 			for (int s = -1; s <= 1; s += 2)
-				box("RSPlainReturn", rw, new Vector3(x - 1 + 0.7f * s, 3.1f, -39), new Vector3(0.2f, 1, 1), "Untagged", true)
+				box("RSPlainReturn", rw, new Vector3(x - 1.1f + 0.8f * s, 3.1f, -39), new Vector3(0.2f, 1, 1), "Untagged", true)
 					.AddComponent<RSPlainReturn>().Speed = new Vector3(-s, 0, 0);
 			RSfinish finish = box("RSfinish", rw, new Vector3(x, 3.1f, -34), new Vector3(3, 2, 1), "Untagged", true).AddComponent<RSfinish>();
 			(finish.TargetPos = Make("FinishTarget", rw).transform).position = new Vector3(x, 3.1f, -32.5f);

@@ -110,6 +110,7 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines();
+			foreach (Animation a in sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Animation>()).ToList()) a.Tick();
 			CallAll("LateUpdate");
 			GUI.pending.Clear(); Gizmos.pending.Clear();
 			CallAll("OnGUI");

@@ -22,7 +22,9 @@ namespace UnityEngine
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-	public class AnimationClip : Object { public float length = 1; public WrapMode wrapMode; }
+	public class AnimationClip : Object { public float length = 1; public WrapMode wrapMode; public AnimationEvent[] events = new AnimationEvent[0]; }
+	/// <summary>A clip's event, as the animation window sets it: a message to the object at a time of the clip.</summary>
+	public class AnimationEvent { public float time; public string functionName; }
 
 	public class AnimationState
 	{
@@ -73,12 +75,19 @@ namespace UnityEngine
 		public void CrossFade(string name) { Play(name); }
 		public System.Collections.IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 
-		void Update()
+		bool started;
+		/// <summary>Once a frame (the engine calls it after coroutines): plays the default clip at first if set to, advances playing states and sends the events passed.</summary>
+		internal void Tick()
 		{
-			foreach (AnimationState s in states)
+			if (!enabled) return;
+			if (!started) { started = true; if (playAutomatically) Play(); }
+			foreach (AnimationState s in states.ToArray())
 			{
 				if (!s.enabled) continue;
+				float from = s.time;
 				s.time += Time.deltaTime * s.speed;
+				foreach (AnimationEvent e in s.clip.events)
+					if (e.time > from && e.time <= s.time) gameObject.SendMessage(e.functionName);
 				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip.wrapMode;
 				if (w == WrapMode.Loop || w == WrapMode.PingPong) continue;
 				if (s.time >= s.length && s.speed >= 0) { s.time = w == WrapMode.ClampForever ? s.length : 0; if (w != WrapMode.ClampForever) s.enabled = false; }

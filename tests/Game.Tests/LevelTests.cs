@@ -20,26 +20,32 @@ public class LevelTests
 		Assert.True(done());
 	}
 
-	/// <summary>A fresh start with levels 1..cleared saved as cleared with the given stars each; the main menu up.</summary>
-	static string Start(int cleared = 0, int stars = 1, int cards = 2)
+	/// <summary>A fresh start with levels 1..cleared saved as cleared with the given stars each (and total); the main menu up.</summary>
+	static string Start(int cleared = 0, int stars = 1, int cards = 2, int total = -1)
 	{
 		string file = Harness.Fresh();
 		for (int i = 1; i <= cleared; i++) { PlayerData.Level_SetBest(i, 30); PlayerData.Level_SetStars(i, stars); }
-		PlayerData.SetTotalStars(cleared * stars);
+		PlayerData.SetTotalStars(total < 0 ? cleared * stars : total);
 		PlayerData.SetNextNotPlayed(cleared + 1);
 		PlayerData.Level_SetCards(cards);
 		PlayerPrefs.Save();
 		return Harness.StartGame(3, file);
 	}
 
-	/// <summary>Play in the level detail of a map button, then the loading scene, the level and its fake loading bar.</summary>
-	static void Play(int level, bool waitLoading = true)
+	/// <summary>Play on the title (the map is up already after a level), a level on the map, Play in its level detail.</summary>
+	static void Open(int level)
 	{
-		Tap("UIRoot", "PlayPressed");
+		if (Harness.Active("UIRoot/Title")) Tap("UIRoot/Title", "Play");
 		Harness.Wait(0.5f);
 		Harness.Tap("UIRoot", "ShowLevelDetail", "UIRoot/MissionMenu/Map/Area" + ((level - 1) / 6 + 1) + "/Level" + level);
 		Harness.Wait(0.5f);
 		Tap("UIRoot/LevelDetail", "LoadLevel");
+	}
+
+	/// <summary>Open, then the loading scene, the level and (unless told not to) its fake loading bar.</summary>
+	static void Play(int level, bool waitLoading = true)
+	{
+		Open(level);
 		Until(() => Application.loadedLevelName == "Level");
 		if (waitLoading) Until(() => !Harness.Active(UI + "FakeLoading"));
 	}
@@ -55,11 +61,7 @@ public class LevelTests
 	public void LoadingTakesTheLevelInfoAndHandsOverToTheTutorialOrTheGame()
 	{
 		Start();
-		Tap("UIRoot", "PlayPressed");
-		Harness.Wait(0.5f);
-		Harness.Tap("UIRoot", "ShowLevelDetail", "UIRoot/MissionMenu/Map/Area1/Level1");
-		Harness.Wait(0.5f);
-		Tap("UIRoot/LevelDetail", "LoadLevel");
+		Open(1);
 		Until(() => Application.loadedLevelName == "loading" && Harness.Text("ProgressBar/Tips") != "");
 		Assert.Equal(GlobalData.Tips[0], Harness.Text("ProgressBar/Tips"));
 		Until(() => Application.loadedLevelName == "Level");
@@ -301,24 +303,24 @@ public class LevelTests
 	}
 
 	[Theory]
-	[InlineData(1, false)]
-	[InlineData(2, true)]
-	public void NextLevelCrossesIntoTheNextAreaOnlyWithItsStars(int starsEach, bool crosses)
+	[InlineData(15, false)]
+	[InlineData(19, true)]
+	public void NextLevelCrossesIntoTheNextAreaOnlyWithItsStars(int total, bool crosses)
 	{
-		// Levels 1-5 cleared; a five-star clear of level 6 makes 10 or 15 stars, area 2 wants 12.
-		Start(5, starsEach);
-		Play(6);
+		// Levels 1-11 cleared; a five-star clear of level 12 makes 20 or 24 stars, area 3 wants 24.
+		Start(11, 1, total: total);
+		Play(12);
 		Key(KeyCode.W, 1);
 		Harness.Wait(6);
-		Assert.Equal(5 * starsEach + 5, PlayerPrefs.GetInt("PlayerStars"));
+		Assert.Equal(total + 5, PlayerPrefs.GetInt("PlayerStars"));
 		Tap("FinishMenu", "NextLevel");
 		Harness.Wait(1);
 		Assert.Equal(crosses ? 2 : 0, Application.loadedLevel);
 		if (crosses)
 		{
 			Until(() => !Harness.Active(UI + "FakeLoading"));
-			Assert.Equal(7, G.NowLevel);
-			Assert.Equal("6", Lives);
+			Assert.Equal(13, G.NowLevel);
+			Assert.Equal("7", Lives);
 			Assert.True(Harness.Active(UI + "TimeLadderPage"));
 		}
 		Assert.Empty(Harness.Errors());

@@ -67,7 +67,7 @@ public class MainMenuTests
 			PlayerData.SetNextNotPlayed(7);
 		});
 		Assert.Equal("LevelA", Get<LevelButton>(Map + "Area1/Level1").BG.spriteName);
-		Assert.Equal(new[] { "guanKa_XingXing_01", "guanQia_MiaoBianHeiXingXing", "guanQia_MiaoBianHeiXingXing" },
+		Assert.Equal(new[] { "guanKa_XingXing_01", "guanQia_MiaoBianHeiXingXing", "guanQia_MiaoBianHeiXingXing", "guanQia_MiaoBianHeiXingXing", "guanQia_MiaoBianHeiXingXing" },
 			Get<LevelButton>(Map + "Area1/Level2").Stars.Select(s => s.spriteName));
 		Assert.Equal("12/30", Harness.Text(Map + "Area1/StarNum"));
 		// Area 2 by stars: level 7 open, level 8 locked until 7 is finished; area 3 still wants 24 stars.
@@ -108,8 +108,8 @@ public class MainMenuTests
 		Harness.Wait(0.3f);
 		Assert.True(Harness.Active(R + "/LevelDetail"));
 		Assert.Equal(new[] { "1:01", "0:51", "0:41", "0:31", "0:21" }, Enumerable.Range(1, 5).Select(i => Harness.Text(R + "/LevelDetail/Time" + i)));
-		Assert.Equal(new[] { "guanQia_LiangXingXing_01", "guanQia_LiangXingXing_01", "guanQia_HeiXingXing_01" },
-			Enumerable.Range(1, 3).Select(i => Get<UISprite>(R + "/LevelDetail/Star" + i).spriteName));
+		Assert.Equal(new[] { "guanQia_LiangXingXing_01", "guanQia_LiangXingXing_01", "guanQia_HeiXingXing_01", "guanQia_HeiXingXing_01", "guanQia_HeiXingXing_01" },
+			Enumerable.Range(1, 5).Select(i => Get<UISprite>(R + "/LevelDetail/Star" + i).spriteName));
 		Assert.Equal(0.72f, Get<UIProgressBar>(R + "/LevelDetail/Best").value, 3);
 		Assert.Equal("2", Harness.Text(R + "/LevelDetail/Cards"));
 		Harness.Tap(R + "/LevelDetail", "LoadLevel");

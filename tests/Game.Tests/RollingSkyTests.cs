@@ -57,8 +57,8 @@ public class RollingSkyTests
 		Input.mousePosition = new Vector3(0.725f * Screen.width, 0.3f * Screen.height, 0);
 		Harness.Wait(0.5f);
 		Assert.Equal(x0 + 1.1f, BallPos.x, 1);
-		Input.SetMouseButton(0, false);
 		Input.SetTouches();
+		Application.platform = RuntimePlatform.WindowsPlayer;
 		// Past the hazard to the finish: the ball is pulled onto its target, the win panel a second later.
 		int diamonds = PlayerData.PlayerDiamond;
 		WaitUntil(() => RollingSkyGameManager.instance.GameState == BaseGameManager.GameState_Pause, 5);
@@ -77,8 +77,8 @@ public class RollingSkyTests
 		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.GetDiamond());
 		Assert.InRange(AndroidActivity.Now - PlayerData.GetLastRSTime(), 0, 5);
+		// Again with the press still held: a win on the same day pays nothing.
 		Harness.Tap(M, "RestartClicked");
-		Press(0.725f, 0.3f);
 		WaitUntil(() => Harness.Active(M + "/FinishMenu"), 8);
 		Harness.Wait(0.5f);
 		Assert.Equal("target complete", Harness.Text(M + "/FinishMenu/Result"));
@@ -104,12 +104,12 @@ public class RollingSkyTests
 		Harness.Wait(0.2f);
 		Assert.Equal("failed", Harness.Text(M + "/FinishMenu/Result"));
 		Assert.False(Harness.Active(M + "/InGameMenu"));
-		Assert.True(piece.position != pieceStart || piece.GetComponent<RSPlain>().Speed.x < 0);
+		Assert.NotEqual(pieceStart, piece.position);
 		// Restart: the ball back at its start and running, the sliding piece back, the HUD back.
 		Harness.Tap(M, "RestartClicked");
 		Assert.True(Ball.activeSelf);
-		Assert.Equal(start, BallPos);
-		Assert.Equal(pieceStart, piece.position);
+		// (a tap runs one frame)
+		Assert.True((BallPos - start).magnitude < 0.1f && (piece.position - pieceStart).magnitude < 0.05f);
 		Assert.False(Harness.Active(M + "/FinishMenu"));
 		Assert.True(Harness.Active(M + "/InGameMenu"));
 		Harness.Wait(0.2f);
@@ -147,12 +147,12 @@ public class RollingSkyTests
 		Harness.Wait(0.2f);
 		Assert.True(BallPos.z > z);
 		// Losing focus while running saves and pauses.
-		PlayerPrefs.DeleteKey("Diamond");
+		PlayerPrefs.DeleteKey("IfSound");
 		Engine.SetFocus(false);
 		Engine.Frame();
 		Assert.True(Harness.Active(M + "/PauseMenu"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(PlayerPrefs.HasKey("Diamond"));
+		Assert.True(PlayerPrefs.HasKey("IfSound"));
 		// Restart from the pause page runs again from the start.
 		Harness.Tap(M, "RestartClicked");
 		Assert.False(Harness.Active(M + "/PauseMenu"));

@@ -1,0 +1,223 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 9, part B: the forces, movers, shooters and animated pieces of the example's level 6, met in a running level.</summary>
+public class LevelMoversTests
+{
+	const string Act = "GameScenes/Level6/ActiveObjects/";
+	const float Dt = 0.02f;
+	static Transform T(string name) { return Harness.Find(Act + name).transform; }
+	static TC C<TC>(string name) where TC : Component { return T(name).GetComponent<TC>(); }
+	static bool On(string name) { return Harness.Active(Act + name); }
+	static Transform Ball { get { return GameObject.FindGameObjectWithTag("Player").transform; } }
+	static Rigidbody Body { get { return Ball.GetComponent<Rigidbody>(); } }
+	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
+	static void Until(Func<bool> done, float seconds = 5)
+	{
+		for (int i = 0; i < seconds / Dt && !done(); i++) Engine.Frame();
+		Assert.True(done());
+	}
+	static void Near(Vector3 want, Vector3 got, float tolerance = 0.01f) { Assert.True((want - got).magnitude <= tolerance, "want " + want + " got " + got); }
+	static void Near(float want, float got, float tolerance) { Assert.True(Mathf.Abs(want - got) <= tolerance, "want " + want + " got " + got); }
+
+	/// <summary>Level 6 started as the level detail starts it; the game running once the fake loading bar is gone.</summary>
+	static void Load()
+	{
+		Harness.StartGame();
+		GlobalData.NextLoadedLevel = 6;
+		GlobalData.LastPlayedGameType = GameType.Mission;
+		Engine.LoadScene("loading");
+		Until(() => Application.loadedLevelName == "Level" && !Harness.Active("UIRoot/FakeLoading"));
+		Assert.Equal(BaseGameManager.GameState_Running, LevelGameManager.instance.GameState);
+	}
+	/// <summary>The ball put somewhere, at rest.</summary>
+	static void Put(float x, float y, float z) { Ball.position = new Vector3(x, y, z); Body.velocity = Vector3.zero; }
+	/// <summary>The ball below its dead height: BallMove respawns it and the ResetManager sends InGameReset.</summary>
+	static void Die()
+	{
+		Put(0, -7, 0);
+		Engine.Frame();
+		Near(new Vector3(0, 0.5f, 0), Ball.position, 0.05f);
+	}
+	static void Restart()
+	{
+		Harness.Tap("UIRoot/InGameMenu", "Pause");
+		Harness.Tap("UIRoot/PauseMenu", "RestartClicked");
+	}
+
+	[Fact]
+	public void ForcesChaseAttractKnockBlowBoostAndSpringTheBall()
+	{
+		Load();
+		// The satellite's radius finds the beacon and is pulled to it (force 5, mass 1).
+		Vector3 s0 = T("Satellite").position;
+		Harness.Wait(0.4f);
+		Vector3 pulled = T("Satellite").position - s0;
+		Assert.Equal(T("Beacon"), C<AttractiveForce>("Satellite").Center);
+		Assert.InRange(Vector3.Angle(pulled, T("Beacon").position - s0), 0, 1);
+		Near(0.5f * 5 * 0.16f, pulled.magnitude, 0.07f);
+
+		// The chaser's pushes (3 each frame, added up while the loading bar held time) drove it to the corner of its cage nearest the ball; it heads for the ball put elsewhere.
+		Near(new Vector3(18.5f, 0.5f, 18.5f), T("Chaser").position, 0.02f);
+		Put(26, 0.5f, 23);
+		Harness.Wait(0.4f);
+		Vector3 chased = T("Chaser").position - new Vector3(18.5f, 0.5f, 18.5f);
+		Assert.InRange(Vector3.Angle(chased, Ball.position - T("Chaser").position), 0, 1);
+		Near(0.5f * 3 * 0.16f, chased.magnitude, 0.03f);
+
+		// The hammer: the ball in it is struck down by 7.5 and the hammer hides; it is back, swung to 315, after the respawn, and gone after AppearTime.
+		Put(46, 3, 0);
+		Frames(2);
+		Assert.False(On("Hammer"));
+		Assert.InRange(Body.velocity.y, -7.5f - 2 * 9.81f * Dt - 0.01f, -7.5f - 9.81f * Dt + 0.01f);
+		Until(() => On("Hammer"));
+		Assert.InRange(T("Hammer").eulerAngles.z, 315, 315 + 10 * Dt * Mathf.Rad2Deg + 0.1f);
+		Harness.Wait(1.9f);
+		Assert.True(On("Hammer"));
+		Harness.Wait(0.2f);
+		Assert.False(On("Hammer"));
+
+		// Fan: its wind zone does nothing until the switch triggers it; then the blades turn about AxisVec toward MaxRotateSpeed and the wind pushes along WindDir.
+		Put(10, 0.5f, 2);
+		Harness.Wait(0.2f);
+		Assert.Equal(Vector3.zero, Body.velocity);
+		Put(6, 0.5f, 0);
+		Frames(2);
+		Assert.True(C<RotateFan>("Fan").Triggered && C<AddForceZone>("Fan/WindZone").Triggered);
+		Harness.Wait(3);
+		Quaternion blades = T("Fan/Blades").rotation;
+		Frames(10);
+		Near(Vector3.forward, T("Fan/Blades").forward);
+		Near(5 * (1 - Mathf.Pow(0.98f, 160)) * 10 * Dt * Mathf.Rad2Deg, Quaternion.Angle(blades, T("Fan/Blades").rotation), 1);
+		Put(10, 0.5f, 1.5f);
+		Frames(10);
+		Assert.InRange(Vector3.Angle(Body.velocity, Vector3.forward), 0, 1);
+		Assert.InRange(Body.velocity.z, 20 * Dt * 7, 20 * Dt * 9);
+
+		// Boost area: an impulse of 6 along its own forward (+x) just after entering.
+		Put(16, 0.5f, 0);
+		Harness.Wait(0.2f);
+		Near(new Vector3(6, 0, 0), Body.velocity, 0.05f);
+		// Spring: 8 along its Dir (up 45 degrees); RSSpring: 6 along its Dir (up) at once.
+		Put(22, 0.5f, 0);
+		Until(() => Body.velocity.y > 1, 0.3f);
+		Near(C<Spring>("Spring").Dir.forward * 8 + Physics.gravity * Dt, Body.velocity, 0.05f);
+		Put(28, 0.5f, 0);
+		Until(() => Body.velocity.y > 1, 0.1f);
+		Near(6 - 9.81f * Dt, Body.velocity.y, 0.05f);
+
+		// Attractive core: the ball inside gets an AttractiveForce to the core and is pulled to it; leaving removes the force.
+		Put(34, 0.5f, 2);
+		Frames(1);
+		AttractiveForce pull = Ball.GetComponent<AttractiveForce>();
+		Assert.True(pull != null && pull.Center == T("Core") && pull.ForceAdded == 20);
+		Frames(10);
+		Assert.InRange(Vector3.Angle(Body.velocity, Vector3.back), 0, 1);
+		Put(0, 0.5f, 0);
+		Frames(2);
+		Assert.Null(Ball.GetComponent<AttractiveForce>());
+		Assert.Empty(Harness.Errors());
+	}
+
+	static void Turned(Quaternion want, Quaternion got) { Assert.True(Quaternion.Angle(want, got) < 0.1f, "want " + want.eulerAngles + " got " + got.eulerAngles); }
+
+	[Fact]
+	public void MoversKeepTheirSpeedsAnglesAndPathsAndResetOnRespawnAndRestart()
+	{
+		Load();
+		float t0 = Time.time;
+		// The platform starts midway between its stops, heading for Return2 at Speed; the ball on it is on a moving plain.
+		Transform plat = T("Platform");
+		Plain plain = plat.GetComponent<Plain>();
+		Near(new Vector3(60, -0.25f, 33), plat.position, 0.05f);
+		Assert.Equal(new Vector3(0, 0, 2), plain.GetSpeedVec());
+		BallMove bm = Ball.GetComponent<BallMove>();
+		Put(60, 0.5f, plat.position.z);
+		Frames(2);
+		Assert.True(bm.OnMovingPlain && bm.GetPlain() == plain);
+		Put(0, 0.5f, 0);
+		Frames(1);
+		Assert.False(bm.OnMovingPlain);
+
+		// 0.2 s of the others: each as its fields say.
+		Transform ship = T("SpaceShip"), sector = T("Sector"), hand = T("ClockHand"), planet = T("Planet"), ufo = T("UFO"), rig = T("RotateRig"), plate = T("RotatePlate"), rock = T("RockHammer"), sel = T("Selected"), eye = T("SmoothEye");
+		Vector3 ship0 = ship.position, sector0 = sector.position, hand0 = hand.position, planet0 = planet.position, rs0 = T("RSPlain").position;
+		Quaternion ufo0 = ufo.rotation, rig0 = rig.rotation, plate0 = plate.rotation, rock0 = rock.rotation, sel0 = sel.rotation;
+		Func<float> look = () => Quaternion.Angle(eye.rotation, Quaternion.LookRotation(Ball.position - eye.position));
+		float look0 = look();
+		Engine.Frame();
+		Near(look0 * (1 - Dt * 5), look(), 0.01f);
+		Frames(9);
+		float t = 10 * Dt;
+		Near(Vector3.forward, ship.forward);
+		Near(ship0 + Vector3.forward * 4 * t, ship.position);
+		Near(rs0 + new Vector3(0, 0, 2) * t, T("RSPlain").position);
+		Near(sector0 + (T("Front").position - sector0) * (1 - Mathf.Pow(1 - Dt, 10)), sector.position);
+		Near(T("ClockAxis").position + Quaternion.AngleAxis(90 * t, Vector3.up) * (hand0 - T("ClockAxis").position), hand.position);
+		Near(T("Sun").position + Quaternion.AngleAxis(-45 * t, Vector3.up) * (planet0 - T("Sun").position), planet.position);
+		Turned(Quaternion.AngleAxis(2 * t * Mathf.Rad2Deg, Vector3.up) * ufo0, ufo.rotation);
+		Turned(Quaternion.AngleAxis(2 * t * Mathf.Rad2Deg, Vector3.up) * rig0, rig.rotation);
+		Turned(Quaternion.AngleAxis(t * Mathf.Rad2Deg, Vector3.up) * plate0, plate.rotation);
+		Turned(rock0 * Quaternion.AngleAxis(90 * t, Vector3.forward), rock.rotation);
+		Turned(sel0 * Quaternion.AngleAxis(10 * 3 * Dt * Mathf.Rad2Deg, Vector3.forward), sel.rotation);
+		Turned(Quaternion.Euler(0, 0, ufo.eulerAngles.y), T("Disc").rotation);
+		Turned(Quaternion.Euler(0, ufo.eulerAngles.y, 0), T("Cannon").rotation);
+		Near((Ball.position - T("Eye").position).normalized, T("Eye").forward);
+
+		// The seesaw turns at 1.5 rad/s about x, held at 30 degrees, and back after PeriodTime to 330; the rock hammer swings 90 degrees/s, back from the first step past PeriodTime.
+		Harness.Wait(0.8f - (Time.time - t0));
+		Near(30, T("SeeSaw").eulerAngles.x, 0.01f);
+		Near(72, rock.eulerAngles.z, 2);
+		Harness.Wait(1.8f - (Time.time - t0));
+		Near(330, T("SeeSaw").eulerAngles.x, 0.01f);
+		Assert.Equal(new Vector3(0, 0, -90), rock.GetComponent<RockHammer>().AngularVelocity);
+		Near(90 * (2 * (1 + Dt) - 1.8f), rock.eulerAngles.z, 2);
+
+		// The platform halts in Return2 for StayTime, then heads back to Return1.
+		Until(() => plain.GetSpeedVec() == Vector3.zero);
+		Assert.InRange(plat.position.z, 34.74f, 34.8f);
+		int stay = 0;
+		for (; plain.GetSpeedVec() == Vector3.zero && stay < 100; stay++) Engine.Frame();
+		Assert.InRange(stay * Dt, 0.48f, 0.54f);
+		Assert.Equal(new Vector3(0, 0, -2), plain.GetSpeedVec());
+		// The plate met the far return (at z 6) and goes back; the ship reached its Destiny (at z 10) and starts again from From.
+		Assert.Equal(new Vector3(0, 0, -2), C<RSPlain>("RSPlain").Speed);
+		float far = 0;
+		Until(() => { far = Mathf.Max(far, ship.position.z); return ship.position.z < far; });
+		Assert.InRange(far, 8.95f, 9.1f);
+		Near(T("ShipFrom").position + Vector3.forward * 4 * Dt, ship.position);
+
+		// The random block: first moving along Speed, reversed at the first change; each frame it holds (State 1) or moves by Speed.
+		RandomObstacle ro = C<RandomObstacle>("RandomObstacle");
+		Assert.Equal(Vector3.left, ro.Speed);
+		for (int i = 0; i < 100; i++)
+		{
+			Vector3 p = ro.transform.position, v = ro.Speed;
+			int state = ro.State;
+			Engine.Frame();
+			Near(state == 1 ? p : p + v * Dt, ro.transform.position, 1e-4f);
+		}
+
+		// A respawn puts the ship back at From, the seesaw and the rock hammer back to their start and their first direction.
+		Harness.Wait(0.3f);
+		Die();
+		Near(T("ShipFrom").position + Vector3.forward * 4 * Dt, ship.position);
+		Near(0, Quaternion.Angle(Quaternion.identity, T("SeeSaw").rotation), 1.5f * Dt * Mathf.Rad2Deg + 0.01f);
+		Assert.Equal(new Vector3(1.5f, 0, 0), C<AutoSeeSaw>("SeeSaw").AngularVelocity);
+		Near(0, Quaternion.Angle(Quaternion.identity, rock.rotation), 90 * Dt + 0.01f);
+		Assert.Equal(new Vector3(0, 0, 90), rock.GetComponent<RockHammer>().AngularVelocity);
+		// A restart puts the plate back at its start with its first speed.
+		Restart();
+		Near(rs0 + new Vector3(0, 0, 2) * Dt, T("RSPlain").position);
+		Assert.Equal(new Vector3(0, 0, 2), C<RSPlain>("RSPlain").Speed);
+		// Paused, the clock stands but Selected still turns its 0.06 rad a frame (its step was read once, at Start).
+		Harness.Tap("UIRoot/InGameMenu", "Pause");
+		hand0 = hand.position; sel0 = sel.rotation;
+		Frames(5);
+		Assert.Equal(hand0, hand.position);
+		Turned(sel0 * Quaternion.AngleAxis(5 * 3 * Dt * Mathf.Rad2Deg, Vector3.forward), sel.rotation);
+		Assert.Empty(Harness.Errors());
+	}
+}
