@@ -40,7 +40,7 @@ public static partial class Scenes
 		at("GravityControl", level, Vector3.zero).AddComponent<GravityControl>().NewGravity = v(0, -12, 0);
 		at("LowDetail", Make("Decor", level).transform, v(-3, 0, 5)).AddComponent<LowDisable>();
 
-		// A: two switches feed a relay (two needed) that opens a door then an exit door; a module switch, a road alert, a lever, a dynamo.
+		// A: two switches feed a relay (two needed) that opens a door then an exit door; a module switch (a ramp on), a road alert, a lever, a dynamo.
 		lane("LaneA", 10, -3, 21);
 		MultiController relay = Make("Relay", act).AddComponent<MultiController>();
 		relay.BeforeAvailableSwitchNumber = 2;
@@ -52,7 +52,8 @@ public static partial class Scenes
 		DisposableSwitch stay = button(typeof(StayOnSwitch), "StayOnSwitch", 10, 4, new[] { relay.gameObject });
 		stay.Type = SwitchTriggerType.ALL; stay.NeedReset = false;
 		ModuleSwitch ms = pad("ModuleSwitch", 10, 6).AddComponent<ModuleSwitch>();
-		ms.Modules = new[] { box("Barrier", act, v(10, 1, 12), v(3, 2, 0.4f), false) };
+		ms.Modules = new[] { box("Ramp", level, v(13, 0, 12), v(3, 0.2f, 3), false) };
+		ms.Modules[0].SetActive(false); ms.ModuleON = true;
 		ms.Button = shown(at("Light", ms.transform, v(12, 0.5f, 6)));
 		ms.LitMat = on; ms.UnLitMat = off;
 		GameObject piece = at("Piece", at("PuzzleRoad", act, v(14, 0, 8)).transform, v(14, 0, 8));
@@ -88,17 +89,20 @@ public static partial class Scenes
 		swing.Axis = at("SwingAxis", act, v(23, 0, 18)).transform;
 		swing.Axis.localEulerAngles = v(0, 60, 0); swing.Speed = 60;
 
-		// C: a trigger drops a floor later, another times a floor (kept outside ActiveObjects), a lift (down at start) a switch sends up.
+		// C: a trigger drops a floor later, two time floors (the second kept outside ActiveObjects), a lift (down at start) a switch sends up.
 		lane("LaneC", 30, -3, 8);
 		GameObject drop = box("DropFloor", act, v(30, -0.5f, 10), v(3, 1, 4), false);
 		body(drop, RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation);
 		DropableFloor df = drop.AddComponent<DropableFloor>();
-		df.BeforeDropTime = 1.5f; df.LifeTime = 3;
+		df.BeforeDropTime = 2; df.LifeTime = 3;
 		pad("DropTrigger", 30, 2).AddComponent<DropableFloorTrigger>().Target = new[] { drop.transform };
 		GameObject hidden = Make("Hidden", level);
-		GameObject timed = box("TimedFloor", hidden.transform, v(30, -0.5f, 14), v(3, 1, 4), false);
-		timed.AddComponent<FloorWithTime>().LifeTime = 1;
-		pad("TimedTrigger", 30, 13).AddComponent<FloorWithTimeTrigger>().Target = timed.transform;
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject timed = box("TimedFloor" + i, i == 0 ? act : hidden.transform, v(30, -0.5f, 13 + 2 * i), v(3, 1, 2), false);
+			timed.AddComponent<FloorWithTime>().LifeTime = 1;
+			pad("TimedTrigger" + i, 30, 12.5f + 2 * i).AddComponent<FloorWithTimeTrigger>().Target = timed.transform;
+		}
 		Make("NonActiveReset", act).AddComponent<NonActiveInGameReset>().NonActiveObjects = hidden;
 		GameObject lift = box("ElevatorFloor", act, v(30, 1.9f, 17.5f), v(3, 0.2f, 3), false);
 		body(lift, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
@@ -131,7 +135,7 @@ public static partial class Scenes
 		enemy.AddComponent<Rigidbody>().velocity = v(0, 0, 2);
 		pad("EnemyPad", 45, 3).AddComponent<Teleporter>().TeleDes = at("EnemyDest", level, v(45, 0.5f, 12)).transform;
 
-		// E: an extra ball, a checkpoint, two overlapping slopes, a finish that works only once a switch further on is hit, a wall; a flag.
+		// E: an extra ball, a checkpoint, two overlapping slopes, a finish that works only once a switch further on is hit; a flag.
 		lane("LaneE", 50, -3, 21);
 		GameObject extra = at("ExtraBall", act, v(50, 0.5f, 1.5f));
 		extra.AddComponent<SphereCollider>().isTrigger = true;
@@ -142,7 +146,6 @@ public static partial class Scenes
 		FinishPoint fp = box("LockedFinish", act, v(50, 0.5f, 10), v(3, 1, 1), true).AddComponent<FinishPoint>();
 		fp.FPt = at("FPt", fp.transform, v(50, 0.5f, 10.5f)).transform;
 		button(typeof(DisposableSwitch), "FinishSwitch", 50, 12, new[] { fp.gameObject });
-		box("Wall", level, v(50, 1, 14), v(3, 2, 0.4f), false);
 		at("Flag", act, v(52, 1, 0)).AddComponent<InteractiveCloth>().gameObject.AddComponent<FlagControl>();
 	}
 

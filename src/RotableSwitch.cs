@@ -33,7 +33,7 @@ public class RotableSwitch : MonoBehaviour {
 				}
 			}
 			else{
-				if(anglex<=TriggerAngle){
+				if(anglex>=TriggerAngle){
 					Triggered = true;
 					switchedcollider.enabled = false;
  					tr.GetComponent<Renderer>().material = AfterTriggerMat;

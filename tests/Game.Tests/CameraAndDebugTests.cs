@@ -206,7 +206,7 @@ public class CameraAndDebugTests
 			wall.gameObject.AddComponent<BoxCollider>().size = V(3, 0.2f, 0.2f);
 			wall.sharedMaterial = new Material("Wall");
 			ball.gameObject.AddComponent<EnvironmentDetection>().bm = ball.GetComponent<BallMove>();
-			cam.gameObject.AddComponent<CamProtect>().Target = ball;
+			(cam.GetComponent<CamProtect>() ?? cam.gameObject.AddComponent<CamProtect>()).Target = ball;
 		});
 		Material own = wall.sharedMaterial; GlobalData.isGoodDevice = false; Harness.Wait(1.5f);
 		// At rest: BaseDistance behind, 0.75 up; the wall AirWall on good devices only.
