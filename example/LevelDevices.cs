@@ -8,14 +8,8 @@ public static partial class Scenes
 	static void BuildDevices(Transform level, Transform act)
 	{
 		Func<float, float, float, Vector3> v = (x, y, z) => new Vector3(x, y, z);
-		Func<string, Transform, Vector3, GameObject> at = (name, parent, pos) => { GameObject g = Make(name, parent); g.transform.position = pos; return g; };
-		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = (name, parent, pos, size, trigger) =>
-		{
-			GameObject g = at(name, parent, pos);
-			BoxCollider c = g.AddComponent<BoxCollider>();
-			c.size = size; c.isTrigger = trigger;
-			return g;
-		};
+		Func<string, Transform, Vector3, GameObject> at = At;
+		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = Box;
 		Material off = new Material("Off"), on = new Material("On");
 		Func<GameObject, GameObject> shown = g => { g.AddComponent<MeshRenderer>().sharedMaterial = off; return g; };
 		Func<string, float, float, GameObject> pad = (name, x, z) => box(name, act, v(x, 0.5f, z), v(3, 1, 0.5f), true);

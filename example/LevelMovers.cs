@@ -8,14 +8,8 @@ public static partial class Scenes
 	/// animated pieces at x -8..-52 (floor there).</summary>
 	static void BuildMovers(Transform level, Transform act)
 	{
-		Func<string, Transform, Vector3, GameObject> at = (name, parent, pos) => { GameObject g = Make(name, parent); g.transform.position = pos; return g; };
-		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = (name, parent, pos, size, trigger) =>
-		{
-			GameObject g = at(name, parent, pos);
-			BoxCollider c = g.AddComponent<BoxCollider>();
-			c.size = size; c.isTrigger = trigger;
-			return g;
-		};
+		Func<string, Transform, Vector3, GameObject> at = At;
+		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = Box;
 		Func<string, Transform, Vector3, float, bool, GameObject> sphere = (name, parent, pos, r, trigger) =>
 		{
 			GameObject g = at(name, parent, pos);
@@ -145,7 +139,7 @@ public static partial class Scenes
 		a.IfShoot = true; a.ShootPrefab = sp.Prefab_NGBall; a.ShootDelay = 1.5f; a.ForceAdded = 4;
 		box("DestroyZone", act, new Vector3(-14, 0.5f, 0), new Vector3(1, 2, 3), true).AddComponent<BallDestroyZone>();
 		Shooter b = shooter("ShooterB", new Vector3(-30, 0.5f, 0));
-		b.ShootPrefab = sp.Prefab_GBall; b.ShootDelay = 0.5f; b.ForceAdded = 3;
+		b.ShootPrefab = sp.Prefab_GBall; b.ShootDelay = 0.8f; b.ForceAdded = 3;
 		RotateShooter turn = b.gameObject.AddComponent<RotateShooter>();
 		turn.speed = 1; turn.RotateAxis = Vector3.up;
 		button("ShooterSwitch", new Vector3(-24, 0.5f, 0), new[] { b.gameObject });

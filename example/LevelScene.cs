@@ -11,14 +11,8 @@ public static partial class Scenes
 	/// <summary>Scene "Level": the objects it holds, named as the code looks them up, fields wired.</summary>
 	public static void BuildLevel()
 	{
-		Func<string, Transform, Vector3, GameObject> at = (name, parent, pos) => { GameObject g = Make(name, parent); g.transform.position = pos; return g; };
-		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = (name, parent, pos, size, trigger) =>
-		{
-			GameObject g = at(name, parent, pos);
-			BoxCollider c = g.AddComponent<BoxCollider>();
-			c.size = size; c.isTrigger = trigger;
-			return g;
-		};
+		Func<string, Transform, Vector3, GameObject> at = At;
+		Func<string, Transform, Vector3, Vector3, bool, GameObject> box = Box;
 		Func<string, Transform, int, UILabel[]> labels = (prefix, parent, n) => { UILabel[] a = new UILabel[n]; for (int i = 0; i < n; i++) a[i] = Label(prefix + i, parent); return a; };
 		Func<string, Transform, int, UISprite[]> sprites = (prefix, parent, n) => { UISprite[] a = new UISprite[n]; for (int i = 0; i < n; i++) a[i] = Make(prefix + i, parent).AddComponent<UISprite>(); return a; };
 		Func<string, Transform, Type, Component> bar = (name, parent, type) =>

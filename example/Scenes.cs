@@ -24,6 +24,22 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A new object under a parent, placed at a world position.</summary>
+	public static GameObject At(string name, Transform parent, Vector3 position)
+	{
+		GameObject g = Make(name, parent);
+		g.transform.position = position;
+		return g;
+	}
+
+	/// <summary>A placed object with a box collider of the given size, solid or a trigger.</summary>
+	public static GameObject Box(string name, Transform parent, Vector3 position, Vector3 size, bool trigger)
+	{
+		BoxCollider c = At(name, parent, position).AddComponent<BoxCollider>();
+		c.size = size; c.isTrigger = trigger;
+		return c.gameObject;
+	}
+
 	/// <summary>A child with a UILabel, as NGUI lays out a text.</summary>
 	public static UILabel Label(string name, Transform parent, string text = "")
 	{

@@ -145,7 +145,7 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			Engine.Log.Add(type + ": " + text);
-			if (Environment.GetEnvironmentVariable("UNITY_LOG") == "1" || type == LogType.Exception) Console.Error.WriteLine(type + ": " + text + (type == LogType.Exception ? "\n" + stack : ""));
+			if (Environment.GetEnvironmentVariable("UNITY_LOG") == "1" || type == LogType.Exception || type == LogType.Error) Console.Error.WriteLine(type + ": " + text + (type == LogType.Exception ? "\n" + stack : ""));
 			if (Application.logCallback != null) Application.logCallback(text, stack ?? "", type);
 		}
 	}

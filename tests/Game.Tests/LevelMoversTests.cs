@@ -143,7 +143,7 @@ public class LevelMoversTests
 
 		// 0.2 s of the others: each as its fields say.
 		Transform ship = T("SpaceShip"), sector = T("Sector"), hand = T("ClockHand"), planet = T("Planet"), ufo = T("UFO"), rig = T("RotateRig"), plate = T("RotatePlate"), rock = T("RockHammer"), sel = T("Selected"), eye = T("SmoothEye");
-		Vector3 ship0 = ship.position, sector0 = sector.position, hand0 = hand.position, planet0 = planet.position, rs0 = T("RSPlain").position;
+		Vector3 ship0 = ship.position, sector0 = sector.position, hand0 = hand.position, planet0 = planet.position, rs0 = T("RSPlain").position, ro0 = T("RandomObstacle").position;
 		Quaternion ufo0 = ufo.rotation, rig0 = rig.rotation, plate0 = plate.rotation, rock0 = rock.rotation, sel0 = sel.rotation;
 		Func<float> look = () => Quaternion.Angle(eye.rotation, Quaternion.LookRotation(Ball.position - eye.position));
 		float look0 = look();
@@ -154,6 +154,7 @@ public class LevelMoversTests
 		Near(Vector3.forward, ship.forward);
 		Near(ship0 + Vector3.forward * 4 * t, ship.position);
 		Near(rs0 + new Vector3(0, 0, 2) * t, T("RSPlain").position);
+		Near(ro0 + Vector3.right * t, T("RandomObstacle").position);
 		Near(sector0 + (T("Front").position - sector0) * (1 - Mathf.Pow(1 - Dt, 10)), sector.position);
 		Near(T("ClockAxis").position + Quaternion.AngleAxis(90 * t, Vector3.up) * (hand0 - T("ClockAxis").position), hand.position);
 		Near(T("Sun").position + Quaternion.AngleAxis(-45 * t, Vector3.up) * (planet0 - T("Sun").position), planet.position);
@@ -170,11 +171,6 @@ public class LevelMoversTests
 		Harness.Wait(0.8f - (Time.time - t0));
 		Near(30, T("SeeSaw").eulerAngles.x, 0.01f);
 		Near(72, rock.eulerAngles.z, 2);
-		Harness.Wait(1.8f - (Time.time - t0));
-		Near(330, T("SeeSaw").eulerAngles.x, 0.01f);
-		Assert.Equal(new Vector3(0, 0, -90), rock.GetComponent<RockHammer>().AngularVelocity);
-		Near(90 * (2 * (1 + Dt) - 1.8f), rock.eulerAngles.z, 2);
-
 		// The platform halts in Return2 for StayTime, then heads back to Return1.
 		Until(() => plain.GetSpeedVec() == Vector3.zero);
 		Assert.InRange(plat.position.z, 34.74f, 34.8f);
@@ -182,16 +178,21 @@ public class LevelMoversTests
 		for (; plain.GetSpeedVec() == Vector3.zero && stay < 100; stay++) Engine.Frame();
 		Assert.InRange(stay * Dt, 0.48f, 0.54f);
 		Assert.Equal(new Vector3(0, 0, -2), plain.GetSpeedVec());
-		// The plate met the far return (at z 6) and goes back; the ship reached its Destiny (at z 10) and starts again from From.
-		Assert.Equal(new Vector3(0, 0, -2), C<RSPlain>("RSPlain").Speed);
+		RandomObstacle ro = C<RandomObstacle>("RandomObstacle");
+		Assert.Equal(Vector3.left, ro.Speed);
+		Harness.Wait(1.8f - (Time.time - t0));
+		Near(330, T("SeeSaw").eulerAngles.x, 0.01f);
+		Assert.Equal(new Vector3(0, 0, -90), rock.GetComponent<RockHammer>().AngularVelocity);
+		Near(90 * (2 * (1 + Dt) - 1.8f), rock.eulerAngles.z, 2);
+		// The plate meets the far return (at z 6) and goes back; the ship reached its Destiny (at z 10) and starts again from From.
+		Until(() => C<RSPlain>("RSPlain").Speed == new Vector3(0, 0, -2));
+		Assert.InRange(T("RSPlain").position.z, 5.2f, 5.26f);
 		float far = 0;
 		Until(() => { far = Mathf.Max(far, ship.position.z); return ship.position.z < far; });
 		Assert.InRange(far, 8.95f, 9.1f);
 		Near(T("ShipFrom").position + Vector3.forward * 4 * Dt, ship.position);
 
-		// The random block: first moving along Speed, reversed at the first change; each frame it holds (State 1) or moves by Speed.
-		RandomObstacle ro = C<RandomObstacle>("RandomObstacle");
-		Assert.Equal(Vector3.left, ro.Speed);
+		// The random block (moving along Speed at first, reversed at the first change): each frame it holds (State 1) or moves by Speed.
 		for (int i = 0; i < 100; i++)
 		{
 			Vector3 p = ro.transform.position, v = ro.Speed;
@@ -210,7 +211,7 @@ public class LevelMoversTests
 		Assert.Equal(new Vector3(0, 0, 90), rock.GetComponent<RockHammer>().AngularVelocity);
 		// A restart puts the plate back at its start with its first speed.
 		Restart();
-		Near(rs0 + new Vector3(0, 0, 2) * Dt, T("RSPlain").position);
+		Near(new Vector3(70, 0.5f, 2 * Dt), T("RSPlain").position);
 		Assert.Equal(new Vector3(0, 0, 2), C<RSPlain>("RSPlain").Speed);
 		// Paused, the clock stands but Selected still turns its 0.06 rad a frame (its step was read once, at Start).
 		Harness.Tap("UIRoot/InGameMenu", "Pause");
@@ -218,6 +219,107 @@ public class LevelMoversTests
 		Frames(5);
 		Assert.Equal(hand0, hand.position);
 		Turned(sel0 * Quaternion.AngleAxis(5 * 3 * Dt * Mathf.Rad2Deg, Vector3.forward), sel.rotation);
+		Assert.Empty(Harness.Errors());
+	}
+
+	[Fact]
+	public void ShootersFireFromTheirPoolsAndMeteorsFallWhenTheBallComes()
+	{
+		Load();
+		GameObject[] gball = Spawner.spawner.caches[0].Pool, ngball = Spawner.spawner.caches[1].Pool;
+		Shooter b = C<Shooter>("ShooterB");
+		Assert.False(On("Meteor") || On("MeteorMark") || b.IfShoot || gball.Any(g => g.activeSelf));
+		Assert.True(On("Rock"));
+		// Shooter B's switch turns it on: it fires at once, then every ShootDelay (0.8), 3 along its ShootPoint, which RotateShooter turns 1 rad/s about up.
+		Put(-24, 0.5f, 0);
+		Frames(1);
+		Assert.True(b.IfShoot);
+		Func<GameObject, Vector3> aim = g => (g.transform.position - T("ShooterB").position) / 0.6f;
+		Until(() => gball[0].activeSelf, 0.1f);
+		Vector3 aim0 = aim(gball[0]);
+		Near(1, aim0.magnitude, 1e-3f);
+		Put(0, 0.5f, 0);
+		Frames(1);
+		Near(aim0 * 3 + Physics.gravity * Dt, gball[0].rigidbody.velocity);
+		Until(() => gball[1].activeSelf, 1);
+		Near((0.8f + Dt) * Mathf.Rad2Deg, Vector3.Angle(aim0, aim(gball[1])), 0.1f);
+		// A GBall goes back to its pool after its LifeTime (1).
+		Until(() => !gball[0].activeSelf, 0.3f);
+		Assert.True(gball[1].activeSelf);
+
+		// Shooter A fires an NGBall along -x after ShootDelay (1.5); the destroy zone (x -13.5 .. -14.5) takes it; the next shot takes the next pool slot.
+		Until(() => ngball[0].activeSelf, 1);
+		Near(T("ShooterA/ShootPoint").position, ngball[0].transform.position, 1e-3f);
+		Until(() => !ngball[0].activeSelf, 1.5f);
+		Assert.InRange(ngball[0].transform.position.x, -13.4f, -13.3f);
+		Until(() => ngball[1].activeSelf, 2);
+		Assert.False(ngball[0].activeSelf);
+		// The rock fell off and went out below -5.
+		Until(() => !On("Rock"), 1);
+		Assert.True(T("Rock").position.y < -5);
+
+		// The meteor trigger wakes the meteor and its mark; the meteor flies at Velocity and hides with its mark where it hits the floor.
+		Put(-40, 0.5f, 0);
+		Frames(1);
+		Assert.True(On("Meteor") && On("MeteorMark"));
+		Frames(1);
+		Near(new Vector3(0, -4, 0) + Physics.gravity * Dt, C<Rigidbody>("Meteor").velocity);
+		Until(() => !On("Meteor"), 2);
+		Assert.False(On("MeteorMark"));
+		Near(new Vector3(-40, 0.5f, 6), T("Meteor").position, 0.1f);
+
+		// A respawn: shooter B is off again, the rock is back on its ledge (GeneralReset) and falls again.
+		Die();
+		Assert.False(b.IfShoot);
+		Near(new Vector3(-20, 3, 30), T("Rock").position, 0.01f);
+		Harness.Wait(1.2f);
+		Assert.DoesNotContain(gball, g => g.activeSelf);
+		Put(-24, 0.5f, 0);
+		Frames(1);
+		Assert.True(b.IfShoot);
+		// A restart: the meteor back up and hidden, shooter B off.
+		Restart();
+		Assert.False(On("Meteor") || b.IfShoot);
+		Near(new Vector3(-40, 6, 6), T("Meteor").position);
+		Assert.Empty(Harness.Errors());
+	}
+
+	[Fact]
+	public void AnimatedRoadsTwistAndGateRunTheirClipsFromTheSwitchAndReset()
+	{
+		Load();
+		Func<string, AnimationState> clip = name => { Animation a = T(name).GetComponent<Animation>(); return a[a.clip.name]; };
+		AnimationState roadA = clip("RoadA/Child"), roadB = clip("RoadB/Child"), twist = clip("Twist"), gate = clip("Gate");
+		Func<AnimationState, float, float, bool> at = (s, time, speed) => s.enabled && Mathf.Abs(s.time - time) <= Dt + 1e-4f && s.speed == speed;
+		// RoadA is tilted by (Zhong, XZhouFu): the road -90 about z, its child +90, so the child stands as it was.
+		Near(new Vector3(0, 0, 270), T("RoadA").eulerAngles, 0.01f);
+		Near(new Vector3(0, 0, 90), T("RoadA/Child").localEulerAngles, 0.01f);
+		Turned(Quaternion.identity, T("RoadA/Child").rotation);
+		// The roads' "Puzzle_Down" plays by itself until its AnimationStop event (0.5 s) holds it; the twist and the gate wait.
+		Harness.Wait(1);
+		Assert.True(at(roadA, 0.5f, 0) && at(roadB, 0.5f, 0));
+		Assert.False(twist.enabled || gate.enabled);
+		// The switch: the roads play on to their end (2 s), the twist plays to its own stop (0.6 s), the gate plays once.
+		Put(-10, 0.5f, -8);
+		Frames(2);
+		Assert.True(roadA.speed == 1 && roadB.speed == 1 && twist.enabled && gate.enabled);
+		Put(0, 0.5f, 0);
+		Harness.Wait(2);
+		Assert.True(at(roadA, 2, 1) && at(roadB, 2, 1) && at(twist, 0.6f, 0));
+		Assert.False(gate.enabled);
+
+		// A respawn: RoadA (NeedReset) plays again from the start to its stop; RoadB (NeedReset off) holds its end; the twist stays.
+		Die();
+		Assert.True(at(roadA, 0, 1) && at(roadB, 2, 0) && at(twist, 0.6f, 0));
+		Harness.Wait(1);
+		Assert.True(at(roadA, 0.5f, 0));
+		// A restart: both roads from the start again; the twist and the gate stopped, the twist rewound.
+		Restart();
+		Assert.True(at(roadA, 0, 1) && at(roadB, 0, 1));
+		Assert.False(twist.enabled || gate.enabled);
+		Assert.Equal(0, twist.time);
+		Harness.Wait(1);
+		Assert.True(at(roadA, 0.5f, 0) && at(roadB, 0.5f, 0));
 		Assert.Empty(Harness.Errors());
 	}
 }
