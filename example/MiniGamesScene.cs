@@ -13,7 +13,7 @@ public static partial class Scenes
 		init.Gravitys = new[] { new Vector3(0, -9.81f, 0), new Vector3(0, -9.81f, 0), new Vector3(0, -9.81f, 0) };
 		init.BGCamera = Make("BackGroundCamera", null, typeof(Camera)).AddComponent<BackGroundCamera>();
 		Transform gameScenes = Make("GameScenes", null).transform;
-		Transform ui = Make("UI Root", null, typeof(UIRoot)).transform;
+		Transform ui = Make("UIRoot", null, typeof(UIRoot)).transform;
 		Transform panels = Make("Panels", ui).transform;
 		init.Panels = panels.gameObject;
 		// Fake loading bar over the game start; destroyed with its holder once full.

@@ -7,7 +7,7 @@ using Xunit;
 /// ForbidControl line, then head winds (the traps) slow it until it stops.</summary>
 public class MarchForwardTests
 {
-	const string P = "UI Root/Panels/MarchForwardPanel/", Road = "GameScenes/MarchForward/NeedResetObjects/";
+	const string P = "UIRoot/Panels/MarchForwardPanel/", Road = "GameScenes/MarchForward/NeedResetObjects/";
 	static MarchForwardGameManager Gm { get { return MarchForwardGameManager.instance; } }
 	static Transform Ball { get { return Gm.Player; } }
 	static float Speed { get { return Ball.GetComponent<BallMove>().GetSpeed(); } }
@@ -46,10 +46,10 @@ public class MarchForwardTests
 		{
 			Play(false);
 			Assert.Equal(new[] { "MarchForward" }, Enumerable.Range(0, Harness.Find("GameScenes").transform.childCount).Select(i => Harness.Find("GameScenes").transform.GetChild(i).name));
-			Assert.Equal(1, Harness.Find("UI Root/Panels").transform.childCount);
+			Assert.Equal(1, Harness.Find("UIRoot/Panels").transform.childCount);
 			Assert.Equal(SmallGames.MarchForward, GlobalData.GameType);
 			Assert.Same(Camera.main.transform, Harness.Find("BackGroundCamera").GetComponent<BackGroundCamera>().TargetCam);
-			Assert.Null(Harness.Find("UI Root/FakeLoading"));
+			Assert.Null(Harness.Find("UIRoot/FakeLoading"));
 			AudioSource bgm = Harness.Find("AudioController/InGameBgm").GetComponent<AudioSource>();
 			if (play <= 3)
 			{
@@ -105,9 +105,9 @@ public class MarchForwardTests
 		Assert.Equal(final, (int)PlayerPrefs.GetFloat("MF_HistoryBest"));
 		// The reward pops half a second later; closing it adds one diamond and stamps the day.
 		Harness.Wait(0.6f);
-		Assert.True(Harness.Active("UI Root/InGamePopUps/MiniReward"));
-		Harness.Tap("UI Root/InGamePopUps", "Close");
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.True(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
+		Harness.Tap("UIRoot/InGamePopUps", "Close");
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.PlayerDiamond);
 		Assert.Equal(diamonds + 1, Platform.readCoins());
 		Assert.True(PlayerData.GetLastMFTime() > 0);
@@ -122,7 +122,7 @@ public class MarchForwardTests
 		Assert.Equal(final.ToString(), Harness.Text(P + "FinishMenu/HistoryBest"));
 		Assert.Equal(final, (int)PlayerPrefs.GetFloat("MF_HistoryBest"));
 		Harness.Wait(1);
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.PlayerDiamond);
 		Assert.Empty(Harness.Errors());
 	}

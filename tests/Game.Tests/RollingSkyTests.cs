@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>Rolling Sky, started from the main menu's mini-game page.</summary>
 public class RollingSkyTests
 {
-	const string M = "UI Root/Panels/RollingSkyPanel/RSMenu", G = "GameScenes/RollingSky/";
+	const string M = "UIRoot/Panels/RollingSkyPanel/RSMenu", G = "GameScenes/RollingSky/";
 	static GameObject Ball { get { return Harness.Find(G + "RollingSkyBall"); } }
 	static Vector3 BallPos { get { return Ball.transform.position; } }
 	/// <summary>The X of the runway kept (SmallGameInitialize removes the other at random).</summary>
@@ -70,11 +70,11 @@ public class RollingSkyTests
 		Assert.Equal("target complete", Harness.Text(M + "/FinishMenu/Result"));
 		Assert.False(Harness.Active(M + "/InGameMenu"));
 		// The daily mini reward follows: one diamond, once a day.
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Harness.Wait(0.2f);
-		Assert.True(Harness.Active("UI Root/InGamePopUps/MiniReward"));
-		Harness.Tap("UI Root/InGamePopUps", "Close");
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.True(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
+		Harness.Tap("UIRoot/InGamePopUps", "Close");
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.GetDiamond());
 		Assert.InRange(AndroidActivity.Now - PlayerData.GetLastRSTime(), 0, 5);
 		// Again with the press still held: a win on the same day pays nothing.
@@ -82,7 +82,7 @@ public class RollingSkyTests
 		WaitUntil(() => Harness.Active(M + "/FinishMenu"), 8);
 		Harness.Wait(0.5f);
 		Assert.Equal("target complete", Harness.Text(M + "/FinishMenu/Result"));
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Empty(Harness.Errors());
 	}
 

@@ -6,7 +6,7 @@ using Xunit;
 /// the finish with best score and daily reward, pause, the back key, focus loss and the tutorial.</summary>
 public class ShootTheBallTests
 {
-	const string G = "GameScenes/ShootTheBall/", C = "UI Root/Panels/ShootTheBallPanel/ShootMenuController", M = C + "/";
+	const string G = "GameScenes/ShootTheBall/", C = "UIRoot/Panels/ShootTheBallPanel/ShootMenuController", M = C + "/";
 	static bool tutorialShown;
 
 	/// <summary>Starts the app, opens the mini games and plays Shoot the Ball; a tutorial that shows
@@ -106,9 +106,9 @@ public class ShootTheBallTests
 		Assert.Equal("10", Text("FinishMenu/Best"));
 		Assert.Equal(10, PlayerPrefs.GetInt("STB_HistoryBest"));
 		Harness.Wait(0.5f);
-		Assert.True(Harness.Active("UI Root/InGamePopUps/MiniReward"));
-		Harness.Tap("UI Root/InGamePopUps", "Close");
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.True(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
+		Harness.Tap("UIRoot/InGamePopUps", "Close");
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.PlayerDiamond);
 		// Fewer points keep the best.
 		Harness.Tap(C, "RestartClicked");
@@ -126,14 +126,14 @@ public class ShootTheBallTests
 		Assert.Equal("11", Text("FinishMenu/Best"));
 		Assert.Equal(11, PlayerPrefs.GetInt("STB_HistoryBest"));
 		Harness.Wait(1);
-		Assert.False(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		// The next day it comes again.
 		AndroidActivity.ClockOffset = TimeSpan.FromDays(1);
 		Harness.Tap(C, "RestartClicked");
 		Hit(2);
 		LoseAllBalls();
 		Harness.Wait(0.5f);
-		Assert.True(Harness.Active("UI Root/InGamePopUps/MiniReward"));
+		Assert.True(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Empty(Harness.Errors());
 	}
 
