@@ -47,7 +47,7 @@ namespace UnityEngine
 			building = 0; pendingLoad = null; pendingAsync = null; fixedAccumulator = 0; quitRequested = false;
 			Time.Reset(); Input.Reset(); Application.Reset(); Resources.cache.Clear();
 			Gizmos.color = Color.white; GUI.Draws.Clear(); Gizmos.Draws.Clear(); GUI.pending.Clear(); Gizmos.pending.Clear();
-			PlayerPrefs.Open(prefsFile);
+			PlayerPrefs.Open(prefsFile); Random.seed = 0;
 			if (OnReset != null) OnReset();
 		}
 
