@@ -55,23 +55,10 @@ public static partial class Scenes
 		prefabs.SetActive(false);
 
 		// The player ball, its spinning mesh and ground probe (inside the ball, near its bottom), the camera, input.
-		GameObject ball = Make("Player", null, typeof(SphereCollider), typeof(Rigidbody));
-		ball.tag = "Player";
-		BallMove bm = ball.AddComponent<BallMove>();
-		bm.RotateBall = Make("RotateBall", ball.transform, typeof(MeshFilter), typeof(MeshRenderer)).transform;
-		bm.GD = Make("GroundedDetection", ball.transform).AddComponent<GroundedDetection>();
-		bm.GD.transform.localPosition = new Vector3(0, -0.47f, 0);
-		bm.GD.bm = bm;
-		bm.Friction = 2;
+		BallMove bm = PlayerBall(null, Vector3.zero, null, Vector3.zero);
+		GameObject ball = bm.gameObject;
 		WireMovers(ball.transform);
 		WireDevices(ball.transform);
-		GameObject cam = Make("Main Camera", null, typeof(Camera));
-		cam.tag = "MainCamera";
-		CamFollow follow = cam.AddComponent<CamFollow>();
-		follow.target = follow.Ball = ball.transform;
-		follow.LowestFollowHeight = -3;
-		bm.MainCam = cam.transform;
-		Make("InputDetection", null).AddComponent<InputDetection>().PlayerBall = ball.transform;
 
 		// Managers and sounds (one AudioSource per AudioType).
 		LevelGameManager lgm = Make("LevelGameManager", null).AddComponent<LevelGameManager>();

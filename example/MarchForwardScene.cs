@@ -13,25 +13,11 @@ public static partial class Scenes
 		Transform resets = Make("NeedResetObjects", root).transform;
 		gm.NeedResetObjects = resets.gameObject;
 		// The ball: its skin on RotateBall, its ground probe at its foot.
-		GameObject ball = at("Ball", resets, new Vector3(0, 0.5f, 10));
-		ball.tag = "Player";
-		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<SphereCollider>();
-		BallMove bm = ball.AddComponent<BallMove>();
-		bm.BGM = gm; bm.Friction = 2; bm.SlideLengthRatio = 1;
-		bm.RotateBall = Make("RotateBall", ball.transform, typeof(MeshFilter), typeof(MeshRenderer)).transform;
-		bm.GD = at("GroundDetection", ball.transform, new Vector3(0, -0.48f, 0)).AddComponent<GroundedDetection>();
-		bm.GD.bm = bm;
+		BallMove bm = PlayerBall(resets, new Vector3(0, 0.5f, 10), root, new Vector3(0, 1.25f, 7.5f));
+		GameObject ball = bm.gameObject;
+		bm.BGM = gm; bm.SlideLengthRatio = 1;
 		bm.RespawnPlace = at("RespawnPlace", resets, ball.transform.position).transform;
 		gm.Player = ball.transform;
-		GameObject cam = at("Main Camera", root, new Vector3(0, 1.25f, 7.5f));
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CamFollow cf = cam.AddComponent<CamFollow>();
-		cf.target = cf.Ball = ball.transform;
-		cf.LowestFollowHeight = -3;
-		bm.MainCam = cam.transform;
-		Make("InputDetection", root).AddComponent<InputDetection>().PlayerBall = ball.transform;
 		// Control ends at the ForbidControl line; the background follows the ball until the round ends.
 		box("ForbidControl", root, new Vector3(0, 1, 34), new Vector3(6, 4, 1), true).gameObject.AddComponent<ForbidControl>();
 		at("Background", root, new Vector3(0, 0, 200)).AddComponent<ConditionalFollow>().Target = ball.transform;

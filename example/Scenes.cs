@@ -40,6 +40,31 @@ public static partial class Scenes
 		return c.gameObject;
 	}
 
+	/// <summary>The player's ball as BallMove drives it (RotateBall mesh, ground probe near its foot), the main camera
+	/// following it and the input that steers it; the camera and input go under rigParent.</summary>
+	public static BallMove PlayerBall(Transform parent, Vector3 position, Transform rigParent, Vector3 cameraPosition)
+	{
+		GameObject ball = At(parent == null ? "Player" : "Ball", parent, position);
+		ball.tag = "Player";
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>();
+		BallMove bm = ball.AddComponent<BallMove>();
+		bm.Friction = 2;
+		bm.RotateBall = Make("RotateBall", ball.transform, typeof(MeshFilter), typeof(MeshRenderer)).transform;
+		bm.GD = Make("GroundedDetection", ball.transform).AddComponent<GroundedDetection>();
+		bm.GD.transform.localPosition = new Vector3(0, -0.47f, 0);
+		bm.GD.bm = bm;
+		GameObject cam = At("Main Camera", rigParent, cameraPosition);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		CamFollow follow = cam.AddComponent<CamFollow>();
+		follow.target = follow.Ball = ball.transform;
+		follow.LowestFollowHeight = -3;
+		bm.MainCam = cam.transform;
+		Make("InputDetection", rigParent).AddComponent<InputDetection>().PlayerBall = ball.transform;
+		return bm;
+	}
+
 	/// <summary>A child with a UILabel, as NGUI lays out a text.</summary>
 	public static UILabel Label(string name, Transform parent, string text = "")
 	{

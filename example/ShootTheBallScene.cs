@@ -6,20 +6,8 @@ public static partial class Scenes
 	static void BuildShootTheBall(Transform gameScenes, Transform panels)
 	{
 		Transform root = Make("ShootTheBall", gameScenes).transform;
-		System.Func<string, Transform, Vector3, GameObject> at = (name, parent, pos) =>
-		{
-			GameObject g = Make(name, parent);
-			g.transform.position = pos;
-			return g;
-		};
-		System.Func<string, Transform, Vector3, Vector3, bool, GameObject> box = (name, parent, pos, size, trigger) =>
-		{
-			GameObject g = at(name, parent, pos);
-			BoxCollider c = g.AddComponent<BoxCollider>();
-			c.size = size;
-			c.isTrigger = trigger;
-			return g;
-		};
+		System.Func<string, Transform, Vector3, GameObject> at = At;
+		System.Func<string, Transform, Vector3, Vector3, bool, GameObject> box = Box;
 		// The field: a floor, three scoring zones across the far end (lanes x = -4, 0, 4) and the event camera's zone before them.
 		box("Floor", root, new Vector3(0, -0.5f, 8), new Vector3(20, 1, 40), false);
 		int[] areaScores = { 1, 3, 5 };
@@ -30,17 +18,9 @@ public static partial class Scenes
 		box("EventCamZone", root, new Vector3(0, 1, 11), new Vector3(12, 2, 1), true).AddComponent<EventCamControl>().TargetCam = eventCam.GetComponent<Camera>();
 		// What Restart resets: the player's ball (with its mesh and ground probe) and the score balls (multiples 1 and 2), each with its place.
 		Transform reset = Make("NeedResetObjects", root).transform;
-		GameObject ball = at("Ball", reset, new Vector3(0, 0.5f, 0));
-		ball.tag = "Player";
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<Rigidbody>();
-		BallMove bm = ball.AddComponent<BallMove>();
-		bm.RotateBall = Make("RotateBall", ball.transform, typeof(MeshFilter), typeof(MeshRenderer)).transform;
+		BallMove bm = PlayerBall(reset, new Vector3(0, 0.5f, 0), root, new Vector3(0, 1.25f, -2.5f));
+		GameObject ball = bm.gameObject;
 		bm.RespawnPlace = at("RespawnPlace", root, ball.transform.position).transform;
-		bm.Friction = 2;
-		GameObject probe = Make("GroundedDetection", ball.transform);
-		probe.transform.localPosition = new Vector3(0, -0.5f, 0);
-		(bm.GD = probe.AddComponent<GroundedDetection>()).bm = bm;
 		for (int m = 1; m <= 2; m++)
 		{
 			GameObject sb = at("ScoreBall" + m, reset, new Vector3(m == 1 ? -4 : 4, 0.5f, 4));
@@ -51,14 +31,6 @@ public static partial class Scenes
 			tb.multiple = m;
 			tb.RespawnPlace = at("ScoreBallPlace" + m, root, sb.transform.position).transform;
 		}
-		GameObject cam = at("Main Camera", root, new Vector3(0, 1.25f, -2.5f));
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CamFollow follow = cam.AddComponent<CamFollow>();
-		follow.target = follow.Ball = ball.transform;
-		follow.LowestFollowHeight = -3;
-		bm.MainCam = cam.transform;
-		Make("InputDetection", root).AddComponent<InputDetection>().PlayerBall = ball.transform;
 		// The pool of shots: one cache per prefab (a good, a bad and an attracted ball), prefabs kept inactive.
 		Spawner spawner = Make("Spawner", root).AddComponent<Spawner>();
 		spawner.caches = new CachePool[3];
