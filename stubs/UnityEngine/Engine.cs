@@ -451,7 +451,6 @@ namespace UnityEngine
 		internal bool done;
 		public bool isDone { get { return done; } }
 		public float progress { get { return progressValue; } }
-		public bool allowSceneActivation = true;
 		public int priority;
 	}
 }

@@ -5,19 +5,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object { public float length = 1; }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public float volume = 1;
 		public bool isPlaying { get; private set; }
 		public int PlayCount { get; private set; }
 		public void Play() { isPlaying = true; PlayCount++; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { PlayCount++; }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -30,15 +24,14 @@ namespace UnityEngine
 	{
 		public string name;
 		public AnimationClip clip;
-		public float speed = 1, time, weight = 1;
+		public float speed = 1, time;
 		public bool enabled;
 		public WrapMode wrapMode;
 		public float length { get { return clip != null ? clip.length : 1; } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
 
 	/// <summary>Clips by name; playing advances the state's time and a non-looping clip stops at its end.</summary>
-	public class Animation : Behaviour, System.Collections.IEnumerable
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
@@ -56,9 +49,7 @@ namespace UnityEngine
 			}
 			return s;
 		}
-		public void AddClip(AnimationClip c, string name) { clip = clip ?? c; State(name).clip = c; }
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { return states.Any(s => s.enabled && s.name == name); }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
 		{
@@ -70,10 +61,6 @@ namespace UnityEngine
 		}
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { AnimationState s = State(name); s.enabled = false; s.time = 0; }
-		public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
-		public void Sample() { }
-		public void CrossFade(string name) { Play(name); }
-		public System.Collections.IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 
 		bool started;
 		/// <summary>Once a frame (the engine calls it after coroutines): plays the default clip at first if set to, advances playing states and sends the events passed.</summary>
@@ -106,7 +93,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public bool castShadows, receiveShadows;
 		public Material sharedMaterial;
 		Material instance;
 		/// <summary>Unity's material: the renderer's own copy of the shared material, made on first use.</summary>
@@ -119,34 +105,21 @@ namespace UnityEngine
 			}
 			set { sharedMaterial = instance = value; }
 		}
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.FirstOrDefault(); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
+	public class Mesh : Object { }
 	public class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } } }
 
-	public class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public bool enableEmission = true, loop = true;
-		public float emissionRate = 10, playbackSpeed = 1, startSpeed = 5;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void Clear() { }
-	}
+	public class ParticleSystem : Component { }
 
 	public class InteractiveCloth : Component
 	{
 		public bool enabled = true;
-		public Vector3 externalAcceleration, randomAcceleration;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, depth, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : null; } }
 		/// <summary>Unity 4's old name for Camera.main.</summary>
 		public static Camera mainCamera { get { return main; } }

@@ -91,7 +91,6 @@ namespace UnityEngine
 		}
 		/// <summary>Unity 4's active: reads activeInHierarchy, writes activeSelf.</summary>
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool isStatic { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -129,7 +128,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
@@ -147,10 +145,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -193,7 +188,6 @@ namespace UnityEngine
 			return Engine.sceneObjects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.sceneObjects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
@@ -212,16 +206,12 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return gameObjectValue.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return gameObjectValue.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObjectValue.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObjectValue.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 		public Rigidbody rigidbody { get { return gameObjectValue.rigidbody; } }
 		public Collider collider { get { return gameObjectValue.collider; } }
 		public Renderer renderer { get { return gameObjectValue.renderer; } }
-		public AudioSource audio { get { return gameObjectValue.audio; } }
 		public Animation animation { get { return gameObjectValue.animation; } }
-		public ParticleSystem particleSystem { get { return gameObjectValue.particleSystem; } }
-		public Camera camera { get { return gameObjectValue.camera; } }
 		public void SendMessage(string m) { gameObjectValue.SendMessage(m); }
 		public void SendMessage(string m, object v) { gameObjectValue.SendMessage(m, v); }
 		public void SendMessage(string m, SendMessageOptions o) { gameObjectValue.SendMessage(m, o); }
@@ -270,10 +260,7 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.method == methodName); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
-		public static void print(object message) { Debug.Log(message); }
-		public bool useGUILayout = true;
 	}
 
 	public class Transform : Component, IEnumerable
@@ -298,13 +285,10 @@ namespace UnityEngine
 				Engine.ActivationChanged(gameObject, was);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		/// <summary>A descendant by a path of child names ("A/B"), inactive ones included.</summary>
 		public Transform Find(string path)
@@ -344,7 +328,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }

@@ -18,8 +18,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
-		public static float unscaledDeltaTime { get { return frameDelta; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		internal static void Reset() { time = 0; timeScale = 1; fixedDeltaTime = 0.02f; fixedTime = 0; realtimeSinceStartup = 0; frameCount = 0; frameDelta = 0; }
 		internal static void BeginFrame(float dt)
 		{
@@ -38,11 +36,9 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -62,10 +58,8 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !before.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && before.Contains(key); }
 		public static bool GetMouseButton(int button) { return mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouse[button] && !mouseBefore[button]; }
-		public static bool GetMouseButtonUp(int button) { return !mouse[button] && mouseBefore[button]; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
@@ -87,18 +81,12 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static float dpi = 160;
-		public static bool fullScreen = true;
-		public static int sleepTimeout;
 	}
 
 	public static class SystemInfo
 	{
 		public static int systemMemorySize = 2048;
 		public static int graphicsMemorySize = 512;
-		public static string deviceModel = "Stand-in device";
-		public static string deviceUniqueIdentifier = "stand-in";
-		public static string operatingSystem = "Stand-in OS";
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -111,14 +99,10 @@ namespace UnityEngine
 		/// <summary>A desktop player unless the host sets Android or IPhonePlayer.</summary>
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isLoadingLevel { get { return false; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-		public static string persistentDataPath { get { return Path.GetDirectoryName(PlayerPrefs.file) ?? "."; } }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
@@ -126,7 +110,6 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLoadAsync(index); }
 		public static void Quit() { Engine.quitRequested = true; PlayerPrefs.Save(); }
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		internal static void Reset() { logCallback = null; platform = RuntimePlatform.WindowsPlayer; loadedLevel = 0; loadedLevelName = null; }
 	}
 
@@ -195,7 +178,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	/// <summary>Reads the Resources folder beside the build output: .txt gives a TextAsset, .mat a Material,
@@ -228,7 +210,6 @@ namespace UnityEngine
 		}
 		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static void UnloadUnusedAssets() { }
 	}
 
 	/// <summary>One recorded draw call: what, where, and in which colour.</summary>
@@ -273,7 +254,7 @@ namespace UnityEngine
 		public static void Label(string text) { GUI.Add("Label", text); }
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public string text { get; private set; }
 		public string error { get; private set; }
@@ -283,6 +264,5 @@ namespace UnityEngine
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
 			if (File.Exists(path)) text = File.ReadAllText(path); else { text = ""; error = "Couldn't open " + url; }
 		}
-		public void Dispose() { }
 	}
 }
