@@ -13,7 +13,6 @@ public class CameraAndDebugTests
 	static GameObject Go(string name, params Type[] types) { return Scenes.Make(name, null, types); }
 	static Transform At(string name, Vector3 p, float yaw = 0) { Transform t = Go(name).transform; t.position = p; t.eulerAngles = V(0, yaw, 0); return t; }
 	static T Add<T>(string name, Vector3 p, float yaw = 0) where T : Component { return At(name, p, yaw).gameObject.AddComponent<T>(); }
-	static void Until(Func<bool> done) { for (int i = 0; i < 1000 && !done(); i++) Engine.Frame(); Assert.True(done(), "timed out"); }
 	static float Flat(Vector3 v) { return new Vector2(v.x, v.z).magnitude; }
 
 	[Fact]
@@ -221,17 +220,17 @@ public class CameraAndDebugTests
 		Assert.Equal(new[] { (float)Math.Round(Mathf.Clamp(cf.BaseDistance + aim[2] * 0.45f, cf.BaseDistance, 6.5f), 2), 0.75f }, aim.Take(2));
 		Assert.Same(own, wall.sharedMaterial);
 		// Slope: 0.5 above going up, 1.5 rolling back down.
-		Until(() => ball.rigidbody.velocity.y > 0.3f);
+		Harness.Until(() => ball.rigidbody.velocity.y > 0.3f);
 		Assert.Equal(0.5f, Aim(cf)[1]);
-		Until(() => ball.rigidbody.velocity.y < -0.3f);
+		Harness.Until(() => ball.rigidbody.velocity.y < -0.3f);
 		Assert.Equal(1.5f, Aim(cf)[1]);
 		// Fallen below LowestFollowHeight: height held, closing in.
-		Until(() => ball.position.y < cf.LowestFollowHeight);
+		Harness.Until(() => ball.position.y < cf.LowestFollowHeight);
 		Engine.Frame(); Vector3 c = cam.position; Engine.Frame();
 		Assert.Equal(c.y, cam.position.y);
 		Assert.True(Flat(cam.position - ball.position) < Flat(c - ball.position), "closing in");
 		// Respawn: snapped about 1 above, turned as the ball.
-		Until(() => ball.position.y > 0);
+		Harness.Until(() => ball.position.y > 0);
 		Assert.Equal(V(0, 0.5f, 4), ball.position);
 		Assert.InRange(cam.position.y - 0.5f, 0.9f, 1);
 		Assert.Equal(0, Vector3.Angle(ball.forward, V(cam.forward.x, 0, cam.forward.z)), 1);
@@ -264,7 +263,7 @@ public class CameraAndDebugTests
 		CloseTutorial(); Harness.Wait(0.5f);
 		float z = cam.position.z, bz = ball.position.z; Engine.Frame();
 		Assert.Equal(Mathf.Lerp(z, bz - gap, 0.05f), cam.position.z, 4);
-		Until(() => !ball.gameObject.activeSelf);
+		Harness.Until(() => !ball.gameObject.activeSelf);
 		z = cam.position.z; Harness.Wait(0.5f);
 		Assert.Equal(z + 2 * (1 - Mathf.Pow(0.99f, 25)), cam.position.z, 3);
 
@@ -288,10 +287,10 @@ public class CameraAndDebugTests
 		player.velocity = Vector3.forward * 5; Harness.Wait(1.5f);
 		Assert.False(eventCam.gameObject.activeSelf);
 		score.velocity = Vector3.forward * 5;
-		Until(() => eventCam.gameObject.activeSelf);
+		Harness.Until(() => eventCam.gameObject.activeSelf);
 		float on = Time.time; Harness.Wait(1);
 		score.velocity = -score.velocity;
-		Until(() => !eventCam.gameObject.activeSelf);
+		Harness.Until(() => !eventCam.gameObject.activeSelf);
 		Assert.True(Time.time > on + 4, "the second entry kept it on");
 		Near(V(1, 2, score.transform.position.z + 53), back.position); // BackGroundFollow
 		Assert.Empty(Harness.Errors());

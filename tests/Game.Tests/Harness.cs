@@ -51,6 +51,31 @@ public static class Harness
 		Assert.True(error == null, error);
 	}
 
+	/// <summary>Runs frames until the condition holds, for at most the given seconds; fails if it never does.</summary>
+	public static void Until(Func<bool> done, float seconds = 20)
+	{
+		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
+		Assert.True(done(), "timed out");
+	}
+
+	/// <summary>A mission level started as the level detail starts it; the game running once the fake loading bar is gone.</summary>
+	public static void PlayLevel(int level)
+	{
+		StartGame();
+		GlobalData.NextLoadedLevel = level;
+		GlobalData.LastPlayedGameType = GameType.Mission;
+		Engine.LoadScene("loading");
+		Until(() => Application.loadedLevelName == "Level" && !Active("UIRoot/FakeLoading"));
+		Assert.Equal(BaseGameManager.GameState_Running, LevelGameManager.instance.GameState);
+	}
+
+	/// <summary>Restart from the level's pause menu.</summary>
+	public static void RestartLevel()
+	{
+		Tap("UIRoot/InGameMenu", "Pause");
+		Tap("UIRoot/PauseMenu", "RestartClicked");
+	}
+
 	public static void Hold(KeyCode key, float seconds) { Program.Run("key " + key + " " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 	public static void Wait(float seconds) { Engine.Run(seconds); }
 	public static GameObject Find(string path) { return Scenes.Find(path); }

@@ -15,37 +15,17 @@ public class LevelDevicesTests
 	static BallMove Bm { get { return Ball.GetComponent<BallMove>(); } }
 	static string Lives { get { return Harness.Text("UIRoot/InGameMenu/LifeNumber"); } }
 	static void Key(KeyCode key, float seconds) { Harness.Hold(key, seconds); }
-	static void Until(Func<bool> done, float seconds = 6)
-	{
-		for (int i = 0; i < seconds / Engine.FrameTime && !done(); i++) Engine.Frame();
-		Assert.True(done());
-	}
 	static void Near(Vector3 want, Vector3 got, float tolerance = 0.05f) { Assert.True((want - got).magnitude <= tolerance, "want " + want + " got " + got); }
 
-	/// <summary>Level 3 started as the level detail starts it; the game running once the fake loading bar is gone.</summary>
-	static void Load()
-	{
-		Harness.StartGame();
-		GlobalData.NextLoadedLevel = 3;
-		GlobalData.LastPlayedGameType = GameType.Mission;
-		Engine.LoadScene("loading");
-		Until(() => Application.loadedLevelName == "Level" && !Harness.Active("UIRoot/FakeLoading"));
-		Assert.Equal(BaseGameManager.GameState_Running, LevelGameManager.instance.GameState);
-	}
 	/// <summary>The ball set at rest at a lane's start, facing along it (the game's own teleport, which also snaps the camera).</summary>
 	static void Put(string lane) { Bm.Teleport(Harness.Find(Lv + lane + "/Start").transform); Engine.Frame(); }
 	/// <summary>Waits for the fall off a lane and the respawn (the ResetManager sends InGameReset) at the given point.</summary>
-	static void Respawned(float x = 0, float z = 0) { Until(() => Mathf.Abs(Ball.position.x - x) < 0.1f && Mathf.Abs(Ball.position.z - z) < 0.1f && Ball.position.y > 0); }
-	static void Restart()
-	{
-		Harness.Tap("UIRoot/InGameMenu", "Pause");
-		Harness.Tap("UIRoot/PauseMenu", "RestartClicked");
-	}
+	static void Respawned(float x = 0, float z = 0) { Harness.Until(() => Mathf.Abs(Ball.position.x - x) < 0.1f && Mathf.Abs(Ball.position.z - z) < 0.1f && Ball.position.y > 0); }
 
 	[Fact]
 	public void SwitchesFeedTheRelayAndTheLeverAndDynamoDriveTheirDoors()
 	{
-		Load();
+		Harness.PlayLevel(3);
 		Assert.False(Harness.Active(Lv + "Ramp"));
 		Vector3 button = T("Switch/Button").position, door = T("RelayDoor").position, exit = T("ExitDoor").position, dynamoDoor = T("DynamoDoor").position;
 		AudioSource chime = Harness.Find("AudioController/CheckPoint").GetComponent<AudioSource>();
@@ -111,7 +91,7 @@ public class LevelDevicesTests
 		// A restart clears the once-only switch too: the next run opens the relay door again; the spun dynamo stops, its door shuts.
 		T("Dynamo").GetComponent<Rigidbody>().angularVelocity = new Vector3(0, 10, 0);
 		Harness.Wait(0.5f);
-		Restart();
+		Harness.RestartLevel();
 		Assert.Equal(Vector3.zero, T("Dynamo").GetComponent<Rigidbody>().angularVelocity);
 		Assert.Equal(dynamoDoor, T("DynamoDoor").position);
 		Assert.Equal("Off", Mat("StayOnSwitch/Button"));
@@ -126,12 +106,12 @@ public class LevelDevicesTests
 	[Fact]
 	public void TheBallLowersTheBridgeOpensTheGateAndSwingsTheBridgeDown()
 	{
-		Load();
+		Harness.PlayLevel(3);
 		Vector3 gate = T("Gate").position;
 		// The bridge trigger lowers the board until it reaches its stop; the exit trigger lifts the gate; the ball crosses both.
 		Put("LaneB");
 		Key(KeyCode.W, 1);
-		Until(() => Ball.position.z > 15);
+		Harness.Until(() => Ball.position.z > 15);
 		Near(gate + Vector3.up * 2, T("Gate").position, 0.13f);
 		float angle = T("Bridge/Axis").eulerAngles.x;
 		Assert.True(angle < 3 || angle > 357, "board at " + angle);
@@ -149,10 +129,10 @@ public class LevelDevicesTests
 		Assert.Equal(60, T("SwingAxis").localEulerAngles.y, 2);
 		Put("LaneB");
 		Key(KeyCode.W, 1);
-		Until(() => Ball.position.z > 12.5f);
+		Harness.Until(() => Ball.position.z > 12.5f);
 		Assert.NotEqual(gate, T("Gate").position);
 		// A restart puts gate and bridge back as well.
-		Restart();
+		Harness.RestartLevel();
 		Assert.Equal(gate, T("Gate").position);
 		Assert.InRange(T("Bridge/Axis").eulerAngles.x, 269.9f, 270.1f);
 		Assert.Empty(Harness.Errors());
@@ -161,7 +141,7 @@ public class LevelDevicesTests
 	[Fact]
 	public void FloorsDropAndVanishOnTimeAndTheLiftCarriesTheBall()
 	{
-		Load();
+		Harness.PlayLevel(3);
 		Rigidbody lift = C<Rigidbody>("ElevatorFloor"), drop = C<Rigidbody>("DropFloor");
 		AudioSource knock = Harness.Find("AudioController/Knock").GetComponent<AudioSource>();
 		// The lift comes down and its stop trigger halts it flush with the floor.
@@ -174,13 +154,13 @@ public class LevelDevicesTests
 
 		// The drop trigger frees its floor 2 s later (the ball is over it by then) and drops it out 1 s after.
 		Key(KeyCode.W, 1);
-		Until(() => Ball.position.z > 12.6f);
+		Harness.Until(() => Ball.position.z > 12.6f);
 		Assert.Equal(new Vector3(30, -0.5f, 10), drop.transform.position);
 		Harness.Wait(0.5f);
 		Assert.True(drop.transform.position.y < -0.5f && drop.useGravity && drop.constraints == RigidbodyConstraints.None);
 		// The lift switch sends the lift up with the ball on it, stopped by the wall (a knock); its probe freed the height.
 		int knocks = knock.PlayCount;
-		Until(() => lift.velocity.y > 0);
+		Harness.Until(() => lift.velocity.y > 0);
 		Harness.Wait(1.5f);
 		Assert.True(Ball.position.y > 1.2f, "ball at " + Ball.position);
 		Assert.True(knock.PlayCount > knocks);
@@ -205,8 +185,8 @@ public class LevelDevicesTests
 		// A restart after the floors were hit (and the drop floor fell) puts it back; the first timed floor no longer times out.
 		Put("LaneC");
 		Key(KeyCode.W, 1);
-		Until(() => Ball.position.z > 15);
-		Restart();
+		Harness.Until(() => Ball.position.z > 15);
+		Harness.RestartLevel();
 		Assert.Equal(new Vector3(30, -0.5f, 10), drop.transform.position);
 		Harness.Wait(2.5f);
 		Assert.Equal(new Vector3(30, -0.5f, 10), drop.transform.position);
@@ -217,25 +197,25 @@ public class LevelDevicesTests
 	[Fact]
 	public void PadsTeleportTheBallAndAnEnemyAndTheSurfacePadTurnsTheField()
 	{
-		Load();
+		Harness.PlayLevel(3);
 		// The enemy rolls into its own pad and rests at its destination.
-		Until(() => T("Enemy").position.z > 10);
+		Harness.Until(() => T("Enemy").position.z > 10);
 		Near(new Vector3(45, 0.5f, 12), T("Enemy").position);
 		Assert.Equal(0, C<Rigidbody>("Enemy").velocity.z);
 		// The pad moves the ball on, stopped, the camera snapped behind it.
 		Put("LaneD");
 		Key(KeyCode.W, 0.6f);
-		Until(() => Ball.position.z > 10);
+		Harness.Until(() => Ball.position.z > 10);
 		Assert.Equal(new Vector3(40, 0.5f, 12), Ball.position);
 		Assert.Equal(Vector3.zero, Ball.GetComponent<Rigidbody>().velocity);
 		Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
 		Assert.True(Mathf.Abs(cam.position.x - 40) < 0.01f && cam.position.z < 12);
 		// The surface pad turns the field, blacks the screen 0.1 s, then sends the ball back to the lane's start.
 		Key(KeyCode.W, 0.8f);
-		Until(() => Harness.Active(Lv + "ShortBlack"));
+		Harness.Until(() => Harness.Active(Lv + "ShortBlack"));
 		Assert.Equal(new Vector3(0, 0, 90), T("Surface").eulerAngles);
 		Assert.True(Ball.position.z > 15);
-		Until(() => Ball.position.z < 1);
+		Harness.Until(() => Ball.position.z < 1);
 		Assert.Equal(new Vector3(40, 0.5f, 0), Ball.position);
 		Assert.False(Harness.Active(Lv + "ShortBlack"));
 		// Off the lane's side: the respawn turns the field back.
@@ -248,7 +228,7 @@ public class LevelDevicesTests
 	[Fact]
 	public void PickUpCheckpointSlopesLockedFinishAndTheLevelsOwnSettings()
 	{
-		Load();
+		Harness.PlayLevel(3);
 		// The level's gravity; the low-detail piece gone at once; the flag's cloth off only while time stands.
 		Assert.Equal(new Vector3(0, -12, 0), Physics.gravity);
 		Assert.False(Harness.Active(Lv + "Decor/LowDetail"));
@@ -265,22 +245,22 @@ public class LevelDevicesTests
 		// An extra ball (+3 after the launch's -1), the checkpoint (hint, its after-effect shown), slope mode while on either of two slopes.
 		Put("LaneE");
 		Key(KeyCode.W, 0.7f);
-		Until(() => Ball.position.z > 3);
+		Harness.Until(() => Ball.position.z > 3);
 		Assert.Equal("7", Lives);
 		Assert.True(Harness.Active("UIRoot/InGameMenu/CheckPointHint"));
 		Transform before = T("LaneCheckPoint/ResParticle_Before(Clone)"), after = T("LaneCheckPoint/ResParticle_After(Clone)");
 		Assert.True(after.gameObject.activeSelf && !before.gameObject.activeSelf);
-		Until(() => Ball.position.z > 5.5f);
+		Harness.Until(() => Ball.position.z > 5.5f);
 		Assert.True(Bm.OnSlope);
-		Until(() => Ball.position.z > 7.7f);
+		Harness.Until(() => Ball.position.z > 7.7f);
 		Assert.True(Bm.OnSlope);
-		Until(() => Ball.position.z > 8.7f);
+		Harness.Until(() => Ball.position.z > 8.7f);
 		Assert.False(Bm.OnSlope);
 		// The locked finish only hints; the switch past it makes it work.
-		Until(() => Ball.position.z > 9.5f);
+		Harness.Until(() => Ball.position.z > 9.5f);
 		Assert.True(Harness.Active("UIRoot/InGameMenu/FinishNAHint"));
 		Assert.False(Harness.Active("UIRoot/FinishMenu"));
-		Until(() => C<FinishPoint>("LockedFinish").InWork);
+		Harness.Until(() => C<FinishPoint>("LockedFinish").InWork);
 
 		// Off the end: back at the checkpoint, which stays reached; the extra ball is gone, the finish still works.
 		Respawned(50, 3);
@@ -290,7 +270,7 @@ public class LevelDevicesTests
 		Assert.True(C<FinishPoint>("LockedFinish").InWork);
 		Assert.False(Harness.Active(Lv + "Decor/LowDetail"));
 		Key(KeyCode.W, 1);
-		Until(() => Harness.Active("UIRoot/FinishMenu"), 8);
+		Harness.Until(() => Harness.Active("UIRoot/FinishMenu"), 8);
 
 		// A restart locks the finish again and clears the checkpoint; leaving the level gives back the earth's gravity.
 		Harness.Tap("UIRoot/FinishMenu", "RestartClicked");
@@ -299,7 +279,7 @@ public class LevelDevicesTests
 		Assert.Equal(new Vector3(0, 0.5f, 0), Ball.position);
 		Harness.Tap("UIRoot/InGameMenu", "Pause");
 		Harness.Tap("UIRoot/PauseMenu", "ReturnToMainMenu");
-		Until(() => Application.loadedLevel == 0);
+		Harness.Until(() => Application.loadedLevel == 0);
 		Assert.Equal(new Vector3(0, -9.81f, 0), Physics.gravity);
 		Assert.Empty(Harness.Errors());
 	}

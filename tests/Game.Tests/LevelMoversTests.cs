@@ -14,24 +14,9 @@ public class LevelMoversTests
 	static Transform Ball { get { return GameObject.FindGameObjectWithTag("Player").transform; } }
 	static Rigidbody Body { get { return Ball.GetComponent<Rigidbody>(); } }
 	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
-	static void Until(Func<bool> done, float seconds = 5)
-	{
-		for (int i = 0; i < seconds / Dt && !done(); i++) Engine.Frame();
-		Assert.True(done());
-	}
 	static void Near(Vector3 want, Vector3 got, float tolerance = 0.01f) { Assert.True((want - got).magnitude <= tolerance, "want " + want + " got " + got); }
 	static void Near(float want, float got, float tolerance) { Assert.True(Mathf.Abs(want - got) <= tolerance, "want " + want + " got " + got); }
 
-	/// <summary>Level 6 started as the level detail starts it; the game running once the fake loading bar is gone.</summary>
-	static void Load()
-	{
-		Harness.StartGame();
-		GlobalData.NextLoadedLevel = 6;
-		GlobalData.LastPlayedGameType = GameType.Mission;
-		Engine.LoadScene("loading");
-		Until(() => Application.loadedLevelName == "Level" && !Harness.Active("UIRoot/FakeLoading"));
-		Assert.Equal(BaseGameManager.GameState_Running, LevelGameManager.instance.GameState);
-	}
 	/// <summary>The ball put somewhere, at rest.</summary>
 	static void Put(float x, float y, float z) { Ball.position = new Vector3(x, y, z); Body.velocity = Vector3.zero; }
 	/// <summary>The ball below its dead height: BallMove respawns it and the ResetManager sends InGameReset.</summary>
@@ -41,16 +26,11 @@ public class LevelMoversTests
 		Engine.Frame();
 		Near(new Vector3(0, 0.5f, 0), Ball.position, 0.05f);
 	}
-	static void Restart()
-	{
-		Harness.Tap("UIRoot/InGameMenu", "Pause");
-		Harness.Tap("UIRoot/PauseMenu", "RestartClicked");
-	}
 
 	[Fact]
 	public void ForcesChaseAttractKnockBlowBoostAndSpringTheBall()
 	{
-		Load();
+		Harness.PlayLevel(6);
 		// The satellite's radius finds the beacon and is pulled to it (force 5, mass 1).
 		Vector3 s0 = T("Satellite").position;
 		Harness.Wait(0.4f);
@@ -72,7 +52,7 @@ public class LevelMoversTests
 		Frames(2);
 		Assert.False(On("Hammer"));
 		Assert.InRange(Body.velocity.y, -7.5f - 2 * 9.81f * Dt - 0.01f, -7.5f - 9.81f * Dt + 0.01f);
-		Until(() => On("Hammer"));
+		Harness.Until(() => On("Hammer"));
 		Assert.InRange(T("Hammer").eulerAngles.z, 315, 315 + 10 * Dt * Mathf.Rad2Deg + 0.1f);
 		Harness.Wait(1.9f);
 		Assert.True(On("Hammer"));
@@ -102,10 +82,10 @@ public class LevelMoversTests
 		Near(new Vector3(6, 0, 0), Body.velocity, 0.05f);
 		// Spring: 8 along its Dir (up 45 degrees); RSSpring: 6 along its Dir (up) at once.
 		Put(22, 0.5f, 0);
-		Until(() => Body.velocity.y > 1, 0.3f);
+		Harness.Until(() => Body.velocity.y > 1, 0.3f);
 		Near(C<Spring>("Spring").Dir.forward * 8 + Physics.gravity * Dt, Body.velocity, 0.05f);
 		Put(28, 0.5f, 0);
-		Until(() => Body.velocity.y > 1, 0.1f);
+		Harness.Until(() => Body.velocity.y > 1, 0.1f);
 		Near(6 - 9.81f * Dt, Body.velocity.y, 0.05f);
 
 		// Attractive core: the ball inside gets an AttractiveForce to the core and is pulled to it; leaving removes the force.
@@ -126,7 +106,7 @@ public class LevelMoversTests
 	[Fact]
 	public void MoversKeepTheirSpeedsAnglesAndPathsAndResetOnRespawnAndRestart()
 	{
-		Load();
+		Harness.PlayLevel(6);
 		float t0 = Time.time;
 		// The platform starts midway between its stops, heading for Return2 at Speed; the ball on it is on a moving plain.
 		Transform plat = T("Platform");
@@ -172,7 +152,7 @@ public class LevelMoversTests
 		Near(30, T("SeeSaw").eulerAngles.x, 0.01f);
 		Near(72, rock.eulerAngles.z, 2);
 		// The platform halts in Return2 for StayTime, then heads back to Return1.
-		Until(() => plain.GetSpeedVec() == Vector3.zero);
+		Harness.Until(() => plain.GetSpeedVec() == Vector3.zero);
 		Assert.InRange(plat.position.z, 34.74f, 34.8f);
 		int stay = 0;
 		for (; plain.GetSpeedVec() == Vector3.zero && stay < 100; stay++) Engine.Frame();
@@ -185,10 +165,10 @@ public class LevelMoversTests
 		Assert.Equal(new Vector3(0, 0, -90), rock.GetComponent<RockHammer>().AngularVelocity);
 		Near(90 * (2 * (1 + Dt) - 1.8f), rock.eulerAngles.z, 2);
 		// The plate meets the far return (at z 6) and goes back; the ship reached its Destiny (at z 10) and starts again from From.
-		Until(() => C<RSPlain>("RSPlain").Speed == new Vector3(0, 0, -2));
+		Harness.Until(() => C<RSPlain>("RSPlain").Speed == new Vector3(0, 0, -2));
 		Assert.InRange(T("RSPlain").position.z, 5.2f, 5.26f);
 		float far = 0;
-		Until(() => { far = Mathf.Max(far, ship.position.z); return ship.position.z < far; });
+		Harness.Until(() => { far = Mathf.Max(far, ship.position.z); return ship.position.z < far; });
 		Assert.InRange(far, 8.95f, 9.1f);
 		Near(T("ShipFrom").position + Vector3.forward * 4 * Dt, ship.position);
 
@@ -210,7 +190,7 @@ public class LevelMoversTests
 		Near(0, Quaternion.Angle(Quaternion.identity, rock.rotation), 90 * Dt + 0.01f);
 		Assert.Equal(new Vector3(0, 0, 90), rock.GetComponent<RockHammer>().AngularVelocity);
 		// A restart puts the plate back at its start with its first speed.
-		Restart();
+		Harness.RestartLevel();
 		Near(new Vector3(70, 0.5f, 2 * Dt), T("RSPlain").position);
 		Assert.Equal(new Vector3(0, 0, 2), C<RSPlain>("RSPlain").Speed);
 		// Paused, the clock stands but Selected still turns its 0.06 rad a frame (its step was read once, at Start).
@@ -225,7 +205,7 @@ public class LevelMoversTests
 	[Fact]
 	public void ShootersFireFromTheirPoolsAndMeteorsFallWhenTheBallComes()
 	{
-		Load();
+		Harness.PlayLevel(6);
 		GameObject[] gball = Spawner.spawner.caches[0].Pool, ngball = Spawner.spawner.caches[1].Pool;
 		Shooter b = C<Shooter>("ShooterB");
 		Assert.False(On("Meteor") || On("MeteorMark") || b.IfShoot || gball.Any(g => g.activeSelf));
@@ -235,27 +215,27 @@ public class LevelMoversTests
 		Frames(1);
 		Assert.True(b.IfShoot);
 		Func<GameObject, Vector3> aim = g => (g.transform.position - T("ShooterB").position) / 0.6f;
-		Until(() => gball[0].activeSelf, 0.1f);
+		Harness.Until(() => gball[0].activeSelf, 0.1f);
 		Vector3 aim0 = aim(gball[0]);
 		Near(1, aim0.magnitude, 1e-3f);
 		Put(0, 0.5f, 0);
 		Frames(1);
 		Near(aim0 * 3 + Physics.gravity * Dt, gball[0].rigidbody.velocity);
-		Until(() => gball[1].activeSelf, 1);
+		Harness.Until(() => gball[1].activeSelf, 1);
 		Near((0.8f + Dt) * Mathf.Rad2Deg, Vector3.Angle(aim0, aim(gball[1])), 0.1f);
 		// A GBall goes back to its pool after its LifeTime (1).
-		Until(() => !gball[0].activeSelf, 0.3f);
+		Harness.Until(() => !gball[0].activeSelf, 0.3f);
 		Assert.True(gball[1].activeSelf);
 
 		// Shooter A fires an NGBall along -x after ShootDelay (1.5); the destroy zone (x -13.5 .. -14.5) takes it; the next shot takes the next pool slot.
-		Until(() => ngball[0].activeSelf, 1);
+		Harness.Until(() => ngball[0].activeSelf, 1);
 		Near(T("ShooterA/ShootPoint").position, ngball[0].transform.position, 1e-3f);
-		Until(() => !ngball[0].activeSelf, 1.5f);
+		Harness.Until(() => !ngball[0].activeSelf, 1.5f);
 		Assert.InRange(ngball[0].transform.position.x, -13.4f, -13.3f);
-		Until(() => ngball[1].activeSelf, 2);
+		Harness.Until(() => ngball[1].activeSelf, 2);
 		Assert.False(ngball[0].activeSelf);
 		// The rock fell off and went out below -5.
-		Until(() => !On("Rock"), 1);
+		Harness.Until(() => !On("Rock"), 1);
 		Assert.True(T("Rock").position.y < -5);
 
 		// The meteor trigger wakes the meteor and its mark; the meteor flies at Velocity and hides with its mark where it hits the floor.
@@ -264,7 +244,7 @@ public class LevelMoversTests
 		Assert.True(On("Meteor") && On("MeteorMark"));
 		Frames(1);
 		Near(new Vector3(0, -4, 0) + Physics.gravity * Dt, C<Rigidbody>("Meteor").velocity);
-		Until(() => !On("Meteor"), 2);
+		Harness.Until(() => !On("Meteor"), 2);
 		Assert.False(On("MeteorMark"));
 		Near(new Vector3(-40, 0.5f, 6), T("Meteor").position, 0.1f);
 
@@ -278,7 +258,7 @@ public class LevelMoversTests
 		Frames(1);
 		Assert.True(b.IfShoot);
 		// A restart: the meteor back up and hidden, shooter B off.
-		Restart();
+		Harness.RestartLevel();
 		Assert.False(On("Meteor") || b.IfShoot);
 		Near(new Vector3(-40, 6, 6), T("Meteor").position);
 		Assert.Empty(Harness.Errors());
@@ -287,7 +267,7 @@ public class LevelMoversTests
 	[Fact]
 	public void AnimatedRoadsTwistAndGateRunTheirClipsFromTheSwitchAndReset()
 	{
-		Load();
+		Harness.PlayLevel(6);
 		Func<string, AnimationState> clip = name => { Animation a = T(name).GetComponent<Animation>(); return a[a.clip.name]; };
 		AnimationState roadA = clip("RoadA/Child"), roadB = clip("RoadB/Child"), twist = clip("Twist"), gate = clip("Gate");
 		Func<AnimationState, float, float, bool> at = (s, time, speed) => s.enabled && Mathf.Abs(s.time - time) <= Dt + 1e-4f && s.speed == speed;
@@ -314,7 +294,7 @@ public class LevelMoversTests
 		Harness.Wait(1);
 		Assert.True(at(roadA, 0.5f, 0));
 		// A restart: both roads from the start again; the twist and the gate stopped, the twist rewound.
-		Restart();
+		Harness.RestartLevel();
 		Assert.True(at(roadA, 0, 1) && at(roadB, 0, 1));
 		Assert.False(twist.enabled || gate.enabled);
 		Assert.Equal(0, twist.time);

@@ -14,12 +14,6 @@ public class LevelTests
 	static string Sprite(string path) { return Harness.Find(UI + path).GetComponent<UISprite>().spriteName; }
 	static void Tap(string path, string method) { Harness.Tap(path.StartsWith("UIRoot") ? path : UI + path, method); }
 	static void Key(KeyCode key, float seconds = 0.02f) { Harness.Hold(key, seconds); }
-	static void Until(Func<bool> done, float seconds = 5)
-	{
-		for (int i = 0; i < seconds / Engine.FrameTime && !done(); i++) Engine.Frame();
-		Assert.True(done());
-	}
-
 	/// <summary>A fresh start with levels 1..cleared saved as cleared with the given stars each (and total); the main menu up.</summary>
 	static string Start(int cleared = 0, int stars = 1, int cards = 2, int total = -1)
 	{
@@ -46,8 +40,8 @@ public class LevelTests
 	static void Play(int level, bool waitLoading = true)
 	{
 		Open(level);
-		Until(() => Application.loadedLevelName == "Level");
-		if (waitLoading) Until(() => !Harness.Active(UI + "FakeLoading"));
+		Harness.Until(() => Application.loadedLevelName == "Level");
+		if (waitLoading) Harness.Until(() => !Harness.Active(UI + "FakeLoading"));
 	}
 
 	/// <summary>Rolls off the left edge and waits out the fall and the respawn.</summary>
@@ -62,9 +56,9 @@ public class LevelTests
 	{
 		Start();
 		Open(1);
-		Until(() => Application.loadedLevelName == "loading" && Harness.Text("ProgressBar/Tips") != "");
+		Harness.Until(() => Application.loadedLevelName == "loading" && Harness.Text("ProgressBar/Tips") != "");
 		Assert.Equal(GlobalData.Tips[0], Harness.Text("ProgressBar/Tips"));
-		Until(() => Application.loadedLevelName == "Level");
+		Harness.Until(() => Application.loadedLevelName == "Level");
 		Engine.Frame();
 		// LevelInfo line of level 1: scene 2, 5 balls; only Level1 is kept; the fake bar holds time still.
 		Assert.Equal(2, Application.loadedLevel);
@@ -74,7 +68,7 @@ public class LevelTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(GlobalData.Tips[0], Harness.Text(UI + "FakeLoading/ProgressBar/Tips"));
 		// Loading done on a first level 1: the tutorial, the game waiting.
-		Until(() => !Harness.Active(UI + "FakeLoading"));
+		Harness.Until(() => !Harness.Active(UI + "FakeLoading"));
 		Assert.True(Harness.Active(UI + "TutorialInGame"));
 		Key(KeyCode.W, 0.5f);
 		Assert.Equal(0, Ball.position.z);
@@ -92,7 +86,7 @@ public class LevelTests
 		// Back to the map and level 1 again: no tutorial, the game runs at once.
 		Key(KeyCode.Escape);
 		Tap("PauseMenu", "ReturnToMainMenu");
-		Until(() => Application.loadedLevel == 0);
+		Harness.Until(() => Application.loadedLevel == 0);
 		Harness.Wait(3);
 		Play(1);
 		Assert.False(Harness.Active(UI + "TutorialInGame"));
@@ -285,8 +279,8 @@ public class LevelTests
 
 		// Next level: level 2 opens on its time ladder, where a free card can be taken.
 		Tap("FinishMenu", "NextLevel");
-		Until(() => Application.loadedLevelName == "loading");
-		Until(() => Application.loadedLevelName == "Level" && !Harness.Active(UI + "FakeLoading"));
+		Harness.Until(() => Application.loadedLevelName == "loading");
+		Harness.Until(() => Application.loadedLevelName == "Level" && !Harness.Active(UI + "FakeLoading"));
 		Assert.Equal(2, G.NowLevel);
 		Assert.True(Harness.Active(UI + "TimeLadderPage"));
 		Assert.Equal("2", Harness.Text(UI + "TimeLadderPage/MissionNum"));
@@ -318,7 +312,7 @@ public class LevelTests
 		Assert.Equal(crosses ? 2 : 0, Application.loadedLevel);
 		if (crosses)
 		{
-			Until(() => !Harness.Active(UI + "FakeLoading"));
+			Harness.Until(() => !Harness.Active(UI + "FakeLoading"));
 			Assert.Equal(13, G.NowLevel);
 			Assert.Equal("7", Lives);
 			Assert.True(Harness.Active(UI + "TimeLadderPage"));
@@ -354,7 +348,7 @@ public class LevelTests
 		Key(KeyCode.Escape);
 		Engine.SetFocus(false);
 		Assert.False(Harness.Active(UI + "PauseMenu"));
-		Until(() => !Harness.Active(UI + "FakeLoading"));
+		Harness.Until(() => !Harness.Active(UI + "FakeLoading"));
 		Key(KeyCode.W);
 		Assert.Equal("4", Lives);
 		// Back pauses, back again resumes.
@@ -399,7 +393,7 @@ public class LevelTests
 		// Return: the map again.
 		Tap("InGameMenu", "Pause");
 		Tap("PauseMenu", "ReturnToMainMenu");
-		Until(() => Application.loadedLevel == 0);
+		Harness.Until(() => Application.loadedLevel == 0);
 		Harness.Wait(3);
 		Assert.True(Harness.Active("UIRoot/MissionMenu"));
 		Assert.Empty(Harness.Errors());
@@ -415,7 +409,7 @@ public class LevelTests
 		Assert.True(Harness.Active(UI + "PopUps/NoCard"));
 		Tap("PopUps", "GoToCardStore");
 		Assert.Equal(3, GlobalData.NextItem);
-		Until(() => Application.loadedLevel == 0);
+		Harness.Until(() => Application.loadedLevel == 0);
 		Harness.Wait(3);
 		Assert.True(Harness.Active("UIRoot/StoreMenu"));
 		Assert.Equal(new Vector3(0, 450, 0), Harness.Find("UIRoot/StoreMenu/Items").transform.localPosition);

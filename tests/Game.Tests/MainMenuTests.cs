@@ -21,7 +21,6 @@ public class MainMenuTests
 	static bool Enabled(string path) { return Get<UIButton>(path).isEnabled; }
 	static bool Music { get { return AudioController.instance.IsAudioPlaying(AudioType.MainMenuBgm); } }
 	static void NoErrors() { Assert.Empty(Harness.Errors()); }
-	static void StepUntil(Func<bool> done) { for (int i = 0; i < 100 && !done(); i++) Engine.Frame(); Assert.True(done()); }
 
 	[Fact]
 	public void FirstRunSeedsDefaultsShowsTitleAfterLaunchWaitAndPlayOpensTheMap()
@@ -113,7 +112,7 @@ public class MainMenuTests
 		Assert.Equal(0.72f, Get<UIProgressBar>(R + "/LevelDetail/Best").value, 3);
 		Assert.Equal("2", Harness.Text(R + "/LevelDetail/Cards"));
 		Harness.Tap(R + "/LevelDetail", "LoadLevel");
-		StepUntil(() => Application.loadedLevelName == "loading");
+		Harness.Until(() => Application.loadedLevelName == "loading", 2);
 		Assert.Equal(1, GlobalData.NextLoadedLevel);
 		Assert.Equal(GameType.Mission, GlobalData.LastPlayedGameType);
 		Assert.False(GlobalData.StartWithCard || GlobalData.FromPreLevel);
@@ -127,7 +126,7 @@ public class MainMenuTests
 		Harness.Wait(0.3f);
 		Harness.Tap(R + "/LevelDetail", "FreePlay");
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerCards"));
-		StepUntil(() => Application.loadedLevelName == "loading");
+		Harness.Until(() => Application.loadedLevelName == "loading", 2);
 		Assert.True(GlobalData.StartWithCard);
 	}
 
@@ -266,7 +265,7 @@ public class MainMenuTests
 		ToMap();
 		Harness.Tap(R, "MiniClicked");
 		Harness.Tap(R + "/LittleGameMenu", "StartLittleGame1");
-		StepUntil(() => Application.loadedLevel == 3);
+		Harness.Until(() => Application.loadedLevel == 3, 2);
 		ReturnFromGame(false);
 		Assert.True(Harness.Active(R + "/LittleGameMenu"));
 		Assert.False(Harness.Active(R + "/Title"));
@@ -275,7 +274,7 @@ public class MainMenuTests
 		Harness.Tap(R, "ShowLevelDetail", Map + "Area1/Level1");
 		Harness.Wait(0.3f);
 		Harness.Tap(R + "/LevelDetail", "LoadLevel");
-		StepUntil(() => Application.loadedLevel == 2);
+		Harness.Until(() => Application.loadedLevel == 2, 2);
 		ReturnFromGame(true);
 		Assert.True(Harness.Active(R + "/MissionMenu"));
 		Assert.True(Harness.Active(R + "/StoreMenu"));
@@ -286,7 +285,7 @@ public class MainMenuTests
 	{
 		GlobalData.OpenStore = store;
 		new GameObject("Game").AddComponent<BaseGameManager>().ReturnToMainMenu();
-		StepUntil(() => Application.loadedLevel == 0);
+		Harness.Until(() => Application.loadedLevel == 0, 2);
 		Engine.Log.Clear();
 		Assert.True(Harness.Active(R + "/MainMenuFakeProgress"));
 		Assert.False(Harness.Active(R + "/Title"));

@@ -23,17 +23,11 @@ public class MarchForwardTests
 		if (closeTutorial) Harness.Tap(P + "Tutorial", "CloseWindow");
 	}
 
-	static void Until(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
-		Assert.True(done(), "timed out");
-	}
-
 	/// <summary>Pushes for the given seconds, then waits until the ball is still, just before the round ends.</summary>
 	static void PushAndStop(float seconds)
 	{
 		Harness.Hold(KeyCode.W, seconds);
-		Until(() => Gm.BallMoved && Speed == 0, 120);
+		Harness.Until(() => Gm.BallMoved && Speed == 0, 120);
 	}
 
 	static int TrapsOn(int segment) { return Harness.Find(Road + "Segment" + segment).GetComponent<TrapManager>().Traps.Count(t => t.activeSelf); }
@@ -85,12 +79,12 @@ public class MarchForwardTests
 		Harness.Hold(KeyCode.W, 3);
 		Assert.True(Gm.BallMoved);
 		// Entering segment 2 sent segment 1 (behind it) 16 m past the front one, with one trap on.
-		Until(() => Ball.position.z > 42, 5);
+		Harness.Until(() => Ball.position.z > 42, 5);
 		Assert.Equal(112, Harness.Find(Road + "Segment1").transform.position.z, 3);
 		Assert.Equal("Segment1", Gm.GetFrontest().name);
 		Assert.All(Enumerable.Range(0, 6), s => Assert.Equal(1, TrapsOn(s)));
 		Assert.Equal(bgGap, bg.position.z - Ball.position.z, 2);
-		Until(() => Gm.BallMoved && Speed == 0, 120);
+		Harness.Until(() => Gm.BallMoved && Speed == 0, 120);
 		// Still for under 2 s: the round runs on; past 2 s it ends.
 		Harness.Wait(1.8f);
 		Assert.False(Harness.Active(P + "FinishMenu"));

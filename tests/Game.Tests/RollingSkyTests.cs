@@ -30,12 +30,6 @@ public class RollingSkyTests
 		Input.SetMouseButton(0, true);
 	}
 
-	static void WaitUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
-		Assert.True(done(), "timed out");
-	}
-
 	[Fact]
 	public void BallRunsAndSteersToLowPress_FinishPullsItInAndPaysTheDailyReward()
 	{
@@ -61,7 +55,7 @@ public class RollingSkyTests
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		// Past the hazard to the finish: the ball is pulled onto its target, the win panel a second later.
 		int diamonds = PlayerData.PlayerDiamond;
-		WaitUntil(() => RollingSkyGameManager.instance.GameState == BaseGameManager.GameState_Pause, 5);
+		Harness.Until(() => RollingSkyGameManager.instance.GameState == BaseGameManager.GameState_Pause, 5);
 		Assert.True(Ball.activeSelf);
 		Harness.Wait(0.9f);
 		Assert.False(Harness.Active(M + "/FinishMenu"));
@@ -79,7 +73,7 @@ public class RollingSkyTests
 		Assert.InRange(AndroidActivity.Now - PlayerData.GetLastRSTime(), 0, 5);
 		// Again with the press still held: a win on the same day pays nothing.
 		Harness.Tap(M, "RestartClicked");
-		WaitUntil(() => Harness.Active(M + "/FinishMenu"), 8);
+		Harness.Until(() => Harness.Active(M + "/FinishMenu"), 8);
 		Harness.Wait(0.5f);
 		Assert.Equal("target complete", Harness.Text(M + "/FinishMenu/Result"));
 		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
@@ -95,7 +89,7 @@ public class RollingSkyTests
 		Vector3 start = BallPos, pieceStart = new Vector3(x0 - 1, 3.1f, -39);
 		Transform cam = Camera.main.transform, piece = Harness.Find(G + "RollingSky" + (x0 < -95 ? 0 : 1) + "/RSPlain").transform;
 		// Straight on into the hazard in mid-lane.
-		WaitUntil(() => !Ball.activeSelf, 3);
+		Harness.Until(() => !Ball.activeSelf, 3);
 		Assert.Equal(-44, BallPos.z, 1);
 		float camZ = cam.position.z;
 		Harness.Wait(0.9f);
@@ -117,7 +111,7 @@ public class RollingSkyTests
 		// Steered off the runway's edge, the ball falls and dies below height 0; a restart before
 		// the fail menu is due cancels it.
 		Press(1, 0.1f);
-		WaitUntil(() => !Ball.activeSelf, 3);
+		Harness.Until(() => !Ball.activeSelf, 3);
 		Input.SetMouseButton(0, false);
 		Assert.True(BallPos.y < 0 && BallPos.x > x0 + 1.5f);
 		Harness.Wait(0.5f);
@@ -158,7 +152,7 @@ public class RollingSkyTests
 		Assert.False(Harness.Active(M + "/PauseMenu"));
 		Assert.Equal(1, Time.timeScale);
 		// Dead, neither the back key nor a focus loss opens the pause page.
-		WaitUntil(() => !Ball.activeSelf, 3);
+		Harness.Until(() => !Ball.activeSelf, 3);
 		Harness.Hold(KeyCode.Escape, 0.1f);
 		Engine.SetFocus(false);
 		Engine.Frame();
