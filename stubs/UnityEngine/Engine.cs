@@ -94,7 +94,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame.</summary>
 		public static void Frame()
 		{
-			Input.BeginFrame();
 			Time.BeginFrame(FrameTime);
 			RunStarts();
 			fixedAccumulator += FrameTime * Time.timeScale;
@@ -102,7 +101,6 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				inFixedStep = true;
-				Time.fixedTime += Time.fixedDeltaTime;
 				CallAll("FixedUpdate");
 				if (PhysicsStep != null) PhysicsStep();
 				inFixedStep = false;
@@ -171,7 +169,7 @@ namespace UnityEngine
 		}
 
 		internal static void EnabledChanged(Behaviour b) { if (building == 0 && !b.gameObject.isAsset) Sync(b.gameObject, false); }
-		internal static void ActivationChanged(GameObject go, bool wasActive) { if (building == 0 && !go.isAsset) Sync(go); }
+		internal static void ActivationChanged(GameObject go) { if (building == 0 && !go.isAsset) Sync(go); }
 
 		/// <summary>Brings Awake/OnEnable/OnDisable up to date with the objects' active and enabled state.</summary>
 		static void Sync(GameObject go, bool children = true)
@@ -441,8 +439,6 @@ namespace UnityEngine
 		internal float seconds, until;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction
 	{
 		internal object scene;
@@ -451,6 +447,5 @@ namespace UnityEngine
 		internal bool done;
 		public bool isDone { get { return done; } }
 		public float progress { get { return progressValue; } }
-		public int priority;
 	}
 }

@@ -95,17 +95,15 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (destroyed || activeSelfValue == value) return;
-			bool was = activeInHierarchy;
 			activeSelfValue = value;
-			Engine.ActivationChanged(this, was);
+			Engine.ActivationChanged(this);
 		}
 		/// <summary>Unity 4: sets activeSelf on this object and every child.</summary>
 		public void SetActiveRecursively(bool state)
 		{
 			if (destroyed) return;
-			bool was = activeInHierarchy;
 			SetSelfRecursively(state);
-			Engine.ActivationChanged(this, was);
+			Engine.ActivationChanged(this);
 		}
 		void SetSelfRecursively(bool state)
 		{
@@ -277,12 +275,11 @@ namespace UnityEngine
 			set
 			{
 				Vector3 p = position; Quaternion r = rotation;
-				bool was = gameObject.activeInHierarchy;
 				if (parentValue != null) parentValue.children.Remove(this);
 				parentValue = value;
 				if (value != null) value.children.Add(this);
 				position = p; rotation = r;
-				Engine.ActivationChanged(gameObject, was);
+				Engine.ActivationChanged(gameObject);
 			}
 		}
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }

@@ -14,11 +14,10 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
-		public static float fixedTime { get; internal set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
-		internal static void Reset() { time = 0; timeScale = 1; fixedDeltaTime = 0.02f; fixedTime = 0; realtimeSinceStartup = 0; frameCount = 0; frameDelta = 0; }
+		internal static void Reset() { time = 0; timeScale = 1; fixedDeltaTime = 0.02f; realtimeSinceStartup = 0; frameCount = 0; frameDelta = 0; }
 		internal static void BeginFrame(float dt)
 		{
 			frameDelta = dt; frameCount++;
@@ -64,7 +63,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 
-		internal static void BeginFrame() { }
 		internal static void EndFrame()
 		{
 			before.Clear(); before.UnionWith(held);
@@ -120,10 +118,6 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 		public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception, e.StackTrace); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 		static void Write(object message, LogType type, string stack = "")
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -231,9 +225,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 from, Vector3 to) { Add("DrawLine", from, to); }
 		public static void DrawCube(Vector3 center, Vector3 size) { Add("DrawCube", center, size); }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { Add("DrawWireCube", center, size); }
-		public static void DrawSphere(Vector3 center, float radius) { Add("DrawSphere", center, radius); }
-		public static void DrawWireSphere(Vector3 center, float radius) { Add("DrawWireSphere", center, radius); }
-		public static void DrawRay(Vector3 from, Vector3 direction) { Add("DrawRay", from, direction); }
 	}
 
 	public static class GUI
