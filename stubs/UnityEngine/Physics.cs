@@ -19,7 +19,7 @@ namespace UnityEngine
 		static Rigidbody() { Physics.Hook(); }
 		public Vector3 velocity, angularVelocity;
 		public bool useGravity = true, isKinematic;
-		public float mass = 1, drag;
+		public float mass = 1;
 		public RigidbodyConstraints constraints;
 		internal Vector3 pending;
 
@@ -225,7 +225,7 @@ namespace UnityEngine
 				Vector3 dv = rb.pending;
 				rb.pending = Vector3.zero;
 				if (rb.isKinematic) continue;
-				rb.velocity = rb.Mask((rb.velocity + dv + (rb.useGravity ? gravity * dt : Vector3.zero)) * Mathf.Clamp01(1 - rb.drag * dt), false);
+				rb.velocity = rb.Mask((rb.velocity + dv + (rb.useGravity ? gravity * dt : Vector3.zero)), false);
 				rb.angularVelocity = rb.Mask(rb.angularVelocity, true);
 				Transform tr = rb.transform;
 				tr.position += rb.velocity * dt;
