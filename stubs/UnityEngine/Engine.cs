@@ -23,6 +23,10 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> sceneObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		// Behaviours as an array and, by method name, those that have it: made again after a change, so a frame makes no garbage.
+		static MonoBehaviour[] snapshot;
+		static readonly Dictionary<string, MonoBehaviour[]> callers = new Dictionary<string, MonoBehaviour[]>();
+		static readonly List<Animation> animations = new List<Animation>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static readonly List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -42,7 +46,7 @@ namespace UnityEngine
 		public static void Reset(string prefsFile)
 		{
 			foreach (GameObject go in sceneObjects) go.destroyed = true;
-			sceneObjects.Clear(); behaviours.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
+			sceneObjects.Clear(); behaviours.Clear(); snapshot = null; callers.Clear(); animations.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
 			invokes.Clear(); coroutines.Clear(); pendingWake.Clear(); Log.Clear();
 			building = 0; pendingLoad = null; pendingAsync = null; fixedAccumulator = 0; quitRequested = false;
 			Time.Reset(); Input.Reset(); Application.Reset(); Resources.cache.Clear();
@@ -108,7 +112,8 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines();
-			foreach (Animation a in sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Animation>()).ToList()) a.Tick();
+			animations.RemoveAll(a => a.destroyed);
+			foreach (Animation a in animations.ToArray()) if (a.gameObject.activeInHierarchy) a.Tick();
 			CallAll("LateUpdate");
 			GUI.pending.Clear(); Gizmos.pending.Clear();
 			CallAll("OnGUI");
@@ -162,8 +167,9 @@ namespace UnityEngine
 		internal static void ComponentAdded(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
+			if (c is Animation && !c.gameObject.isAsset) animations.Add((Animation)c);
 			if (b == null || c.gameObject.isAsset) return;
-			behaviours.Add(b);
+			behaviours.Add(b); snapshot = null; callers.Clear();
 			if (building == 0) Sync(c.gameObject, false);
 			else if (!pendingWake.Contains(c.gameObject)) pendingWake.Add(c.gameObject);
 		}
@@ -215,7 +221,7 @@ namespace UnityEngine
 			{
 				if (b.enableSent) { b.enableSent = false; Call(b, "OnDisable"); }
 				if (b.awoken) Call(b, "OnDestroy");
-				behaviours.Remove(b);
+				behaviours.Remove(b); snapshot = null; callers.Clear();
 				invokes.RemoveAll(i => i.owner == b);
 				coroutines.RemoveAll(co => co.owner == b);
 			}
@@ -224,7 +230,7 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
-			foreach (MonoBehaviour b in behaviours.ToArray())
+			foreach (MonoBehaviour b in snapshot ?? (snapshot = behaviours.ToArray()))
 			{
 				if (b.started || b.destroyed || !b.enableSent) continue;
 				b.started = true;
@@ -235,14 +241,17 @@ namespace UnityEngine
 
 		static void CallAll(string method, params object[] args)
 		{
-			foreach (MonoBehaviour b in behaviours.ToArray())
+			MonoBehaviour[] having;
+			if (!callers.TryGetValue(method, out having))
+				callers[method] = having = (snapshot ?? (snapshot = behaviours.ToArray())).Where(b => FindMethod(b.GetType(), method) != null).ToArray();
+			foreach (MonoBehaviour b in having)
 				if (b.started && b.enableSent && !b.destroyed) Call(b, method, args);
 		}
 
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)

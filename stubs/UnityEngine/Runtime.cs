@@ -11,17 +11,20 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float frameDelta;
-		public static float time { get; private set; }
+		// Running totals in double, so they do not drift over long runs; handed out as floats.
+		static double now;
+		internal static double realNow;
+		public static float time { get { return (float)now; } }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup { get; private set; }
+		public static float realtimeSinceStartup { get { return (float)realNow; } }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
-		internal static void Reset() { time = 0; timeScale = 1; fixedDeltaTime = 0.02f; realtimeSinceStartup = 0; frameCount = 0; frameDelta = 0; }
+		internal static void Reset() { now = 0; timeScale = 1; fixedDeltaTime = 0.02f; realNow = 0; frameCount = 0; frameDelta = 0; }
 		internal static void BeginFrame(float dt)
 		{
 			frameDelta = dt; frameCount++;
-			time += dt * timeScale; realtimeSinceStartup += dt;
+			now += dt * timeScale; realNow += dt;
 		}
 	}
 
