@@ -88,13 +88,21 @@ public static partial class Scenes
 		}
 		sm.ItemToggle = C<UIToggle>("ItemTab", sm.transform);
 		sm.ClothToggle = C<UIToggle>("ClothTab", sm.transform);
+		// The two tabs are one group; each shows its page, the outfit tab loads the outfits.
+		sm.ItemToggle.group = sm.ClothToggle.group = 1;
+		sm.ItemToggle.value = true;
+		sm.ItemToggle.activate = new[] { sm.ItemPage.gameObject };
+		sm.ClothToggle.activate = new[] { sm.ClothPage };
+		sm.ClothToggle.onChange = sm.OpenClothStore;
 		sm.VideoRewardButton = Btn("Video", sm.transform, "Sprite");
 		sm.Diamonds = Label("Diamonds", sm.transform);
-		// Settings: three toggles.
+		// Settings: three toggles; a change of sound or music applies at once.
 		SettingMenu setm = mps.setm = Page<SettingMenu>("SettingMenu", ui);
 		setm.Sound = C<UIToggle>("Sound", setm.transform);
 		setm.Music = C<UIToggle>("Music", setm.transform);
 		setm.Notification = C<UIToggle>("Notification", setm.transform);
+		setm.Sound.onChange = setm.SoundSettingChanged;
+		setm.Music.onChange = setm.MusicSettingChanged;
 		// Daily reward: Day1..Day7, each a DayButton with its button ButtonN (child "Label"), "Back" and "New".
 		DailyMenu dm = mps.dm = Page<DailyMenu>("DailyMenu", ui);
 		dm.Btns = new DayButton[7];

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>The start: registers the scenes, loads scene 0 and runs frames, reading one command a line
-/// from standard input (tap, key, wait, focus, labels) until Application.Quit or the end of input.</summary>
+/// from standard input (tap, key, mouse, wait, focus, labels) until Application.Quit or the end of input.</summary>
 public static class Program
 {
 	public static void Main(string[] args)
@@ -42,6 +42,14 @@ public static class Program
 				Input.SetKey(key, false);
 				Engine.Frame();
 				return null;
+			case "mouse":
+				if (p.Length < 4) return "mouse <x> <y> <seconds>";
+				Input.mousePosition = new Vector3(float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture), 0);
+				Input.SetMouseButton(0, true);
+				Engine.Run(Math.Max(Engine.FrameTime, float.Parse(p[3], CultureInfo.InvariantCulture)));
+				Input.SetMouseButton(0, false);
+				Engine.Frame();
+				return null;
 			case "wait":
 				if (p.Length < 2) return "wait <seconds>";
 				Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture));
@@ -60,8 +68,9 @@ public static class Program
 		}
 	}
 
-	/// <summary>What a click on an NGUI button does: the named method on the object's behaviours,
-	/// with the argument object where the handler takes one; then a frame runs.</summary>
+	/// <summary>What a click on an NGUI button does: a disabled button refuses it; else the named method on the
+	/// clicked object's behaviours or, failing that, its nearest ancestor's that has it (the button's target), with
+	/// the argument object where the handler takes one; then a frame runs.</summary>
 	public static string Tap(string path, string method, string argumentPath = null)
 	{
 		GameObject go = Scenes.Find(path);
@@ -74,16 +83,17 @@ public static class Program
 			if (button != null && !button.isEnabled) return "button disabled: " + Scenes.PathOf(clicked.transform);
 		}
 		bool called = false;
-		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
-		{
-			MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(x => x.Name == method && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
-			if (m == null) continue;
-			called = true;
-			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-		}
-		if (!called) return "no method " + method + " on " + path;
+		for (Transform target = go.transform; target != null && !called; target = target.parent)
+			foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+			{
+				MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == method && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
+				if (m == null) continue;
+				called = true;
+				try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			}
+		if (!called) return "no method " + method + " on " + path + " or its parents";
 		Engine.Frame();
 		return null;
 	}

@@ -27,9 +27,28 @@ public class UIButton : MonoBehaviour
 	public bool isEnabled = true;
 }
 
+/// <summary>A click flips it, or turns on a tab of a group (its others turn off); the objects it shows follow its
+/// value and the handlers the scene wires run on each change (as NGUI's UIToggledObjects and onChange).</summary>
 public class UIToggle : MonoBehaviour
 {
-	public bool value;
+	public int group;
+	public GameObject[] activate = new GameObject[0];
+	public System.Action onChange;
+	bool on;
+	public bool value
+	{
+		get { return on; }
+		set
+		{
+			if (on == value) return;
+			on = value;
+			if (on && group != 0)
+				foreach (UIToggle t in FindObjectsOfType(typeof(UIToggle))) if (t != this && t.group == group) t.value = false;
+			foreach (GameObject g in activate) g.SetActiveRecursively(on);
+			if (onChange != null) onChange();
+		}
+	}
+	void OnClick() { value = group != 0 || !on; }
 }
 
 public class UIProgressBar : MonoBehaviour

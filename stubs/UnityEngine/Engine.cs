@@ -27,6 +27,8 @@ namespace UnityEngine
 		static MonoBehaviour[] snapshot;
 		static readonly Dictionary<string, MonoBehaviour[]> callers = new Dictionary<string, MonoBehaviour[]>();
 		static readonly List<Animation> animations = new List<Animation>();
+		/// <summary>Colliders and rigidbodies: a scene without them has no physics step.</summary>
+		internal static readonly List<Component> physical = new List<Component>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static readonly List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -46,7 +48,7 @@ namespace UnityEngine
 		public static void Reset(string prefsFile)
 		{
 			foreach (GameObject go in sceneObjects) go.destroyed = true;
-			sceneObjects.Clear(); behaviours.Clear(); snapshot = null; callers.Clear(); animations.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
+			sceneObjects.Clear(); behaviours.Clear(); snapshot = null; callers.Clear(); animations.Clear(); physical.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
 			invokes.Clear(); coroutines.Clear(); pendingWake.Clear(); Log.Clear();
 			building = 0; pendingLoad = null; pendingAsync = null; fixedAccumulator = 0; quitRequested = false;
 			Time.Reset(); Input.Reset(); Application.Reset(); Resources.cache.Clear();
@@ -112,7 +114,7 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines();
-			animations.RemoveAll(a => a.destroyed);
+			animations.RemoveAll(a => a.destroyed); physical.RemoveAll(c => c.destroyed);
 			foreach (Animation a in animations.ToArray()) if (a.gameObject.activeInHierarchy) a.Tick();
 			CallAll("LateUpdate");
 			GUI.pending.Clear(); Gizmos.pending.Clear();
@@ -168,6 +170,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour b = c as MonoBehaviour;
 			if (c is Animation && !c.gameObject.isAsset) animations.Add((Animation)c);
+			if ((c is Collider || c is Rigidbody) && !c.gameObject.isAsset) physical.Add(c);
 			if (b == null || c.gameObject.isAsset) return;
 			behaviours.Add(b); snapshot = null; callers.Clear();
 			if (building == 0) Sync(c.gameObject, false);

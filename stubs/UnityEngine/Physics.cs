@@ -215,7 +215,7 @@ namespace UnityEngine
 
 		static void Step()
 		{
-			if (Time.timeScale <= 0) return;
+			if (Time.timeScale <= 0 || Engine.physical.Count == 0) return;
 			float dt = Time.fixedDeltaTime;
 			List<Collider> all = Live();
 			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance as IEqualityComparer<Collider>);

@@ -49,8 +49,8 @@ public class AndroidTests
 	public void BigSaleStaysUnsoldUntilAndroidReportsThePurchase()
 	{
 		Harness.StartGame(1);
-		Harness.Tap(R, "BigsaleClicked");
-		Harness.Tap(R + "/BigSaleMenu", "Buy");
+		Harness.Tap(R + "/Title/BigSale", "BigsaleClicked");
+		Harness.Tap(R + "/BigSaleMenu/Buy", "Buy");
 		Assert.Equal(new[] { 6 }, AndroidActivity.BillingRequests);
 		Assert.Equal(2, PlayerData.PlayerCard);
 		Assert.False(PlayerData.SaleSellOut);
@@ -67,8 +67,9 @@ public class AndroidTests
 		Assert.Equal(500, PlayerData.PlayerDiamond);
 		Assert.True(Platform.getAdFree());
 		Assert.DoesNotContain(3, AndroidActivity.Notifications.Keys);
-		Assert.False(Enabled(R + "/BigSaleMenu/Buy"));
 		Assert.Equal("SoldOut", Harness.Text(R + "/BigSaleMenu/Buy/Label"));
+		Assert.NotNull(Program.Tap(R + "/BigSaleMenu/Buy", "Buy"));
+		Assert.Equal(new[] { 6 }, AndroidActivity.BillingRequests);
 		Assert.Contains("flurryEvent_BigSalePurchaseSuccessTimes", AndroidActivity.Events);
 		Assert.Empty(Harness.Errors());
 	}
@@ -94,10 +95,8 @@ public class AndroidTests
 		Assert.Equal(new[] { "complete", "day2", "day3" }, Enumerable.Range(1, 3).Select(i => Harness.Text(D + i + "/Button" + i + "/Label")));
 
 		// The next day: day 2 can be claimed.
-		Harness.Fresh(file);
-		AndroidActivity.ClockOffset = TimeSpan.FromDays(1);
-		Engine.LoadScene(0);
-		Harness.Wait(1);
+		Harness.Tap(R + "/DailyMenu", "CloseWindow");
+		Harness.Wait(24 * 3600);
 		Harness.Tap(R, "DailyClicked");
 		Assert.Equal(new[] { "complete", "get", "day3" }, Enumerable.Range(1, 3).Select(i => Harness.Text(D + i + "/Button" + i + "/Label")));
 		Assert.True(Enabled(D + "2/Button2"));

@@ -136,11 +136,12 @@ public class MainMenuTests
 		string file = StartWith(() => { });
 		Harness.Tap(R, "SettingClicked");
 		Assert.True(Get<UIToggle>(R + "/SettingMenu/Music").value && Get<UIToggle>(R + "/SettingMenu/Notification").value);
-		Get<UIToggle>(R + "/SettingMenu/Music").value = false;
-		Harness.Tap(R + "/SettingMenu", "MusicSettingChanged");
+		// A click flips a toggle; music and sound apply at once.
+		Harness.Tap(R + "/SettingMenu/Music", "OnClick");
 		Assert.False(Music);
-		Get<UIToggle>(R + "/SettingMenu/Notification").value = false;
-		Get<UIToggle>(R + "/SettingMenu/Sound").value = false;
+		Harness.Tap(R + "/SettingMenu/Notification", "OnClick");
+		Harness.Tap(R + "/SettingMenu/Sound", "OnClick");
+		Assert.False(PlayerData.SoundOn);
 		Harness.Tap(R + "/SettingMenu", "CloseWindow");
 		Assert.False(Harness.Active(R + "/SettingMenu"));
 		Assert.Empty(AndroidActivity.Notifications);
@@ -150,10 +151,9 @@ public class MainMenuTests
 		Assert.Empty(AndroidActivity.Notifications);
 		Harness.Tap(R, "SettingClicked");
 		Assert.False(Get<UIToggle>(R + "/SettingMenu/Sound").value || Get<UIToggle>(R + "/SettingMenu/Music").value || Get<UIToggle>(R + "/SettingMenu/Notification").value);
-		Get<UIToggle>(R + "/SettingMenu/Music").value = true;
-		Harness.Tap(R + "/SettingMenu", "MusicSettingChanged");
+		Harness.Tap(R + "/SettingMenu/Music", "OnClick");
 		Assert.True(Music);
-		Get<UIToggle>(R + "/SettingMenu/Notification").value = true;
+		Harness.Tap(R + "/SettingMenu/Notification", "OnClick");
 		Harness.Tap(R + "/SettingMenu", "CloseWindow");
 		Assert.Equal(new[] { 1, 2, 3 }, AndroidActivity.Notifications.Keys.OrderBy(k => k));
 		Assert.Equal(1, PlayerPrefs.GetInt("IfNotify"));
@@ -246,8 +246,7 @@ public class MainMenuTests
 		Harness.Tap(R + "/Title", "AddCoin");
 		Assert.Equal(1500, PlayerData.GetDiamond());
 		Harness.Tap(R, "SettingClicked");
-		Get<UIToggle>(R + "/SettingMenu/Music").value = false;
-		Harness.Tap(R + "/SettingMenu", "MusicSettingChanged");
+		Harness.Tap(R + "/SettingMenu/Music", "OnClick");
 		Harness.Tap(R + "/SettingMenu", "CloseWindow");
 		PlayerData.Level_SetCards(0);
 		Harness.Tap(R + "/Title", "Restore");

@@ -39,20 +39,10 @@ public class RollingSkyTests
 		Assert.True(Harness.Find(G + "RollingSky0") == null ^ Harness.Find(G + "RollingSky1") == null);
 		Assert.Equal(x0, BallPos.x, 2);
 		Assert.Equal(x0, Camera.main.transform.position.x, 2);
-		// On Android a press steers only with a touch down, and only in the lower 40 % of the screen.
-		Application.platform = RuntimePlatform.Android;
-		Press(0.725f, 0.3f);
-		Harness.Wait(0.1f);
-		Input.SetTouches(new Touch { position = new Vector2(0.725f * Screen.width, 0.5f * Screen.height) });
-		Input.mousePosition = new Vector3(0.725f * Screen.width, 0.5f * Screen.height, 0);
-		Harness.Wait(0.1f);
-		Assert.Equal(x0, BallPos.x, 2);
+		// Held low on the right, the mouse steers the ball one lane over, past the hazard.
+		Assert.Null(Program.Run("mouse 928 216 0.5"));
 		Assert.True(BallPos.z > z + 0.5f);
-		Input.mousePosition = new Vector3(0.725f * Screen.width, 0.3f * Screen.height, 0);
-		Harness.Wait(0.5f);
 		Assert.Equal(x0 + 1.1f, BallPos.x, 1);
-		Input.SetTouches();
-		Application.platform = RuntimePlatform.WindowsPlayer;
 		// Past the hazard to the finish: the ball is pulled onto its target, the win panel a second later.
 		int diamonds = PlayerData.PlayerDiamond;
 		Harness.Until(() => RollingSkyGameManager.instance.GameState == BaseGameManager.GameState_Pause, 5);
@@ -71,8 +61,19 @@ public class RollingSkyTests
 		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.GetDiamond());
 		Assert.InRange(AndroidActivity.Now - PlayerData.GetLastRSTime(), 0, 5);
-		// Again with the press still held: a win on the same day pays nothing.
+		// Again, on Android, where a press steers only with a touch down and only in the lower 40 % of the
+		// screen: a win on the same day pays nothing.
 		Harness.Tap(M, "RestartClicked");
+		Application.platform = RuntimePlatform.Android;
+		Press(0.725f, 0.3f);
+		Harness.Wait(0.1f);
+		Input.SetTouches(new Touch { position = new Vector2(0.725f * Screen.width, 0.5f * Screen.height) });
+		Input.mousePosition = new Vector3(0.725f * Screen.width, 0.5f * Screen.height, 0);
+		Harness.Wait(0.1f);
+		Assert.Equal(x0, BallPos.x, 2);
+		Input.mousePosition = new Vector3(0.725f * Screen.width, 0.3f * Screen.height, 0);
+		Harness.Wait(0.5f);
+		Assert.Equal(x0 + 1.1f, BallPos.x, 1);
 		Harness.Until(() => Harness.Active(M + "/FinishMenu"), 8);
 		Harness.Wait(0.5f);
 		Assert.Equal("target complete", Harness.Text(M + "/FinishMenu/Result"));

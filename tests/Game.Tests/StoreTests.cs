@@ -60,39 +60,39 @@ public class StoreTests
 		string file = StartWith(() => { });
 		Harness.Tap(R, "StoreClicked");
 		Assert.False(Harness.Active(S + "/Cloth"));
-		// The outfit tab (NGUI's toggled objects) shows the page, then calls OpenClothStore.
-		Harness.Find(S + "/Cloth").SetActiveRecursively(true);
-		Harness.Tap(S, "OpenClothStore");
+		// The outfit tab shows its page instead of the items and loads the outfits.
+		Harness.Tap(S + "/ClothTab", "OnClick");
+		Assert.False(Harness.Active(S + "/Items"));
 		Assert.False(Harness.Find(S + "/Cloth/Cloth0/GemTex").activeSelf);
 		Assert.Equal(new[] { "selected", "70", "70", "90", "100" }, ClothStates);
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth3");
+		Harness.Tap(S + "/Cloth/Cloth3", "BuyCloth", S + "/Cloth/Cloth3");
 		Assert.Equal(410, PlayerData.PlayerDiamond);
 		Assert.Equal(new[] { "sold out", "70", "70", "selected", "100" }, ClothStates);
 		Assert.False(Harness.Find(S + "/Cloth/Cloth3/GemTex").activeSelf);
 		Assert.True(Harness.Find(S + "/Cloth/Cloth1/GemTex").activeSelf);
 		// An owned outfit is selected again for free.
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth0");
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth3");
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth0");
+		Harness.Tap(S + "/Cloth/Cloth0", "BuyCloth", S + "/Cloth/Cloth0");
+		Harness.Tap(S + "/Cloth/Cloth3", "BuyCloth", S + "/Cloth/Cloth3");
+		Harness.Tap(S + "/Cloth/Cloth0", "BuyCloth", S + "/Cloth/Cloth0");
 		Assert.Equal(410, PlayerData.PlayerDiamond);
 		Assert.Equal("410", Harness.Text(S + "/Diamonds"));
 		Assert.Equal(new[] { "selected", "70", "70", "sold out", "100" }, ClothStates);
 		Assert.Equal("10010", PlayerPrefs.GetString("ClothAvailable"));
 		Assert.Contains("flurryEvent_ClothBought 3", AndroidActivity.Events);
 		// Tabs: closing puts the store back on its items tab.
-		Get<UIToggle>(S + "/ClothTab").value = true;
-		Get<UIToggle>(S + "/ItemTab").value = false;
 		Harness.Tap(S, "CloseWindow");
 		Assert.True(Get<UIToggle>(S + "/ItemTab").value);
 		Assert.False(Get<UIToggle>(S + "/ClothTab").value);
 		// Kept after a restart; then too few diamonds for the last one.
 		StartWith(() => { }, 1, file);
 		Harness.Tap(R, "StoreClicked");
-		Harness.Tap(S, "OpenClothStore");
+		Harness.Tap(S + "/ClothTab", "OnClick");
 		Assert.Equal(new[] { "selected", "70", "70", "sold out", "100" }, ClothStates);
+		Harness.Tap(S + "/ItemTab", "OnClick");
 		Harness.Tap(S, "BuyLifePack", S + "/Items/AddFive4");
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth1");
-		Harness.Tap(S, "BuyCloth", S + "/Cloth/Cloth4");
+		Harness.Tap(S + "/ClothTab", "OnClick");
+		Harness.Tap(S + "/Cloth/Cloth1", "BuyCloth", S + "/Cloth/Cloth1");
+		Harness.Tap(S + "/Cloth/Cloth4", "BuyCloth", S + "/Cloth/Cloth4");
 		Assert.Equal("60", Harness.Text(P + "NeedMoreDiamond/Num"));
 		Assert.Equal(new[] { "sold out", "selected", "70", "sold out", "100" }, ClothStates);
 		Assert.Equal(1, PlayerData.GetBallCloth());
@@ -149,7 +149,7 @@ public class StoreTests
 	{
 		string file = SaleEndsIn(3600);
 		Assert.StartsWith("0:59:", Harness.Text(R + "/Title/BigSaleTime"));
-		Harness.Tap(R, "BigsaleClicked");
+		Harness.Tap(R + "/Title/BigSale", "BigsaleClicked");
 		Assert.StartsWith("0:59:", Harness.Text(R + "/BigSaleMenu/CountDown"));
 		Assert.True(Enabled(R + "/BigSaleMenu/Buy"));
 		Assert.Equal("4.99$", Harness.Text(R + "/BigSaleMenu/Buy/Label"));
@@ -183,7 +183,7 @@ public class StoreTests
 		int[] addFive = { 2, 6, 6, 11, 16, 22, 22 }, cards = { 2, 2, 5, 5, 5, 5, 5 };
 		for (int day = 1; day <= 7; day++)
 		{
-			AndroidActivity.ClockOffset = TimeSpan.FromDays(day - 1);
+			if (day > 1) Harness.Wait(24 * 3600);
 			Harness.Tap(R, "DailyClicked");
 			string button = D + day + "/Button" + day;
 			Assert.Equal("get", Harness.Text(button + "/Label"));
@@ -203,7 +203,7 @@ public class StoreTests
 		Assert.Equal("22", Harness.Text(R + "/PlayerDataDisplay/AddFive"));
 		Assert.Contains("flurryEvent_GetDailyBonusTimes 7", AndroidActivity.Events);
 		// The eighth day starts the week again.
-		AndroidActivity.ClockOffset = TimeSpan.FromDays(7);
+		Harness.Wait(24 * 3600);
 		Harness.Tap(R, "DailyClicked");
 		Assert.True(Enabled(D + "1/Button1"));
 		NoErrors();
@@ -215,10 +215,11 @@ public class StoreTests
 		string file = StartWith(() => { });
 		ToMap();
 		Assert.Equal("get!", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
-		Harness.Tap(R + "/MissionMenu", "GetFreeBall");
+		Harness.Tap(R + "/MissionMenu/FreeDiamond", "GetFreeBall");
 		Assert.Equal(502, PlayerData.PlayerDiamond);
 		Assert.Equal("502", Harness.Text(R + "/PlayerDataDisplay/Diamonds"));
-		Assert.False(Enabled(R + "/MissionMenu/FreeDiamond"));
+		Assert.Equal("button disabled: UIRoot/MissionMenu/FreeDiamond", Program.Tap(R + "/MissionMenu/FreeDiamond", "GetFreeBall"));
+		Assert.Equal(502, PlayerData.PlayerDiamond);
 		Assert.Equal("7:59:59", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
 		Assert.Equal(8 * 3600 * 1000L, AndroidActivity.Notifications[4].DelayMs);
 		// After a restart the wait goes on; 8 hours later (device clock) it can be claimed again.
@@ -226,20 +227,17 @@ public class StoreTests
 		ToMap();
 		Assert.False(Enabled(R + "/MissionMenu/FreeDiamond"));
 		Assert.StartsWith("7:59:", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
-		StartWith(() => PlayerData.SetLastFreeBallTime(AndroidActivity.Now - 8 * 3600 + 3), 1, file);
-		ToMap();
-		Assert.False(Enabled(R + "/MissionMenu/FreeDiamond"));
-		Harness.Wait(4);
+		Harness.Wait(8 * 3600);
 		Assert.Equal("get!", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
-		Assert.True(Enabled(R + "/MissionMenu/FreeDiamond"));
+		Harness.Tap(R + "/MissionMenu/FreeDiamond", "GetFreeBall");
+		Assert.Equal(504, PlayerData.PlayerDiamond);
 		// Offline: neither the button nor its time shows, and nothing is given.
 		StartWith(() => { }, 1, file);
 		AndroidActivity.Online = false;
 		ToMap();
 		Assert.False(Harness.Active(R + "/MissionMenu/FreeDiamond"));
 		Assert.False(Harness.Active(R + "/MissionMenu/FreeDiamondTime"));
-		Harness.Tap(R + "/MissionMenu", "GetFreeBall");
-		Assert.Equal(502, PlayerData.PlayerDiamond);
+		Assert.NotNull(Program.Tap(R + "/MissionMenu/FreeDiamond", "GetFreeBall"));
 		NoErrors();
 	}
 
