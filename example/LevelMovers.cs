@@ -3,9 +3,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>Level mechanisms of the example's level 6, under its ActiveObjects, all off the runway:
-	/// forces at x 4..46 (floor x 4..40), movers at x 60..180 and around the start, shooters, meteors and
-	/// animated pieces at x -8..-52 (floor there).</summary>
+	/// <summary>Level mechanisms of the example's level 6, under its ActiveObjects, all off the runway (but a teleporter
+	/// right of the start to the moving platform): forces at x 4..46 (floor x 4..40), movers at x 60..180 and around the
+	/// start, shooters, meteors and animated pieces at x -8..-52 (floor there).</summary>
 	static void BuildMovers(Transform level, Transform act)
 	{
 		Func<string, Transform, Vector3, GameObject> at = At;
@@ -68,12 +68,15 @@ public static partial class Scenes
 		// Moving and turning: a platform between two stops, a plate between two returns, a random block, a sector, a ship, a seesaw, a rock hammer, spinners, orbits, lookers.
 		PlainManager pm = Make("PlainManager", act).AddComponent<PlainManager>();
 		GameObject plat = box("Platform", act, new Vector3(60, -0.25f, 30), new Vector3(2, 0.5f, 2), false);
-		body(plat, false, false).constraints = RigidbodyConstraints.FreezeRotation;
+		body(plat, false, false).constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY;
 		pm.PL = plat.AddComponent<Plain>(); pm.PL.Speed = 2;
 		plat.AddComponent<PlainMonitor>();
 		box("Zone", plat.transform, new Vector3(60, 0.5f, 30), new Vector3(2, 1, 2), true).AddComponent<PlainZone>();
 		Func<string, float, PlainReturnFixedSpeed> stop = (name, z) => { PlainReturnFixedSpeed r = box(name, act, new Vector3(60, -0.25f, z), new Vector3(2, 2, 0.5f), true).AddComponent<PlainReturnFixedSpeed>(); r.StayTime = 0.5f; r.TargetPlain = plat; return r; };
 		pm.Return1 = stop("Return1", 30); pm.Return2 = stop("Return2", 36);
+		// The way on: a teleporter right of the start puts the ball on the platform's deck; extra balls wait at its far stop.
+		box("PlatformTeleporter", act, new Vector3(1.25f, 0.5f, 0), new Vector3(0.5f, 1, 2), true).AddComponent<Teleporter>().TeleDes = at("Deck", plat.transform, new Vector3(60, 0.5f, 30)).transform;
+		sphere("FarAddBall", act, new Vector3(60, 0.5f, 35.5f), 0.5f, true).AddComponent<AddBall>();
 		GameObject rsp = box("RSPlain", act, new Vector3(70, 0.5f, 0), Vector3.one, false);
 		body(rsp, false, true);
 		rsp.AddComponent<RSPlain>().Speed = new Vector3(0, 0, 2);

@@ -1,6 +1,7 @@
 // Plain stand-in for Unity's physics (PhysX is not rebuilt): rigidbodies integrated once per
-// fixed step, sphere and box colliders, spheres pushed out of solid colliders, trigger and
-// collision messages, overlap and ray queries.
+// fixed step, sphere and box colliders, spheres pushed out of solid colliders (sharing momentum
+// with free bodies, carried by a free body they rest on), trigger and collision messages,
+// overlap and ray queries.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,7 +22,7 @@ namespace UnityEngine
 		public bool useGravity = true, isKinematic;
 		public float mass = 1;
 		public RigidbodyConstraints constraints;
-		internal Vector3 pending;
+		internal Vector3 pending, carried;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		/// <summary>The velocity change is applied in the next fixed step, as Unity does.</summary>
@@ -220,6 +221,7 @@ namespace UnityEngine
 			List<Collider> all = Live();
 			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance as IEqualityComparer<Collider>);
 			List<KeyValuePair<Collider, Collider>> nowTouching = new List<KeyValuePair<Collider, Collider>>();
+			List<KeyValuePair<Rigidbody, Rigidbody>> resting = new List<KeyValuePair<Rigidbody, Rigidbody>>();
 			foreach (Rigidbody rb in Engine.sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
 			{
 				Vector3 dv = rb.pending;
@@ -232,6 +234,8 @@ namespace UnityEngine
 				float w = rb.angularVelocity.magnitude;
 				if (w > 0) tr.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, rb.angularVelocity) * tr.rotation;
 				// Contacts: each solid sphere of this body is pushed out of solid colliders of other bodies.
+				bool rests = false;
+				Rigidbody under = null;
 				foreach (Collider c in all)
 				{
 					SphereCollider s = c as SphereCollider;
@@ -243,11 +247,22 @@ namespace UnityEngine
 						depth -= Skin;
 						if (depth > 0) tr.position += rb.Mask(n * depth, false);
 						Rigidbody other = bodyOf[o];
-						float into = Vector3.Dot(rb.velocity - (other != null && !other.isKinematic ? other.velocity : Vector3.zero), n);
-						if (into < 0) rb.velocity -= n * into;
+						bool free = other != null && !other.isKinematic;
+						float into = Vector3.Dot(rb.velocity - (free ? other.velocity : Vector3.zero), n);
+						if (into < 0)
+						{
+							// No bounce: the approach speed along n is taken out, shared by mass with a free body
+							// (a static or kinematic one, or an axis the other body freezes, holds like a wall).
+							Vector3 give = free ? other.Mask(n, false) / other.mass : Vector3.zero;
+							float j = into / (1 / rb.mass + Vector3.Dot(give, n));
+							rb.velocity -= n * (j / rb.mass);
+							if (free) other.velocity += give * j;
+						}
+						if (Vector3.Dot(n, gravity) < -0.5f * gravity.magnitude) { rests = true; if (free) under = other; }
 						if (!Has(nowTouching, s, o)) nowTouching.Add(new KeyValuePair<Collider, Collider>(s, o));
 					}
 				}
+				if (rests) resting.Add(new KeyValuePair<Rigidbody, Rigidbody>(rb, under));
 			}
 			List<KeyValuePair<Collider, Collider>> wasTouching = touching;
 			touching = nowTouching;
@@ -275,6 +290,14 @@ namespace UnityEngine
 			}
 			foreach (KeyValuePair<Collider, Collider> p in was)
 				if (!Has(inside, p.Key, p.Value)) { Send(p.Key, "OnTriggerExit", p.Value); Send(p.Value, "OnTriggerExit", p.Key); }
+			// Friction carries a sphere resting on a free body (after the messages, which may have set its velocity): its
+			// velocity along the ground follows the body's, with what it had of its own on top. Elsewhere it keeps its own.
+			foreach (KeyValuePair<Rigidbody, Rigidbody> p in resting)
+			{
+				Vector3 v = p.Value != null ? p.Value.velocity : Vector3.zero, gain = v - p.Key.carried, up = -gravity.normalized;
+				if (p.Value != null) p.Key.velocity += gain - up * Vector3.Dot(gain, up);
+				p.Key.carried = v;
+			}
 		}
 	}
 }

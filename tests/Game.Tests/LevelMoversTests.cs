@@ -101,6 +101,29 @@ public class LevelMoversTests
 		Assert.Empty(Harness.Errors());
 	}
 
+	[Fact]
+	public void TheMovingPlatformCarriesTheBallFromTheTeleporterToItsFarEnd()
+	{
+		Harness.PlayLevel(6);
+		Transform plat = T("Platform");
+		Plain plain = plat.GetComponent<Plain>();
+		BallMove bm = Ball.GetComponent<BallMove>();
+		// A tap to the right at the start: the teleporter there puts the ball on the platform's deck.
+		Harness.Hold(KeyCode.D, 0.3f);
+		Harness.Until(() => bm.OnMovingPlain, 1);
+		// The platform carries it (its velocity is the platform's) back to Return1, then all the way to its far stop by Return2 and the extra balls there.
+		Harness.Until(() => plain.GetSpeedVec().z < 0, 1);
+		Harness.Until(() => plain.GetSpeedVec().z > 0, 3);
+		Near(new Vector3(60, 0.5f, 31.25f), Ball.position, 0.1f);
+		Harness.Until(() => { Near(plat.rigidbody.velocity, Body.velocity); return plain.GetSpeedVec() == Vector3.zero; }, 2);
+		Engine.Frame();
+		Near(Vector3.zero, Body.velocity);
+		Near(new Vector3(60, 0.5f, 34.8f), Ball.position, 0.1f);
+		// It never fell: the first move took a ball, the far stop gave three.
+		Assert.Equal("7", Harness.Text("UIRoot/InGameMenu/LifeNumber"));
+		Assert.Empty(Harness.Errors());
+	}
+
 	static void Turned(Quaternion want, Quaternion got) { Assert.True(Quaternion.Angle(want, got) < 0.1f, "want " + want.eulerAngles + " got " + got.eulerAngles); }
 
 	[Fact]

@@ -90,4 +90,45 @@ public class PhysicsTests
 		Assert.True(probe.OnGround);
 		Assert.Empty(Harness.Errors());
 	}
+
+	[Fact]
+	public void BallsShareMomentumByMassAndAMovingBodyCarriesTheBallOnIt()
+	{
+		Harness.Fresh();
+		Rigidbody a = null, b = null, deck = null, rider = null;
+		Engine.Build(() =>
+		{
+			System.Func<Vector3, float, Rigidbody> ball = (pos, mass) =>
+			{
+				GameObject g = new GameObject("Ball");
+				g.transform.position = pos;
+				g.AddComponent<SphereCollider>();
+				Rigidbody r = g.AddComponent<Rigidbody>();
+				r.mass = mass;
+				return r;
+			};
+			new GameObject("Floor").AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+			a = ball(new Vector3(-3, 1, 0), 1); b = ball(new Vector3(0, 1, 0), 2);
+			a.velocity = new Vector3(3, 0, 0);
+			GameObject box = new GameObject("Deck");
+			box.transform.position = new Vector3(0, 1, 30);
+			box.AddComponent<BoxCollider>();
+			deck = box.AddComponent<Rigidbody>();
+			deck.useGravity = false;
+			deck.constraints = RigidbodyConstraints.FreezePositionY;
+			rider = ball(new Vector3(0, 2, 30), 1);
+		});
+		// Ball a (mass 1, 3 m/s) runs into ball b (mass 2, at rest): with no bounce both go on at 1 m/s.
+		Engine.Run(1.5f);
+		Assert.Equal(1, a.velocity.x, 3);
+		Assert.Equal(1, b.velocity.x, 3);
+		// The deck slides off at 2 m/s: the ball resting on it follows its velocity, with its own push on top.
+		deck.velocity = new Vector3(0, 0, 2);
+		Engine.Run(0.5f);
+		Assert.Equal(2, rider.velocity.z, 3);
+		rider.AddForce(new Vector3(1, 0, 0), ForceMode.VelocityChange);
+		deck.velocity = new Vector3(0, 0, -2);
+		Engine.Run(0.1f);
+		Assert.Equal(new Vector3(1, 0, -2), rider.velocity);
+	}
 }

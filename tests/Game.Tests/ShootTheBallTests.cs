@@ -33,9 +33,16 @@ public class ShootTheBallTests
 
 	static string Text(string label) { return Harness.Text(M + label); }
 	static Transform ScoreBall(int n) { return Harness.Find(G + "NeedResetObjects/ScoreBall" + n).transform; }
-	/// <summary>The player's shot sends a score ball (multiple n) down its lane: ball 1 to the zone worth 1, ball 2 to the one worth 5.</summary>
-	static void Hit(int n) { ScoreBall(n).rigidbody.velocity = new Vector3(0, 0, 8); Harness.Wait(1.2f); }
-	/// <summary>Rolls the player's ball forward into the middle zone, over and over, until all 5 balls are spent.</summary>
+	/// <summary>A shot: the player's ball, turned by a tap on a side key and rolled on with W; it goes off the field and costs a ball.</summary>
+	static void Shoot(KeyCode turn, float seconds) { Harness.Hold(turn, seconds); Harness.Hold(KeyCode.W, 1); }
+	/// <summary>The shot aimed at score ball n (multiple n) knocks it down its lane and scores: ball 1 to the zone worth 1, ball 2 to the one worth 5.</summary>
+	static void Hit(int n)
+	{
+		string score = Text("InGameMenu/Score");
+		Shoot(n == 2 ? KeyCode.D : KeyCode.A, 0.26f);
+		Harness.Until(() => Text("InGameMenu/Score") != score, 6);
+	}
+	/// <summary>Rolls the player's ball forward into the middle zone, over and over, until all balls are spent.</summary>
 	static void LoseAllBalls() { Harness.Hold(KeyCode.W, 11); }
 
 	[Fact]
@@ -49,14 +56,14 @@ public class ShootTheBallTests
 		Hit(1);
 		Assert.Equal("11", Text("InGameMenu/Score"));
 		Assert.True(Vector3.Distance(new Vector3(-4, 0.5f, 4), ScoreBall(1).position) < 0.05f);
-		// A ball knocked off the field comes back too, with no points.
-		ScoreBall(1).rigidbody.velocity = new Vector3(-10, 0, 0);
-		Harness.Wait(2.5f);
+		// A ball knocked off the field (by a shot a little less turned) comes back too, with no points.
+		Shoot(KeyCode.A, 0.2f);
+		Harness.Until(() => ScoreBall(1).position.y < -4, 5);
+		Harness.Wait(0.5f);
 		Assert.True(Vector3.Distance(new Vector3(-4, 0.5f, 4), ScoreBall(1).position) < 0.05f);
 		Assert.Equal("11", Text("InGameMenu/Score"));
-		Harness.Wait(1);
 		Assert.False(Harness.Active(G + "EventCam"));
-		Assert.Equal("5", Text("InGameMenu/Life"));
+		Assert.Equal("2", Text("InGameMenu/Life"));
 		Assert.Empty(Harness.Errors());
 	}
 
@@ -154,7 +161,7 @@ public class ShootTheBallTests
 		Assert.Equal(1f, Time.timeScale);
 		Hit(2);
 		Harness.Hold(KeyCode.W, 2.5f);
-		Assert.Equal("4", Text("InGameMenu/Life"));
+		Assert.Equal("3", Text("InGameMenu/Life"));
 		Harness.Tap(C, "PauseClicked");
 		Assert.Equal("10", Text("PauseMenu/Current"));
 		// Restart gives one extra ball, which the respawn of the player's ball takes back.
