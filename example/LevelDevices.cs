@@ -83,7 +83,7 @@ public static partial class Scenes
 		swing.Axis = at("SwingAxis", act, v(23, 0, 18)).transform;
 		swing.Axis.localEulerAngles = v(0, 60, 0); swing.Speed = 60;
 
-		// C: a trigger drops a floor later, two time floors (the second kept outside ActiveObjects), a lift (down at start) a switch sends up.
+		// C: a trigger drops a floor later, two time floors (the second kept outside ActiveObjects), a lift at lane height a switch sends up.
 		lane("LaneC", 30, -3, 8);
 		GameObject drop = box("DropFloor", act, v(30, -0.5f, 10), v(3, 1, 4), false);
 		body(drop, RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation);
@@ -98,15 +98,14 @@ public static partial class Scenes
 			pad("TimedTrigger" + i, 30, 12.5f + 2 * i).AddComponent<FloorWithTimeTrigger>().Target = timed.transform;
 		}
 		Make("NonActiveReset", act).AddComponent<NonActiveInGameReset>().NonActiveObjects = hidden;
-		GameObject lift = box("ElevatorFloor", act, v(30, 1.9f, 17.5f), v(3, 0.2f, 3), false);
+		GameObject lift = box("ElevatorFloor", act, v(30, -0.1f, 17.5f), v(3, 0.2f, 3), false);
 		body(lift, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
 		lift.AddComponent<GeneralReset>();
-		Elevator el = lift.AddComponent<Elevator>();
-		el.Running = true; el.velocity = 1;
+		lift.AddComponent<Elevator>().velocity = 1;
 		ElevatorMonitor mon = lift.AddComponent<ElevatorMonitor>();
-		mon.Power = shown(at("Power", lift.transform, v(31, 2, 17.5f))).transform;
-		mon.Up = shown(at("Up", lift.transform, v(31, 2.2f, 17.5f))).transform;
-		mon.Down = shown(at("Down", lift.transform, v(31, 1.8f, 17.5f))).transform;
+		mon.Power = shown(at("Power", lift.transform, v(31, 0, 17.5f))).transform;
+		mon.Up = shown(at("Up", lift.transform, v(31, 0.2f, 17.5f))).transform;
+		mon.Down = shown(at("Down", lift.transform, v(31, -0.2f, 17.5f))).transform;
 		mon.Red = off; mon.Green = on;
 		box("ElevatorStop", act, v(30, -0.3f, 17.5f), v(1, 0.2f, 1), true).AddComponent<ElevatorSpeedReset>();
 		box("Stopper", level, v(30, 2, 19.2f), v(3, 6, 0.4f), false);

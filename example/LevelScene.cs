@@ -3,11 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>The mission levels the level scene holds a root for (LevelInitialize keeps the one played).
-	/// Each is a runway along +Z: floor, an extra ball at z 2, a checkpoint at z 4, the finish at z 20.
-	/// Level mechanisms go under a root's ActiveObjects (reset on death, restarted on Restart).</summary>
-	public static readonly int[] MissionLevels = { 1, 2, 3, 6, 7, 10, 12, 13 };
-
 	/// <summary>Scene "Level": the objects it holds, named as the code looks them up, fields wired.</summary>
 	public static void BuildLevel()
 	{
@@ -26,9 +21,11 @@ public static partial class Scenes
 		// A page with its title, so `labels` shows which pages are up.
 		Func<string, Transform, Type, MenuPage> page = (name, parent, type) => { MenuPage m = (MenuPage)Make(name, parent).AddComponent(type); Label("Title", m.transform, name); return m; };
 
-		// Levels: LevelInitialize destroys every LevelN but the one in GlobalData.NextLoadedLevel.
+		// Levels: a root for each level of LevelInfo; LevelInitialize destroys every LevelN but the one in GlobalData.NextLoadedLevel.
+		// Each is a runway along +Z: floor, an extra ball at z 2, a checkpoint at z 4, the finish at z 20.
+		// Level mechanisms go under a root's ActiveObjects (reset on death, restarted on Restart).
 		Transform scenes = Make("GameScenes", null).transform;
-		foreach (int n in MissionLevels)
+		for (int n = 1; n <= GlobalData.LevelNumbers; n++)
 		{
 			Transform lv = Make("Level" + n, scenes).transform;
 			box("Floor", lv, new Vector3(0, -0.5f, 9), new Vector3(3, 1, 24), false);
@@ -57,6 +54,7 @@ public static partial class Scenes
 		// The player ball, its spinning mesh and ground probe (inside the ball, near its bottom), the camera, input.
 		BallMove bm = PlayerBall(null, Vector3.zero, null, Vector3.zero);
 		GameObject ball = bm.gameObject;
+		bm.MainCam.gameObject.AddComponent<CamProtect>().Target = ball.transform;
 		WireMovers(ball.transform);
 		WireDevices(ball.transform);
 

@@ -21,13 +21,15 @@ public static partial class Scenes
 		// Control ends at the ForbidControl line; the background follows the ball until the round ends.
 		box("ForbidControl", root, new Vector3(0, 1, 34), new Vector3(6, 4, 1), true).gameObject.AddComponent<ForbidControl>();
 		at("Background", root, new Vector3(0, 0, 200)).AddComponent<ConditionalFollow>().Target = ball.transform;
-		// Six 16 m road segments; each one's trigger sends the segment behind it to the front with new traps (head winds).
+		// Six 16 m road segments with solid sides; each one's trigger sends the segment behind it to the front with new traps (head winds).
+		// The ball starts where segment 1 begins: past segment 0's trigger, before segment 1's winds.
 		const int n = 6;
 		TrapManager[] tms = new TrapManager[n];
 		for (int i = 0; i < n; i++)
 		{
-			Transform seg = at("Segment" + i, resets, new Vector3(0, 0, 16 * i)).transform;
+			Transform seg = at("Segment" + i, resets, new Vector3(0, 0, 16 * i - 6)).transform;
 			box("Floor", seg, new Vector3(0, -0.5f, 8), new Vector3(4, 1, 16), false);
+			for (int side = -1; side <= 1; side += 2) box("Side", seg, new Vector3(2.25f * side, 0.5f, 8), new Vector3(0.5f, 1, 16), false);
 			tms[i] = seg.gameObject.AddComponent<TrapManager>();
 			tms[i].NeedResetObjects = new GameObject[0];
 			tms[i].Traps = new GameObject[3];

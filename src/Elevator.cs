@@ -8,6 +8,12 @@ public class Elevator : MonoBehaviour {
 	public bool Running;
 	public bool Rise;
 	public float velocity;
+	bool InitialRunning;
+	bool InitialRise;
+	void Start () {
+		InitialRunning = Running;
+		InitialRise = Rise;
+	}
 	void Update () {
 		if(Rise && Running){
 			rigidbody.velocity = velocity*transform.up;
@@ -29,5 +35,15 @@ public class Elevator : MonoBehaviour {
 	/// </summary>
 	public void Leave(){
 		Rise = false;
+	}
+	/// <summary>
+	/// Back to the state at Start, as GeneralReset puts back the pose and velocity.
+	/// </summary>
+	public void InGameReset(){
+		Running = InitialRunning;
+		Rise = InitialRise;
+	}
+	public void Restart(){
+		InGameReset();
 	}
 }

@@ -192,7 +192,7 @@ public class CameraAndDebugTests
 		Transform ball = GameObject.FindGameObjectWithTag("Player").transform;
 		CamFollow cf = Camera.main.GetComponent<CamFollow>();
 		Transform cam = cf.transform; Renderer wall = null;
-		// A ramp with a Slope trigger, a wall in the view, a slope probe, CamProtect.
+		// A ramp with a Slope trigger, a wall in the view, a slope probe; the level camera's CamProtect aims at the ball.
 		Engine.Build(() =>
 		{
 			Transform ramp = Go("Ramp").transform;
@@ -205,8 +205,8 @@ public class CameraAndDebugTests
 			wall.gameObject.AddComponent<BoxCollider>().size = V(3, 0.2f, 0.2f);
 			wall.sharedMaterial = new Material("Wall");
 			ball.gameObject.AddComponent<EnvironmentDetection>().bm = ball.GetComponent<BallMove>();
-			(cam.GetComponent<CamProtect>() ?? cam.gameObject.AddComponent<CamProtect>()).Target = ball;
 		});
+		Assert.Same(ball, cam.GetComponent<CamProtect>().Target);
 		Material own = wall.sharedMaterial; GlobalData.isGoodDevice = false; Harness.Wait(1.5f);
 		// At rest: BaseDistance behind, 0.75 up; the wall AirWall on good devices only.
 		Assert.Equal(new[] { cf.BaseDistance, 0.75f }, Aim(cf).Take(2));

@@ -144,10 +144,10 @@ public class LevelDevicesTests
 		Harness.PlayLevel(3);
 		Rigidbody lift = C<Rigidbody>("ElevatorFloor"), drop = C<Rigidbody>("DropFloor");
 		AudioSource knock = Harness.Find("AudioController/Knock").GetComponent<AudioSource>();
-		// The lift comes down and its stop trigger halts it flush with the floor.
+		// The lift rests flush with the lane.
 		Harness.Wait(2.5f);
 		Assert.Equal(Vector3.zero, lift.velocity);
-		Assert.Equal(-0.1f, lift.transform.position.y, 1);
+		Assert.Equal(-0.1f, lift.transform.position.y, 3);
 		// On the ground the ball's probe locks its height (AvoidJump).
 		Put("LaneC");
 		Assert.Equal(RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation, Ball.GetComponent<Rigidbody>().constraints);
@@ -175,13 +175,14 @@ public class LevelDevicesTests
 		Assert.Equal("On", Mat("ElevatorFloor/Power"));
 		Assert.Equal("Off", Mat("ElevatorFloor/Down"));
 
-		// Rolling back off the lift: the respawn brings all floors back (the hidden one through NonActiveInGameReset) and the lift up top.
+		// Rolling back off the lift: the respawn brings all floors back (the hidden one through NonActiveInGameReset) and the lift to the lane.
 		Key(KeyCode.S, 1);
 		Respawned();
+		Harness.Wait(1);
 		Assert.Equal(new Vector3(30, -0.5f, 10), drop.transform.position);
 		Assert.True(!drop.useGravity && drop.constraints == (RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation));
 		Assert.True(On("DropFloor") && On("TimedFloor0") && Harness.Active(Lv + "Hidden/TimedFloor1"));
-		Assert.Equal(1.9f, lift.transform.position.y, 1);
+		Assert.Equal(-0.1f, lift.transform.position.y, 3);
 		// A restart after the floors were hit (and the drop floor fell) puts it back; the first timed floor no longer times out.
 		Put("LaneC");
 		Key(KeyCode.W, 1);

@@ -321,6 +321,26 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void EveryLevelOfTheDataIsInTheSceneSoLevelThreeLeadsOnToFour()
+	{
+		Start(2);
+		Play(3);
+		Key(KeyCode.W, 1);
+		Harness.Wait(6);
+		Tap("FinishMenu", "NextLevel");
+		Harness.Until(() => Application.loadedLevelName == "loading");
+		Harness.Until(() => Application.loadedLevelName == "Level" && !Harness.Active(UI + "FakeLoading"));
+		Assert.Equal(4, G.NowLevel);
+		Assert.NotNull(Harness.Find("GameScenes/Level4"));
+		Tap("TimeLadderPage", "CloseWindow");
+		Key(KeyCode.W, 1);
+		Harness.Wait(6);
+		Assert.Equal("4", Harness.Text(UI + "FinishMenu/LevelNum"));
+		Assert.Equal(5, PlayerPrefs.GetInt("Level_Stars4"));
+		Assert.Empty(Harness.Errors());
+	}
+
+	[Fact]
 	public void TheFirstClearOfLevelTenOffersTheBigSale()
 	{
 		Start(9, 3);

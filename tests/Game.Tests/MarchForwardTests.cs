@@ -78,10 +78,10 @@ public class MarchForwardTests
 		Assert.Equal((int)(Ball.position.z - 10) + "m", Harness.Text(P + "InGameMenu/Distance"));
 		Harness.Hold(KeyCode.W, 3);
 		Assert.True(Gm.BallMoved);
-		// Entering segment 2 sent segment 1 (behind it) 16 m past the front one, with one trap on.
-		Harness.Until(() => Ball.position.z > 42, 5);
-		Assert.Equal(112, Harness.Find(Road + "Segment1").transform.position.z, 3);
-		Assert.Equal("Segment1", Gm.GetFrontest().name);
+		// Entering segment 3 sent segment 2 (behind it) 16 m past the front one, with one trap on.
+		Harness.Until(() => Ball.position.z > 52, 5);
+		Assert.Equal(122, Harness.Find(Road + "Segment2").transform.position.z, 3);
+		Assert.Equal("Segment2", Gm.GetFrontest().name);
 		Assert.All(Enumerable.Range(0, 6), s => Assert.Equal(1, TrapsOn(s)));
 		Assert.Equal(bgGap, bg.position.z - Ball.position.z, 2);
 		Harness.Until(() => Gm.BallMoved && Speed == 0, 120);
@@ -106,11 +106,15 @@ public class MarchForwardTests
 		Assert.Equal(diamonds + 1, Platform.readCoins());
 		Assert.True(PlayerData.GetLastMFTime() > 0);
 		Assert.Contains("flurryEvent_GetRewardFromMini MF", AndroidActivity.Events);
-		// A shorter round after a restart: lost, the best kept and shown.
+		// A shorter round after a restart, pushed at an angle (W and A): the road's sides keep the ball on; lost, the best kept and shown.
 		Harness.Tap(P.TrimEnd('/'), "RestartClicked");
-		Assert.Equal(16, Harness.Find(Road + "Segment1").transform.position.z, 3);
+		Assert.Equal(10, Harness.Find(Road + "Segment1").transform.position.z, 3);
+		Input.SetKey(KeyCode.A, true);
+		Harness.Hold(KeyCode.W, 0.5f);
+		Input.SetKey(KeyCode.A, false);
 		PushAndStop(1);
 		Harness.Wait(2.2f);
+		Assert.Equal(0.5f, Ball.position.y, 2);
 		Assert.Equal("failed", Harness.Text(P + "FinishMenu/GameResult"));
 		Assert.InRange(int.Parse(Harness.Text(P + "FinishMenu/FinalDistance")), 30, 299);
 		Assert.Equal(final.ToString(), Harness.Text(P + "FinishMenu/HistoryBest"));
