@@ -134,9 +134,11 @@ public class ShootTheBallTests
 		Assert.Equal(11, PlayerPrefs.GetInt("STB_HistoryBest"));
 		Harness.Wait(1);
 		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
-		// The next day it comes again.
-		AndroidActivity.ClockOffset = TimeSpan.FromDays(1);
+		// The next day (a round paused overnight) it comes again.
 		Harness.Tap(C, "RestartClicked");
+		Harness.Tap(C, "PauseClicked");
+		Harness.Wait(24 * 3600);
+		Harness.Tap(C, "ResumeClicked");
 		Hit(2);
 		LoseAllBalls();
 		Harness.Wait(0.5f);
