@@ -37,8 +37,6 @@ namespace UnityEngine
 		public static readonly AndroidActivity Current = new AndroidActivity();
 		/// <summary>Whether the device is online (on by default, again after each Engine.Reset).</summary>
 		public static bool Online = true;
-		/// <summary>Added to the device clock, so a test can move the device to a later day.</summary>
-		public static TimeSpan ClockOffset;
 		/// <summary>The real time at the start; the device clock runs from it with the engine's unscaled time.</summary>
 		static DateTimeOffset started = DateTimeOffset.UtcNow;
 		/// <summary>Every method the game called, as "name arg arg".</summary>
@@ -58,7 +56,7 @@ namespace UnityEngine
 		{
 			Engine.OnReset += () =>
 			{
-				Online = true; ClockOffset = TimeSpan.Zero; started = DateTimeOffset.UtcNow; BillingCreated = false;
+				Online = true; started = DateTimeOffset.UtcNow; BillingCreated = false;
 				Calls.Clear(); Events.Clear(); BillingRequests.Clear(); Notifications.Clear();
 				memory = new Dictionary<string, string>();
 			};
@@ -76,7 +74,7 @@ namespace UnityEngine
 		/// <summary>The path of the activity's storage: beside the PlayerPrefs file (none: in memory).</summary>
 		public static string StorageFile { get { return PlayerPrefs.file == null ? null : PlayerPrefs.file + ".activity"; } }
 
-		public static long Now { get { return started.AddSeconds(Time.realNow).Add(ClockOffset).ToUnixTimeSeconds(); } }
+		public static long Now { get { return started.AddSeconds(Time.realNow).ToUnixTimeSeconds(); } }
 		static DateTime Day(long unixSeconds) { return DateTimeOffset.FromUnixTimeSeconds(unixSeconds).LocalDateTime.Date; }
 
 		static Dictionary<string, string> Load()
