@@ -114,7 +114,6 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines();
-			animations.RemoveAll(a => a.destroyed); physical.RemoveAll(c => c.destroyed);
 			foreach (Animation a in animations.ToArray()) if (a.gameObject.activeInHierarchy) a.Tick();
 			CallAll("LateUpdate");
 			GUI.pending.Clear(); Gizmos.pending.Clear();
@@ -228,6 +227,8 @@ namespace UnityEngine
 				invokes.RemoveAll(i => i.owner == b);
 				coroutines.RemoveAll(co => co.owner == b);
 			}
+			if (c is Animation) animations.Remove((Animation)c);
+			physical.Remove(c);
 			c.destroyed = true;
 		}
 

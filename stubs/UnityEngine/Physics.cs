@@ -160,7 +160,7 @@ namespace UnityEngine
 
 		static List<Collider> Live()
 		{
-			return Engine.physical.OfType<Collider>().Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToList();
+			return Engine.physical.OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
@@ -222,7 +222,7 @@ namespace UnityEngine
 			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance as IEqualityComparer<Collider>);
 			List<KeyValuePair<Collider, Collider>> nowTouching = new List<KeyValuePair<Collider, Collider>>();
 			List<KeyValuePair<Rigidbody, Rigidbody>> resting = new List<KeyValuePair<Rigidbody, Rigidbody>>();
-			foreach (Rigidbody rb in Engine.physical.OfType<Rigidbody>().Where(r => !r.destroyed && r.gameObject.activeInHierarchy).ToList())
+			foreach (Rigidbody rb in Engine.physical.OfType<Rigidbody>().Where(r => r.gameObject.activeInHierarchy).ToList())
 			{
 				Vector3 dv = rb.pending;
 				rb.pending = Vector3.zero;
