@@ -4,7 +4,9 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>Level mechanisms of the example's level 3: lanes A..E beside the runway (x 10, 20, 30, 40, 50), each a floor tagged
-	/// Ground along +Z with a Start mark at z 0; devices under ActiveObjects, what a reset must not touch under the level root.</summary>
+	/// Ground along +Z with a Start mark at z 0; devices under ActiveObjects, what a reset must not touch under the level root.
+	/// The ways on: teleporter pads along the runway's edges to the lanes' starts, right z -3..5 to A, left z -3..5 to B,
+	/// right z 5..13 to C, left z 5..13 to D, right z 13..19 to E; the runway's middle stays a straight run to the finish.</summary>
 	static void BuildDevices(Transform level, Transform act)
 	{
 		Func<float, float, float, Vector3> v = (x, y, z) => new Vector3(x, y, z);
@@ -140,6 +142,11 @@ public static partial class Scenes
 		fp.FPt = at("FPt", fp.transform, v(50, 0.5f, 10.5f)).transform;
 		button(typeof(DisposableSwitch), "FinishSwitch", 50, 12, new[] { fp.gameObject });
 		at("Flag", act, v(52, 1, 0)).AddComponent<InteractiveCloth>().gameObject.AddComponent<FlagControl>();
+
+		// The ways on (see above): a teleporter pad on each side of the runway per 8 m.
+		string[] ways = { "LaneA", "LaneB", "LaneC", "LaneD", "LaneE" };
+		for (int i = 0; i < ways.Length; i++)
+			box("To" + ways[i], act, v(i % 2 == 0 ? 1.25f : -1.25f, 0.5f, i < 4 ? 1 + 8 * (i / 2) : 16), v(0.5f, 1, i < 4 ? 8 : 6), true).AddComponent<Teleporter>().TeleDes = level.Find(ways[i] + "/Start");
 	}
 
 	/// <summary>The ball's level-3 parts: a ground probe (AvoidJump, slope detection) at its bottom and a knock-sound judge.</summary>

@@ -3,9 +3,11 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>Level mechanisms of the example's level 6, under its ActiveObjects, all off the runway (but a teleporter
-	/// right of the start to the moving platform): forces at x 4..46 (floor x 4..40), movers at x 60..180 and around the
-	/// start, shooters, meteors and animated pieces at x -8..-52 (floor there).</summary>
+	/// <summary>Level mechanisms of the example's level 6, under its ActiveObjects, all off the runway: forces at x 4..46
+	/// (floor x 4..40), movers at x 60..180 and around the start, shooters, meteors and animated pieces at x -8..-52 (floor
+	/// there). The ways on are teleporter pads at the runway's edges: right z -1..1 to the moving platform, right z 3..19 to
+	/// the forces ground (facing the fan switch and the fan's wind beyond it), left z -3..13 to the shooters' ground
+	/// (facing -x along the shooter, its switch and the meteor).</summary>
 	static void BuildMovers(Transform level, Transform act)
 	{
 		Func<string, Transform, Vector3, GameObject> at = At;
@@ -34,6 +36,10 @@ public static partial class Scenes
 		};
 		box("ForceGround", level, new Vector3(22, -0.5f, 10), new Vector3(36, 1, 28), false);
 		box("ShootGround", level, new Vector3(-30, -0.5f, 5), new Vector3(44, 1, 30), false);
+		// The ways on to the two grounds (see above).
+		Func<string, Vector3, float, Transform> way = (name, pos, yaw) => { Transform t = at(name, level, pos).transform; t.eulerAngles = new Vector3(0, yaw, 0); return t; };
+		box("ForceTeleporter", act, new Vector3(1.25f, 0.5f, 11), new Vector3(0.5f, 1, 16), true).AddComponent<Teleporter>().TeleDes = way("ForceStart", new Vector3(4.4f, 0.5f, -1.2f), 53.13f);
+		box("ShootTeleporter", act, new Vector3(-1.25f, 0.5f, 5), new Vector3(0.5f, 1, 16), true).AddComponent<Teleporter>().TeleDes = way("ShootStart", new Vector3(-9, 0.5f, 0), 270);
 
 		// Forces: a switch starts the fan and its wind; boost, springs, an attractor, a satellite drawn to a beacon, a caged chaser, a hammer over the void.
 		RotateFan fan = at("Fan", act, new Vector3(10, 1.5f, 0)).AddComponent<RotateFan>();

@@ -34,8 +34,10 @@ public class LevelDevicesTests
 		Assert.False(C<RotableSwitch>("Lever").Triggered);
 		Assert.Equal(Vector3.zero, T("RotateDoor/Shaft").eulerAngles);
 
-		// The first switch sinks and lights; the relay waits for the second, then opens its doors 0.5 s apart (the exit door chimes).
-		Put("LaneA");
+		// From the runway's start a push right takes the pad there to lane A; along it the first switch sinks and lights;
+		// the relay waits for the second, then opens its doors 0.5 s apart (the exit door chimes).
+		Key(KeyCode.D, 0.3f);
+		Harness.Until(() => Ball.position.x == 10, 1);
 		Key(KeyCode.W, 1);
 		Near(button + new Vector3(0, -0.1f, 0), T("Switch/Button").position, 0.02f);
 		Assert.Equal("On", Mat("Switch/Button"));

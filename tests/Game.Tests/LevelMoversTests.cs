@@ -63,14 +63,22 @@ public class LevelMoversTests
 		Put(10, 0.5f, 2);
 		Harness.Wait(0.2f);
 		Assert.Equal(Vector3.zero, Body.velocity);
-		Put(6, 0.5f, 0);
-		Frames(2);
+		// From the runway's start, forward then right: the pad there takes the ball to the forces ground, facing the switch and the wind beyond it.
+		Die();
+		Harness.Hold(KeyCode.W, 0.6f);
+		Harness.Wait(0.5f);
+		Harness.Hold(KeyCode.D, 0.5f);
+		Harness.Until(() => Ball.position.x > 4, 1);
+		Harness.Hold(KeyCode.W, 1);
 		Assert.True(C<RotateFan>("Fan").Triggered && C<AddForceZone>("Fan/WindZone").Triggered);
+		float pushed = Body.velocity.z;
+		Harness.Until(() => Ball.position.z > 5, 1);
+		Assert.True(Body.velocity.z > pushed + 3, "blown to " + Body.velocity);
 		Harness.Wait(3);
 		Quaternion blades = T("Fan/Blades").rotation;
 		Frames(10);
 		Near(Vector3.forward, T("Fan/Blades").forward);
-		Near(5 * (1 - Mathf.Pow(0.98f, 160)) * 10 * Dt * Mathf.Rad2Deg, Quaternion.Angle(blades, T("Fan/Blades").rotation), 1);
+		Near(5 * (1 - Mathf.Pow(0.98f, 215)) * 10 * Dt * Mathf.Rad2Deg, Quaternion.Angle(blades, T("Fan/Blades").rotation), 1);
 		Put(10, 0.5f, 1.5f);
 		Frames(10);
 		Assert.InRange(Vector3.Angle(Body.velocity, Vector3.forward), 0, 1);
