@@ -18,10 +18,13 @@ public static partial class Scenes
 		bm.BGM = gm; bm.SlideLengthRatio = 1;
 		bm.RespawnPlace = at("RespawnPlace", resets, ball.transform.position).transform;
 		gm.Player = ball.transform;
-		// Control ends at the ForbidControl line; the background follows the ball until the round ends.
-		box("ForbidControl", root, new Vector3(0, 1, 34), new Vector3(6, 4, 1), true).gameObject.AddComponent<ForbidControl>();
+		// Control ends at the ForbidControl line, before the first road trigger ahead (z 18); a solid end behind the start keeps the
+		// ball off the one behind (z 2), so no trigger is crossed twice. The background follows the ball until the round ends.
+		box("ForbidControl", root, new Vector3(0, 1, 17), new Vector3(6, 4, 1), true).gameObject.AddComponent<ForbidControl>();
+		box("End", root, new Vector3(0, 1, 8.75f), new Vector3(4, 2, 0.5f), false);
 		at("Background", root, new Vector3(0, 0, 200)).AddComponent<ConditionalFollow>().Target = ball.transform;
-		// Six 16 m road segments with solid sides; each one's trigger sends the segment behind it to the front with new traps (head winds).
+		// Six 16 m road segments with solid sides; each one's trigger sends the segment behind it to the front with new traps (head winds,
+		// light enough that a full push to the line can pass the 300 m target).
 		// The ball starts where segment 1 begins: past segment 0's trigger, before segment 1's winds.
 		const int n = 6;
 		TrapManager[] tms = new TrapManager[n];
@@ -36,7 +39,7 @@ public static partial class Scenes
 			for (int t = 0; t < 3; t++)
 			{
 				AddForceZone wind = box("Trap" + t, seg, new Vector3(0, 1, 4 + 4 * t), new Vector3(4, 2, 4), true).gameObject.AddComponent<AddForceZone>();
-				wind.WindDir = Vector3.back; wind.WindForce = 0.6f; wind.Triggered = true;
+				wind.WindDir = Vector3.back; wind.WindForce = 0.3f; wind.Triggered = true;
 				tms[i].Traps[t] = wind.gameObject;
 			}
 		}

@@ -122,6 +122,17 @@ public class MarchForwardTests
 		Harness.Wait(1);
 		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.PlayerDiamond);
+		// Pulled back and pushed again: control ends at the line first, so no road trigger is crossed twice and the road stays whole.
+		Harness.Tap(P.TrimEnd('/'), "RestartClicked");
+		Assert.False(Harness.Active(P + "FinishMenu"));
+		Harness.Hold(KeyCode.W, 1.3f);
+		Harness.Hold(KeyCode.S, 1);
+		Harness.Hold(KeyCode.S, 1);
+		Harness.Wait(1);
+		Harness.Hold(KeyCode.W, 4.5f);
+		Harness.Until(() => Harness.Active(P + "FinishMenu"), 120);
+		Assert.Equal(0.5f, Ball.position.y, 2);
+		Assert.InRange(int.Parse(Harness.Text(P + "FinishMenu/FinalDistance")), 30, 500);
 		Assert.Empty(Harness.Errors());
 	}
 
