@@ -1,9 +1,11 @@
 // Plain stand-in for the game's Android activity: ad, billing and analytics services are not rebuilt.
 // The activity answers, by method name, what src/Platform.cs asks of it: it is connected and online
-// (a setting), its clock is the real one (plus a settable offset), ads, feature views and reward videos
-// are never ready, billing is accepted and never paid, analytics events and notifications are recorded,
-// and the daily bonus, gold, money, the ad-free flag and the limited offer are kept in its own small
-// file beside the PlayerPrefs file, so they survive a restart as on a device.
+// (a setting), its clock runs with the engine's unscaled time from the real time at the start, or from
+// the latest time it gave out before (kept in its storage) if that is later, so it never goes back across
+// starts; ads, feature views and reward videos are never ready, billing is accepted and never paid,
+// analytics events and notifications are recorded, and the daily bonus, gold, money, the ad-free flag,
+// the limited offer and the clock are kept in its own small file beside the PlayerPrefs file, so they
+// survive a restart as on a device.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,8 +39,8 @@ namespace UnityEngine
 		public static readonly AndroidActivity Current = new AndroidActivity();
 		/// <summary>Whether the device is online (on by default, again after each Engine.Reset).</summary>
 		public static bool Online = true;
-		/// <summary>The real time at the start; the device clock runs from it with the engine's unscaled time.</summary>
-		static DateTimeOffset started = DateTimeOffset.UtcNow;
+		/// <summary>The real time at the start, or the latest time given out before if later; the device clock runs from it with the engine's unscaled time.</summary>
+		static DateTimeOffset started;
 		/// <summary>Every method the game called, as "name arg arg".</summary>
 		public static readonly List<string> Calls = new List<string>();
 		/// <summary>Analytics events (flurryEvent_*), as "name arg arg".</summary>
@@ -54,12 +56,17 @@ namespace UnityEngine
 
 		static AndroidActivity()
 		{
-			Engine.OnReset += () =>
-			{
-				Online = true; started = DateTimeOffset.UtcNow; BillingCreated = false;
-				Calls.Clear(); Events.Clear(); BillingRequests.Clear(); Notifications.Clear();
-				memory = new Dictionary<string, string>();
-			};
+			Engine.OnReset += Start;
+			Start();
+		}
+		/// <summary>As the activity is at a start (the first one may come before this class is used): records cleared, the clock set.</summary>
+		static void Start()
+		{
+			Online = true; BillingCreated = false;
+			Calls.Clear(); Events.Clear(); BillingRequests.Clear(); Notifications.Clear();
+			memory = new Dictionary<string, string>();
+			DateTimeOffset given = DateTimeOffset.FromUnixTimeSeconds(Get("clock", 0));
+			started = given > DateTimeOffset.UtcNow ? given : DateTimeOffset.UtcNow;
 		}
 		AndroidActivity() : base("com.unity3d.player.UnityPlayerActivity") { }
 
@@ -74,7 +81,16 @@ namespace UnityEngine
 		/// <summary>The path of the activity's storage: beside the PlayerPrefs file (none: in memory).</summary>
 		public static string StorageFile { get { return PlayerPrefs.file == null ? null : PlayerPrefs.file + ".activity"; } }
 
-		public static long Now { get { return started.AddSeconds(Time.realNow).ToUnixTimeSeconds(); } }
+		/// <summary>The device clock in seconds; each time it gives out is kept as the latest.</summary>
+		public static long Now
+		{
+			get
+			{
+				long now = started.AddSeconds(Time.realNow).ToUnixTimeSeconds();
+				if (now > Get("clock", 0)) Set("clock", now);
+				return now;
+			}
+		}
 		static DateTime Day(long unixSeconds) { return DateTimeOffset.FromUnixTimeSeconds(unixSeconds).LocalDateTime.Date; }
 
 		static Dictionary<string, string> Load()

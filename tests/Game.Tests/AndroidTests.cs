@@ -101,6 +101,11 @@ public class AndroidTests
 		Assert.Equal(new[] { "complete", "get", "day3" }, Enumerable.Range(1, 3).Select(i => Harness.Text(D + i + "/Button" + i + "/Label")));
 		Assert.True(Enabled(D + "2/Button2"));
 		Assert.False(Enabled(D + "1/Button1"));
+		// Day 2 claimed, then a restart: the device clock goes on from where it was, so day 3 waits for the next day.
+		Harness.Tap(R + "/DailyMenu", "GetReward", D + "2/Button2");
+		Harness.StartGame(1, file);
+		Harness.Tap(R, "DailyClicked");
+		Assert.False(Enabled(D + "3/Button3"));
 
 		// Offline the daily page is not shown: the no-connection pop-up is.
 		Harness.StartGame(1, file);

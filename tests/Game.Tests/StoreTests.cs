@@ -222,15 +222,15 @@ public class StoreTests
 		Assert.Equal(502, PlayerData.PlayerDiamond);
 		Assert.Equal("7:59:59", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
 		Assert.Equal(8 * 3600 * 1000L, AndroidActivity.Notifications[4].DelayMs);
-		// After a restart the wait goes on; 8 hours later (device clock) it can be claimed again.
-		StartWith(() => { }, 1, file);
-		ToMap();
-		Assert.False(Enabled(R + "/MissionMenu/FreeDiamond"));
-		Assert.StartsWith("7:59:", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
+		// 8 hours later (device clock) it can be claimed again; after a restart the wait goes on, the device clock going on from where it was.
 		Harness.Wait(8 * 3600);
 		Assert.Equal("get!", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
 		Harness.Tap(R + "/MissionMenu/FreeDiamond", "GetFreeBall");
 		Assert.Equal(504, PlayerData.PlayerDiamond);
+		StartWith(() => { }, 1, file);
+		ToMap();
+		Assert.False(Enabled(R + "/MissionMenu/FreeDiamond"));
+		Assert.StartsWith("7:59:", Harness.Text(R + "/MissionMenu/FreeDiamondTime"));
 		// Offline: neither the button nor its time shows, and nothing is given.
 		StartWith(() => { }, 1, file);
 		AndroidActivity.Online = false;
