@@ -10,7 +10,8 @@ public static partial class Scenes
 		GameObject Go(string name, Transform p, bool on = true) { GameObject g = Make(name, p); if (!on) g.SetActive(false); return g; }
 		T C<T>(string name, Transform p, bool on = true) where T : Component { return Go(name, p, on).AddComponent<T>(); }
 		UIButton Btn(string name, Transform p, string child = null) { UIButton b = C<UIButton>(name, p); if (child != null) C<UISprite>(child, b.transform); return b; }
-		T Page<T>(string name, Transform p) where T : Component { T t = C<T>(name, p); t.gameObject.SetActive(false); return t; }
+		// A page or pop-up with its title, so `labels` shows which are up.
+		T Page<T>(string name, Transform p) where T : Component { T t = C<T>(name, p); Label("Title", t.transform, name); t.gameObject.SetActive(false); return t; }
 
 		UIRoot root = Make("UIRoot", null).AddComponent<UIRoot>();
 		Transform ui = root.transform;
@@ -146,7 +147,7 @@ public static partial class Scenes
 		pop.AUnlock = Pop<AreaUnlock>("AreaUnlock");
 		pop.AUnlock.CostNum = Label("Cost", pop.AUnlock.transform);
 		ExitGame exit = pop.ExitG = Pop<ExitGame>("ExitGame");
-		exit.Title = Label("Title", exit.transform, "Quit the game?");
+		exit.Title = exit.transform.Find("Title").GetComponent<UILabel>();
 		exit.YesButton = Btn("Yes", exit.transform);
 		exit.NoButton = Btn("No", exit.transform);
 		exit.MoreGamesButton = Btn("MoreGames", exit.transform);

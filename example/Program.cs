@@ -62,6 +62,8 @@ public static class Program
 			case "labels":
 				foreach (UILabel l in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 					Console.WriteLine(Scenes.PathOf(l.transform) + ": " + l.text.Replace("\n", "\\n"));
+				foreach (UIToggle t in UnityEngine.Object.FindObjectsOfType(typeof(UIToggle)))
+					Console.WriteLine(Scenes.PathOf(t.transform) + ": toggle " + (t.value ? "on" : "off"));
 				return null;
 			default:
 				return "unknown command " + p[0];
@@ -70,7 +72,7 @@ public static class Program
 
 	/// <summary>What a click on an NGUI button does: a disabled button refuses it; else the named method on the
 	/// clicked object's behaviours or, failing that, its nearest ancestor's that has it (the button's target), with
-	/// the argument object where the handler takes one; then a frame runs.</summary>
+	/// the argument object where the handler takes one (a handler whose parameter can't take it is no match); then a frame runs.</summary>
 	public static string Tap(string path, string method, string argumentPath = null)
 	{
 		GameObject go = Scenes.Find(path);
@@ -87,13 +89,14 @@ public static class Program
 			foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
 			{
 				MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-					.Where(x => x.Name == method && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
+					.Where(x => x.Name == method && x.GetParameters().Length <= 1 && (arg == null || x.GetParameters().Length == 0 || x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)))
+					.OrderByDescending(x => x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault();
 				if (m == null) continue;
 				called = true;
 				try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
 				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			}
-		if (!called) return "no method " + method + " on " + path + " or its parents";
+		if (!called) return "no method " + method + (arg == null ? "" : " taking " + argumentPath) + " on " + path + " or its parents";
 		Engine.Frame();
 		return null;
 	}

@@ -31,6 +31,8 @@ public class AndroidTests
 		Assert.Contains("flurryEvent_GemPurchase 2", AndroidActivity.Events);
 		Purchased("unknown_sku");
 		Assert.Equal(630, PlayerData.PlayerDiamond);
+		// A tap handing the handler an object it can't take is refused, not thrown.
+		Assert.Equal("no method onPurcaseSuccess taking UIRoot on Platform or its parents", Program.Tap("Platform", "onPurcaseSuccess", R));
 		Assert.Empty(Harness.Errors());
 
 		// The diamonds and the ad-free flag are the device's: they survive a restart.

@@ -81,6 +81,15 @@ public static class Harness
 	public static GameObject Find(string path) { return Scenes.Find(path); }
 	public static bool Active(string path) { GameObject g = Scenes.Find(path); return g != null && g.activeInHierarchy; }
 	public static string Text(string path) { return Scenes.Find(path).GetComponent<UILabel>().text; }
+	/// <summary>What the `labels` command prints.</summary>
+	public static string Labels()
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try { Program.Run("labels"); } finally { Console.SetOut(console); }
+		return printed.ToString();
+	}
 	/// <summary>Exceptions the game's scripts threw so far.</summary>
 	public static string[] Errors() { return Engine.Log.Where(l => l.StartsWith("Exception")).ToArray(); }
 }

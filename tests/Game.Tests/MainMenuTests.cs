@@ -136,9 +136,12 @@ public class MainMenuTests
 		string file = StartWith(() => { });
 		Harness.Tap(R, "SettingClicked");
 		Assert.True(Get<UIToggle>(R + "/SettingMenu/Music").value && Get<UIToggle>(R + "/SettingMenu/Notification").value);
+		Assert.Contains("UIRoot/SettingMenu/Title: SettingMenu", Harness.Labels());
+		Assert.Contains("UIRoot/SettingMenu/Music: toggle on", Harness.Labels());
 		// A click flips a toggle; music and sound apply at once.
 		Harness.Tap(R + "/SettingMenu/Music", "OnClick");
 		Assert.False(Music);
+		Assert.Contains("UIRoot/SettingMenu/Music: toggle off", Harness.Labels());
 		Harness.Tap(R + "/SettingMenu/Notification", "OnClick");
 		Harness.Tap(R + "/SettingMenu/Sound", "OnClick");
 		Assert.False(PlayerData.SoundOn);
@@ -212,6 +215,7 @@ public class MainMenuTests
 		Harness.Wait(0.3f);
 		Harness.Tap(R + "/LevelDetail", "FreePlay");
 		Assert.True(Harness.Active(R + "/PopUpWindow/NeedMoreCard"));
+		Assert.Contains("UIRoot/PopUpWindow/NeedMoreCard/Title: NeedMoreCard", Harness.Labels());
 		Assert.True(Harness.Active(R + "/BlackMask/PopUpMask"));
 		Harness.Hold(KeyCode.Escape, 0.1f);
 		Assert.False(Harness.Active(R + "/PopUpWindow/NeedMoreCard"));
