@@ -70,7 +70,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>What a click on an NGUI button does: a disabled button refuses it; else the named method on the
+	/// <summary>What a click on an NGUI button does: a hidden or disabled button refuses it; else the named method on the
 	/// clicked object's behaviours or, failing that, its nearest ancestor's that has it (the button's target), with
 	/// the argument object where the handler takes one (a handler whose parameter can't take it is no match); then a frame runs.</summary>
 	public static string Tap(string path, string method, string argumentPath = null)
@@ -79,6 +79,7 @@ public static class Program
 		if (go == null || !go.activeInHierarchy) return "no active object " + path;
 		GameObject arg = argumentPath == null ? null : Scenes.Find(argumentPath);
 		if (argumentPath != null && arg == null) return "no object " + argumentPath;
+		if (arg != null && !arg.activeInHierarchy) return "no active object " + argumentPath;
 		foreach (GameObject clicked in new[] { go, arg })
 		{
 			UIButton button = clicked == null ? null : clicked.GetComponent<UIButton>();

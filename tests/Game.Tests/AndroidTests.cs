@@ -39,6 +39,9 @@ public class AndroidTests
 		Harness.StartGame(1, file);
 		Assert.Equal(630, PlayerData.PlayerDiamond);
 		Assert.True(Platform.getAdFree());
+		// On the title page the map's level buttons are hidden: a tap sending one is refused.
+		Assert.Equal("no active object " + R + "/MissionMenu/Map/Area1/Level1", Program.Tap(R, "ShowLevelDetail", R + "/MissionMenu/Map/Area1/Level1"));
+		Assert.Empty(Harness.Errors());
 		// The first product never frees the ads.
 		file = Harness.StartGame(1);
 		Harness.Tap(R, "StoreClicked");
