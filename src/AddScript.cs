@@ -19,7 +19,7 @@ public class AddScript : MonoBehaviour {
 		{
 			// Skips objects that already carry MaterialChange, so rerunning never adds a
 			// duplicate.
-			if(go.GetComponent<Renderer>()&&!go.GetComponent<MaterialChange>())
+			if(go.GetComponent<Renderer>()&&go.renderer.sharedMaterial&&!go.GetComponent<MaterialChange>())
 			{
 				if(go.renderer.sharedMaterial.Equals(Normal)||go.renderer.sharedMaterial.Equals(Normal_Trans)||go.renderer.sharedMaterial.Equals(Hidden))
 				{

@@ -28,12 +28,13 @@ public class AttractiveCore : MonoBehaviour {
         Rigidbody otherrigid = other.GetComponent<Rigidbody>();
         if(otherrigid)
         {
-            if (otherrigid.GetComponent<AttractiveForce>())
+            // Only the pull toward this core goes; one toward a core entered since stays.
+            if (otherrigid.GetComponent<AttractiveForce>() && otherrigid.GetComponent<AttractiveForce>().Center == transform)
             {
                 Destroy(otherrigid.GetComponent<AttractiveForce>());
+                otherrigid.GetComponent<AttractiveForce>().Center = transform;
+                otherrigid.GetComponent<AttractiveForce>().ForceAdded = Force;
             }
-            otherrigid.GetComponent<AttractiveForce>().Center = transform;
-            otherrigid.GetComponent<AttractiveForce>().ForceAdded = Force;
         }
     }
 }

@@ -178,9 +178,9 @@ public class BallMove : MonoBehaviour {
 				if(PL==EnteredPlains[i]){
 						if(PL==P){
 								if(EnteredPlains.Count>1){
-										// Falls back to the previous entry; when i is 0 and the
-										// list has more than one entry, i-1 is -1.
-										P=EnteredPlains[i-1];
+										// Falls back to the previous entry, or the next one when
+										// i is 0.
+										P=EnteredPlains[i>0?i-1:i+1];
 								}else{
 										P=null;
 								}

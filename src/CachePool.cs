@@ -38,6 +38,7 @@ public class CachePool : MonoBehaviour {
 	   }
 	   if(go.active)
 	   {
+	       go = Pool[index];
 	       // Active object is taken back from its current use before reuse.
 	       Spawner.Destroy(go);
 	   }

@@ -35,21 +35,21 @@ public class InGamePopUps : MonoBehaviour
 			case InGamePopType.MiniReward:
 				if(MarchForwardGameManager.instance != null)
 				{
-					PlayerData.Level_SetLifes(PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1);
+					PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1;
 					PlayerData.SetDiamond(PlayerData.PlayerDiamond);
 					Platform.flurryEvent_GetRewardFromMini("MF");
 		            PlayerData.SetLastMFTime(Platform.GetServerTime());
 				}
 				else if(RollingSkyGameManager.instance != null)
 				{
-					PlayerData.Level_SetLifes(PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1);
+					PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1;
 					PlayerData.SetDiamond(PlayerData.PlayerDiamond);
 					Platform.flurryEvent_GetRewardFromMini("RS");
 		            PlayerData.SetLastRSTime(Platform.GetServerTime());
 				}
 				else if(ShootGameManager.instance != null)
 				{
-					PlayerData.Level_SetLifes(PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1);
+					PlayerData.PlayerDiamond = PlayerData.PlayerDiamond + 1;
 					PlayerData.SetDiamond(PlayerData.PlayerDiamond);
 					Platform.flurryEvent_GetRewardFromMini("STB");
 		            PlayerData.SetLastSTBTime(Platform.GetServerTime());

@@ -140,6 +140,7 @@ public class PlayerData : MonoBehaviour
         // fields; until then they hold only their field initializers.
         GetFirstIn();
 		GetUpperLimitAvailable();
+		Level_GetLifes();
 		Level_GetAddFive();
 		GetAddFiveGifted();
 		Level_GetCards();

@@ -96,6 +96,10 @@ public class PopUpWindow : MenuPage {
 
 	public void PopVideoReward()
 	{
+		if(PopUpActive)
+		{
+			ClosePopups();
+		}
 		BackCollider.active=true;
 		PopUpActive=true;
 		PopType=PopUpWindowType.AdsReward;

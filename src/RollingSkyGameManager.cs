@@ -16,7 +16,7 @@ public class RollingSkyGameManager : BaseGameManager
     {
         instance = this;
     }
-    void OnDestory()
+    void OnDestroy()
     {
         instance = null;
     }

@@ -68,7 +68,7 @@ public class ShootGameManager : BaseGameManager
         instance = this;
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         instance = null;
     }
@@ -122,8 +122,9 @@ public class ShootGameManager : BaseGameManager
 	
      private void Finished()
 	{
-		// Pause state makes later goals and lost balls ignored.
+		// Pause state makes later goals and lost balls ignored; the countdown stops until Restart.
 		GameState = GameState_Pause;
+		CancelInvoke("SetTime");
 		GetReward();
 
 		// Best score is saved only when it is strictly beaten.

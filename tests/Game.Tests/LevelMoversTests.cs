@@ -106,6 +106,14 @@ public class LevelMoversTests
 		Put(0, 0.5f, 0);
 		Frames(2);
 		Assert.Null(Ball.GetComponent<AttractiveForce>());
+		// A second core overlapping the first: leaving the first keeps the pull toward the second, entered since; leaving that one removes it.
+		GameObject second = (GameObject)UnityEngine.Object.Instantiate(T("Core").gameObject, new Vector3(34, 0.5f, 4), Quaternion.identity);
+		foreach (float z in new[] { -1f, 2, 6 }) { Put(34, 0.5f, z); Frames(1); }
+		pull = Ball.GetComponent<AttractiveForce>();
+		Assert.True(pull != null && pull.Center == second.transform);
+		Put(0, 0.5f, 0);
+		Frames(2);
+		Assert.Null(Ball.GetComponent<AttractiveForce>());
 		Assert.Empty(Harness.Errors());
 	}
 
@@ -129,6 +137,12 @@ public class LevelMoversTests
 		Near(new Vector3(60, 0.5f, 34.8f), Ball.position, 0.1f);
 		// It never fell: the first move took a ball, the far stop gave three.
 		Assert.Equal("7", Harness.Text("UIRoot/InGameMenu/LifeNumber"));
+		// On a deck in two zones the plain is entered twice; stepping off leaves it for both.
+		((GameObject)UnityEngine.Object.Instantiate(T("Platform/Zone").gameObject)).transform.parent = plat;
+		Frames(2);
+		Put(0, 0.5f, 0);
+		Frames(1);
+		Assert.False(bm.OnMovingPlain);
 		Assert.Empty(Harness.Errors());
 	}
 
@@ -288,6 +302,12 @@ public class LevelMoversTests
 		Put(-24, 0.5f, 0);
 		Frames(1);
 		Assert.True(b.IfShoot);
+		// Shots 0.4 s apart outlive the two slots: the third takes back the oldest, and the one just fired flies on.
+		b.ShootDelay = 0.4f;
+		Harness.Until(() => gball.All(g => g.activeSelf), 1);
+		GameObject newest = gball.OrderBy(g => Vector3.Distance(g.transform.position, T("ShooterB").position)).First();
+		Harness.Wait(0.45f);
+		Assert.True(Vector3.Distance(newest.transform.position, T("ShooterB").position) > 1.5f);
 		// A restart: the meteor back up and hidden, shooter B off.
 		Harness.RestartLevel();
 		Assert.False(On("Meteor") || b.IfShoot);

@@ -82,6 +82,10 @@ public class ShootTheBallTests
 		Assert.Equal("0", Text("InGameMenu/Life"));
 		Assert.Equal("failed", Text("FinishMenu/Result"));
 		Assert.Equal("10", Text("FinishMenu/Target"));
+		// The countdown stops with the round.
+		string time = Text("InGameMenu/Time");
+		Harness.Wait(61);
+		Assert.Equal(time, Text("InGameMenu/Time"));
 		Assert.Empty(Harness.Errors());
 	}
 
@@ -106,7 +110,7 @@ public class ShootTheBallTests
 	public void TenPointsWinTheBestIsSavedOnlyWhenBeatenAndTheMiniRewardComesOnceADay()
 	{
 		Play();
-		int diamonds = PlayerData.PlayerDiamond;
+		int diamonds = PlayerData.PlayerDiamond, lives = PlayerPrefs.GetInt("PlayerLifes");
 		Hit(2);
 		LoseAllBalls();
 		Assert.Equal("target complete", Text("FinishMenu/Result"));
@@ -117,6 +121,7 @@ public class ShootTheBallTests
 		Harness.Tap("UIRoot/InGamePopUps", "Close");
 		Assert.False(Harness.Active("UIRoot/InGamePopUps/MiniReward"));
 		Assert.Equal(diamonds + 1, PlayerData.PlayerDiamond);
+		Assert.Equal(lives, PlayerPrefs.GetInt("PlayerLifes"));
 		// Fewer points keep the best.
 		Harness.Tap(C, "RestartClicked");
 		Hit(1);
