@@ -25,7 +25,7 @@ public class AdvertisementSystem : MenuPage
         AdActive = true;
         BackCollider.active = true;
         BlackMask.instance.ShowAdsMask();
-		BeforeCloseTime = AdsTime[Random.Range(0,5)];
+		BeforeCloseTime = AdsTime[Random.Range(0,AdsTime.Length)];
         Timetmp = BeforeCloseTime + 1;
         Invoke("TimeUp", BeforeCloseTime);
         InvokeRepeating("TimeCountDown", 0, 1);

@@ -12,7 +12,7 @@ public class Area : MonoBehaviour
     public UISprite[] LinkLines;
 
     
-    private bool[] LevelsFinished = new bool[6];
+    private bool[] LevelsFinished = new bool[LevelPerArea];
 
     private int AreaNum;
     

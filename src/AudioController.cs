@@ -8,10 +8,10 @@ public class AudioController : MonoBehaviour
     public const int AudioCount = 8;
     public static AudioController instance;
 
-    public AudioSource[] audioSources = new AudioSource[8];
+    public AudioSource[] audioSources = new AudioSource[AudioCount];
     
     //true bgm sound
-    public static bool[] isMusicList = new bool[8] { true, true, false, false, false, false, false ,false};
+    public static bool[] isMusicList = new bool[AudioCount] { true, true, false, false, false, false, false ,false};
 
     void Awake()
     {

@@ -16,7 +16,7 @@ public class BigSaleMenu : MenuPage {
     }
     private void Start()
     {
-        OneSecond = new System.TimeSpan(10000000);
+        OneSecond = new System.TimeSpan(System.TimeSpan.TicksPerSecond);
     }
 	public void CloseWindow()
 	{
@@ -88,7 +88,7 @@ public class BigSaleMenu : MenuPage {
 
         if (!result)
         {
-            Platform.cancleNotification(3);
+            Platform.cancleNotification((int)NotificationType.SaleDeadLine);
 
 			AudioController.instance.play(AudioType.Coin);
 			PlayerData.PlayerCard += Platform.BigSaleCard_ADD;

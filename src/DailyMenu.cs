@@ -93,7 +93,7 @@ public class DailyMenu : MenuPage
 
         if (PlayerData.NotifyOn)
         {
-            Platform.setNotification(1, PlayerData.HasGetReward, 0, "Rolling Ball", Platform.notification[0]);
+            Platform.setNotification((int)NotificationType.DailyReward, PlayerData.HasGetReward, 0, "Rolling Ball", Platform.notification[0]);
         }
 
         if(PlayerDataDisplay.instance!=null)

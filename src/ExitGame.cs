@@ -49,7 +49,7 @@ public class ExitGame : MenuPage {
 		if(PlayerData.NotifyOn)
 		{
 			// Re-arms reminder 2 with a delay of 259200000 ms, which is 72 hours, before quitting.
-			Platform.setNotification(2,false,259200000,"Rolling Ball",Platform.notification[1]);
+			Platform.setNotification((int)NotificationType.HintLogin,false,259200000,"Rolling Ball",Platform.notification[1]);
 		}
 		
 		// Only the first session logs how long it lasted, in whole minutes rounded up: 130 s gives

@@ -142,13 +142,13 @@ public class InGamePopUps : MonoBehaviour
 
     public void GoToBallStore()
     {
-        GlobalData.NextItem = 2;
+        GlobalData.NextItem = (int)NextShowedItem.Ball;
         LevelGameManager.instance.GoToStore();
     }
 
     public void GoToCardStore()
     {
-        GlobalData.NextItem = 3;
+        GlobalData.NextItem = (int)NextShowedItem.Card;
         LevelGameManager.instance.GoToStore();
     }
 

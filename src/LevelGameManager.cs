@@ -177,7 +177,7 @@ public class LevelGameManager : BaseGameManager {
 	public void FakeLoadingComplete() {
 		
 		//tutorial or gamestart
-		if( NowLevel == 1 && !PlayerData.HasPassedTutorial(2) ) {
+		if( NowLevel == 1 && !PlayerData.HasPassedTutorial((int)TutorialType.NormalTutorial) ) {
 			Platform.flurryEvent_OnTutorialShow("Level");
 			TutorialManager.instance.onHintNormal();
 		} else if( GlobalData.FromPreLevel ) {

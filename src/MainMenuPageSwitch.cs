@@ -59,7 +59,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 			GlobalData.JustEnterGame = true;
 			GlobalData.DailyEntered = false;
 			GlobalData.BigsaleEntered = false;
-			GlobalData.NextItem = 0;
+			GlobalData.NextItem = (int)NextShowedItem.Null;
 
 			GlobalData.LastPlayedLevel = PlayerData.GetNextNotPlayed();
 			string lvlinfoname = "Text/LevelInfo";
@@ -87,7 +87,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 			{
 				GlobalData.NeedBanMiniGame = true;
 				PlayerData.GetTutorialPassedState();
-				PlayerData.SetTutorialPassedState(1,true);
+				PlayerData.SetTutorialPassedState((int)TutorialType.MiniGameHighLight,true);
 			}
 		}
 	}
@@ -134,13 +134,13 @@ public class MainMenuPageSwitch : MonoBehaviour {
 		
 		if(PlayerData.NotifyOn)
 		{
-			Platform.setNotification(1, PlayerData.HasGetReward, 0, "Rolling Ball", Platform.notification[0]);
+			Platform.setNotification((int)NotificationType.DailyReward, PlayerData.HasGetReward, 0, "Rolling Ball", Platform.notification[0]);
 			// Delay is in milliseconds: 3*24*3600*1000 = 259,200,000, three days.
-			Platform.setNotification(2, false, 3*24*3600*1000, "Rolling Ball", Platform.notification[1]);
+			Platform.setNotification((int)NotificationType.HintLogin, false, 3*24*3600*1000, "Rolling Ball", Platform.notification[1]);
 			
 			// Only schedule the sale-end push while the sale is unsold and its end is not past.
 			if(!PlayerData.SaleSellOut && GenericFunction.GetSaleEndPushDelay() >= 0)
-				Platform.setNotification(3, false, GenericFunction.GetSaleEndPushDelay(), "Rolling Ball", Platform.notification[2]);
+				Platform.setNotification((int)NotificationType.SaleDeadLine, false, GenericFunction.GetSaleEndPushDelay(), "Rolling Ball", Platform.notification[2]);
 		}
 		
 		Platform.disableFakeLoading();
@@ -268,7 +268,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 		if(TutorialManager.instance.isInTutorial && TutorialManager.instance.currentTutorial == TutorialType.MiniGameHighLight)
 			TutorialManager.instance.onButtonClick();
 		else
-			PlayerData.SetTutorialPassedState(1,true);
+			PlayerData.SetTutorialPassedState((int)TutorialType.MiniGameHighLight,true);
 		TopicName.text = TopicNames[1];
 		te.Hide();
 		mm.Hide();
@@ -417,7 +417,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 		SecondaryCollider.active = true;
 		instance.NowActiveSecPage = SecondaryPages.Tutorial;
 		instance.SecondaryPageActive = true;
-		PlayerData.SetTutorialPassedState(2,true);
+		PlayerData.SetTutorialPassedState((int)TutorialType.NormalTutorial,true);
 		tuto.Show();
 	}
 	/// <summary>

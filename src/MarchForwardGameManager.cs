@@ -190,7 +190,7 @@ public class MarchForwardGameManager : BaseGameManager
     /// </summary>
     public void FakeLoadingComplete()
     {
-		if(!PlayerData.HasPassedTutorial(3))
+		if(!PlayerData.HasPassedTutorial((int)TutorialType.MarchForwardTutorial))
 		{
 			TutorialManager.instance.onHintMarchForward();return;
 		}

@@ -166,8 +166,8 @@ public class MissionMenu : MenuPage {
 			InvokeRepeating("FreeBallCountDown",0,1);
 			if(PlayerData.NotifyOn)
 			{
-				// Reminder fires when the cooldown ends: 8*3600*1000 ms.
-				Platform.setNotification(4,false,8*3600*1000,"Rolling Ball",Platform.notification[3]);
+				// Reminder fires when the cooldown ends, in ms.
+				Platform.setNotification((int)NotificationType.FreeBall,false,FreeDiamondCoolDown*1000,"Rolling Ball",Platform.notification[3]);
 			}
 		}
 				

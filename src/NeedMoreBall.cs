@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sends the player to the ball section of the store, NextItem 2.
+/// Sends the player to the ball section of the store, NextItem Ball.
 /// </summary>
 public class NeedMoreBall : MenuPage {
 
@@ -9,7 +9,7 @@ public class NeedMoreBall : MenuPage {
 	{
 		// Secondary pages close before the store opens, then the pop-up closes last.
 		MainMenuPageSwitch.instance.CloseSecondaryPages();
-		GlobalData.NextItem=2;
+		GlobalData.NextItem=(int)NextShowedItem.Ball;
 		MainMenuPageSwitch.instance.ShowStoreMenu();
 		PopUpWindow.instance.CloseNoBall();
 	}

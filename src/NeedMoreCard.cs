@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Same flow as NeedMoreBall, but NextItem 3 scrolls the store to cards.
+/// Same flow as NeedMoreBall, but NextItem Card scrolls the store to cards.
 /// </summary>
 public class NeedMoreCard : MenuPage {
 	public void GoToStore()
 	{
 		MainMenuPageSwitch.instance.CloseSecondaryPages();
-		GlobalData.NextItem=3;
+		GlobalData.NextItem=(int)NextShowedItem.Card;
 		MainMenuPageSwitch.instance.ShowStoreMenu();
 		PopUpWindow.instance.CloseNoCard();
 	}

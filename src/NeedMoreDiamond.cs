@@ -19,7 +19,7 @@ public class NeedMoreDiamond : MenuPage {
 		// closes.
 		if(MainMenuPageSwitch.instance!=null)
 		{
-			GlobalData.NextItem=1;
+			GlobalData.NextItem=(int)NextShowedItem.Diamond;
 			MainMenuPageSwitch.instance.ShowStoreMenu();
 		}
 	}

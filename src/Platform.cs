@@ -462,7 +462,7 @@ public class Platform : MonoBehaviour
                 else
                 {
                     Platform.flurryEvent_BigSalePurchaseSuccessTimes();
-                    Platform.cancleNotification(3);  // 3 means juben sale notification
+                    Platform.cancleNotification((int)NotificationType.SaleDeadLine);
 
                     if (AudioController.instance != null)
                         AudioController.instance.play(AudioType.Coin);

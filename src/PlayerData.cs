@@ -762,8 +762,8 @@ public class PlayerData : MonoBehaviour
     {
         // A new array replaces any earlier one, so existing references to the old array stop
         // tracking changes.
-        TutorialStates = new bool[6];
-        for (int i = 0; i < 6; i++)
+        TutorialStates = new bool[(int)TutorialType.Null_End];
+        for (int i = 0; i < (int)TutorialType.Null_End; i++)
         {
             HasPassedTutorial(i);
         }

@@ -119,18 +119,18 @@ public class RelativeStaticPage : MenuPage {
 
 	public void ShowDiamondInStore()
 	{
-		GlobalData.NextItem=1;
+		GlobalData.NextItem=(int)NextShowedItem.Diamond;
 		MainMenuPageSwitch.instance.ShowStoreMenu();
 	}
 	public void ShowAddFiveInStore()
 	{
-		// NextItem 4 scrolls the store to the add-five entry.
-		GlobalData.NextItem=4;
+		// NextItem AddFive scrolls the store to the add-five entry.
+		GlobalData.NextItem=(int)NextShowedItem.AddFive;
 		MainMenuPageSwitch.instance.ShowStoreMenu();
 	}
 	public void ShowCardInStore()
 	{
-		GlobalData.NextItem=3;
+		GlobalData.NextItem=(int)NextShowedItem.Card;
 		MainMenuPageSwitch.instance.ShowStoreMenu();
 	}
 }

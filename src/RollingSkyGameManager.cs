@@ -126,7 +126,7 @@ public class RollingSkyGameManager : BaseGameManager
     public void FakeLoadingComplete()
     {
 		// On the first play the tutorial hint shows instead, and the game stays paused.
-		if(!PlayerData.HasPassedTutorial(4))
+		if(!PlayerData.HasPassedTutorial((int)TutorialType.RollingSkyTutorial))
 		{
 			TutorialManager.instance.onHintRollingSky();return;
 		}

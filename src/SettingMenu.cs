@@ -36,11 +36,11 @@ public class SettingMenu : MenuPage
 			}
 			else if(PlayerData.NotifyOn)
 			{
-				Platform.setNotification(1,PlayerData.HasGetReward,0,"Rolling Ball",Platform.notification[0]);
-				Platform.setNotification(2,false,259200000,"Rolling Ball",Platform.notification[1]);
+				Platform.setNotification((int)NotificationType.DailyReward,PlayerData.HasGetReward,0,"Rolling Ball",Platform.notification[0]);
+				Platform.setNotification((int)NotificationType.HintLogin,false,259200000,"Rolling Ball",Platform.notification[1]);
 				// A negative delay means the sale has already ended, so no reminder is set.
 				if(!PlayerData.SaleSellOut && GenericFunction.GetSaleEndPushDelay()>=0){
-					Platform.setNotification(3,false,GenericFunction.GetSaleEndPushDelay(),"Rolling Ball",Platform.notification[2]);
+					Platform.setNotification((int)NotificationType.SaleDeadLine,false,GenericFunction.GetSaleEndPushDelay(),"Rolling Ball",Platform.notification[2]);
 				}
 				if(Platform.IfOnline()){
 					// Time left until the free reward, in seconds, from server time; only
@@ -48,7 +48,7 @@ public class SettingMenu : MenuPage
 					long Delay=PlayerData.GetLastFreeBallTime()+FreeDiamondCoolDown-Platform.GetServerTime();
 					if(Delay>=0){
 						// Notifications take milliseconds, so seconds are multiplied by 1000.
-						Platform.setNotification(4,false,Delay*1000,"Rolling Ball",Platform.notification[3]);
+						Platform.setNotification((int)NotificationType.FreeBall,false,Delay*1000,"Rolling Ball",Platform.notification[3]);
 					}
 				}
 			}

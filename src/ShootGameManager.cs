@@ -212,7 +212,7 @@ public class ShootGameManager : BaseGameManager
     /// </summary>
     public void FakeLoadingComplete()
     {
-        if (!PlayerData.HasPassedTutorial(5))
+        if (!PlayerData.HasPassedTutorial((int)TutorialType.ShootTheBallTutorial))
         {
             TutorialManager.instance.onHintShootTheBall();
             return;

@@ -39,15 +39,15 @@ public class SmallGameInitialize : MonoBehaviour {
 		// Indices 0, 1 and 2 need matching entries in Gravitys and children of GameScenes.
 		switch(InSceneIndex)
 		{
-			case 0:
+			case (int)SmallGames.MarchForward:
 				GlobalData.GameType = SmallGames.MarchForward;
 				Physics.gravity = Gravitys[0];
 				break;
-			case 1:
+			case (int)SmallGames.RollingSky:
 				GlobalData.GameType = SmallGames.RollingSky;
 				Physics.gravity = Gravitys[1];
 				break;
-			case 2:
+			case (int)SmallGames.ShootTheBall:
 				GlobalData.GameType = SmallGames.ShootTheBall;
 				Physics.gravity = Gravitys[2];
 				break;
@@ -77,7 +77,7 @@ public class SmallGameInitialize : MonoBehaviour {
 			
 		}
 		
-		if (InSceneIndex == 1)
+		if (InSceneIndex == (int)SmallGames.RollingSky)
 		{
 		    // Removes one of two runways at random and places the ball on the one kept.
 		    int randomindex = Random.Range(0,2);

@@ -43,18 +43,18 @@ public class StoreMenu : MenuPage {
 		// The scroll resets before the relative move, so each offset is measured from the top.
 		ItemPage.ResetPosition();
 		Diamonds.text=PlayerData.PlayerDiamond.ToString();
-		// NextItem is cleared after use so a later visit opens at the top; value 2 is not handled
+		// NextItem is cleared after use so a later visit opens at the top; Ball is not handled
 		// here.
-		if (GlobalData.NextItem!=0) {
-			if (GlobalData.NextItem == 1) {
+		if (GlobalData.NextItem!=(int)NextShowedItem.Null) {
+			if (GlobalData.NextItem == (int)NextShowedItem.Diamond) {
 				ItemPage.MoveRelative (Diamond_ScrollPos);
-				GlobalData.NextItem = 0;
-			} else if (GlobalData.NextItem == 4) {
+				GlobalData.NextItem = (int)NextShowedItem.Null;
+			} else if (GlobalData.NextItem == (int)NextShowedItem.AddFive) {
 				ItemPage.MoveRelative (AddFive_ScrollPos);
-				GlobalData.NextItem = 0;
-			} else if (GlobalData.NextItem == 3) {
+				GlobalData.NextItem = (int)NextShowedItem.Null;
+			} else if (GlobalData.NextItem == (int)NextShowedItem.Card) {
 				ItemPage.MoveRelative (Card_ScrollPos);
-				GlobalData.NextItem = 0;
+				GlobalData.NextItem = (int)NextShowedItem.Null;
 			}
 		}
 

@@ -7,7 +7,7 @@ public class Title : MenuPage
     public UILabel BigSaleTimeRemaining;
     public UISprite MoreGameRedHint;
     private TimeSpan TimeRemaining;
-    private TimeSpan OneSecond = new TimeSpan(10000000);
+    private TimeSpan OneSecond = new TimeSpan(TimeSpan.TicksPerSecond);
 
 	public void Restore()
 	{
