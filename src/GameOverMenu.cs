@@ -43,61 +43,61 @@ public class GameOverMenu : MenuPage
 
     private void SetBestTimeLabel(float BestTime)
     {
-        int tempInt = (int) BestTime;
-        int minutes = tempInt / 60;
-        int seconds = tempInt % 60;
-        int tempAf = (int) ((BestTime - tempInt) * 100);
+        int wholeSeconds = (int) BestTime;
+        int minutes = wholeSeconds / 60;
+        int seconds = wholeSeconds % 60;
+        int hundredths = (int) ((BestTime - wholeSeconds) * 100);
         string minutePart = minutes.ToString();
-        string mpart;
-        string afPart;
+        string secondPart;
+        string hundredthPart;
         if ((seconds / 10) >= 1)
         {
-            mpart = seconds.ToString();
+            secondPart = seconds.ToString();
         }
         else
         {
-            mpart = "0" + seconds.ToString();
+            secondPart = Zero + seconds.ToString();
         }
-        if ((tempAf / 10) >= 1)
+        if ((hundredths / 10) >= 1)
         {
-            afPart = tempAf.ToString();
+            hundredthPart = hundredths.ToString();
         }
         else
         {
-            afPart = "0" + tempAf.ToString();
+            hundredthPart = Zero + hundredths.ToString();
         }
-        minutePart = minutePart + ":";
-        mpart = mpart + ":";
-        this.BestTimeLabel.text = (minutePart + mpart) + afPart;
+        minutePart = minutePart + Colon;
+        secondPart = secondPart + Colon;
+        this.BestTimeLabel.text = (minutePart + secondPart) + hundredthPart;
     }
 
     private void SetCurrentTimeLabel(float CurrentTime)
     {
-        int tempInt = (int) CurrentTime;
-        int minutes = tempInt / 60;
-        int seconds = tempInt % 60;
-        int tempAf = (int) ((CurrentTime - tempInt) * 100);
+        int wholeSeconds = (int) CurrentTime;
+        int minutes = wholeSeconds / 60;
+        int seconds = wholeSeconds % 60;
+        int hundredths = (int) ((CurrentTime - wholeSeconds) * 100);
         string minutePart = minutes.ToString();
-        string mpart;
-        string afPart;
+        string secondPart;
+        string hundredthPart;
         if ((seconds / 10) >= 1)
         {
-            mpart = seconds.ToString();
+            secondPart = seconds.ToString();
         }
         else
         {
-            mpart = "0" + seconds.ToString();
+            secondPart = Zero + seconds.ToString();
         }
-        if ((tempAf / 10) >= 1)
+        if ((hundredths / 10) >= 1)
         {
-            afPart = tempAf.ToString();
+            hundredthPart = hundredths.ToString();
         }
         else
         {
-            afPart = "0" + tempAf.ToString();
+            hundredthPart = Zero + hundredths.ToString();
         }
-        minutePart = minutePart + ":";
-        mpart = mpart + ":";
-        this.CurrentTimeLabel.text = (minutePart + mpart) + afPart;
+        minutePart = minutePart + Colon;
+        secondPart = secondPart + Colon;
+        this.CurrentTimeLabel.text = (minutePart + secondPart) + hundredthPart;
     }
 }

@@ -6,9 +6,8 @@ public class GenericFunction : MonoBehaviour
     private const string NullString = "";
 	public static string IntToTimeString(int time)
     {
-        int temp = time;
-        int minute = temp / 60;
-        int second = temp % 60;
+        int minute = time / 60;
+        int second = time % 60;
         string s = string.Empty;
         s = minute.ToString();
         s += Colon;
@@ -19,10 +18,10 @@ public class GenericFunction : MonoBehaviour
     }
     public static string FloatToTimeString(float time)
     {
-        int temptime = (int)time;
-        float floatremain = time - temptime;
-        int minute = temptime / 60;
-        int second = temptime % 60;
+        int wholeSeconds = (int)time;
+        float fraction = time - wholeSeconds;
+        int minute = wholeSeconds / 60;
+        int second = wholeSeconds % 60;
         string s = string.Empty;
         s = minute.ToString();
         s += Colon;
@@ -30,17 +29,16 @@ public class GenericFunction : MonoBehaviour
             s += Zero;
         s += second.ToString();
         s += Colon ;
-        if (((int)(floatremain * 100))/10 < 1)
+        if (((int)(fraction * 100))/10 < 1)
             s += Zero;
-        s += ((int)(floatremain * 100)).ToString();
+        s += ((int)(fraction * 100)).ToString();
         return s;
     }
-    public static string LongToTimeString(long l)
+    public static string LongToTimeString(long totalSeconds)
     {
-        long temp = l;
-        int hour = (int)(temp / 3600);
-        int minute = (int)((temp - hour*3600)/60);
-        int second = (int)(temp % 60);
+        int hour = (int)(totalSeconds / 3600);
+        int minute = (int)((totalSeconds - hour*3600)/60);
+        int second = (int)(totalSeconds % 60);
 
         string s = string.Empty;
         s = hour.ToString() + Colon;
@@ -55,28 +53,28 @@ public class GenericFunction : MonoBehaviour
     }
     public static string TimeToTimeString(System.TimeSpan ts)
     {
-        string[] Num = new string[3];
+        string[] parts = new string[3];
 
-        Num[0] = (ts.Hours + (ts.Days * 24)).ToString();
+        parts[0] = (ts.Hours + (ts.Days * 24)).ToString();
 
-        Num[1] = ts.Minutes.ToString();
-        if (Num[1].Length <= 1)
+        parts[1] = ts.Minutes.ToString();
+        if (parts[1].Length <= 1)
         {
-            Num[1] = "0" + Num[1];
+            parts[1] = Zero + parts[1];
         }
 
-        Num[2] = ts.Seconds.ToString();
-        if (Num[2].Length <= 1)
+        parts[2] = ts.Seconds.ToString();
+        if (parts[2].Length <= 1)
         {
-            Num[2] = "0" + Num[2];
+            parts[2] = Zero + parts[2];
         }
 
         string s = string.Empty;
-        s = Num[0] + Colon;
-        s += Num[1];
+        s = parts[0] + Colon;
+        s += parts[1];
 
         s += Colon;
-        s += Num[2];
+        s += parts[2];
 
         return s;
     }
@@ -93,6 +91,6 @@ public class GenericFunction : MonoBehaviour
     }
     public static long GetSaleEndPushDelay()
     {
-        return (PlayerData.SaleEndDate.AddHours(-6) - System.DateTime.Now).Ticks/10000;
+        return (PlayerData.SaleEndDate.AddHours(-6) - System.DateTime.Now).Ticks/System.TimeSpan.TicksPerMillisecond;
     }
 }

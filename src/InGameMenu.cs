@@ -61,7 +61,7 @@ public class InGameMenu : MenuPage
         }
         else
         {
-            this.UsedTimeMinute.text = "0" + this.MinutePart.ToString();
+            this.UsedTimeMinute.text = Zero + this.MinutePart.ToString();
         }
         if ((this.SecondPart / 10) >= 1)
         {
@@ -69,7 +69,7 @@ public class InGameMenu : MenuPage
         }
         else
         {
-            this.UsedTimeSecond.text = "0" + this.SecondPart.ToString();
+            this.UsedTimeSecond.text = Zero + this.SecondPart.ToString();
         }
         if ((this.AfterDotPart / 10) >= 1)
         {
@@ -77,7 +77,7 @@ public class InGameMenu : MenuPage
         }
         else
         {
-            this.UsedTimeAfterDot.text = "0" + this.AfterDotPart.ToString();
+            this.UsedTimeAfterDot.text = Zero + this.AfterDotPart.ToString();
         }
     }
 
