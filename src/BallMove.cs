@@ -288,8 +288,8 @@ public class BallMove : MonoBehaviour {
 				return;
 			}
 				
-				xPercentage=FingerSlide.x/(float)SWidth;
-				yPercentage=FingerSlide.y/(float)SHeight;
+				xPercentage=FingerSlide.x/SWidth;
+				yPercentage=FingerSlide.y/SHeight;
 				// Rejects swipes larger than 20% of width or 15% of height in one sample.
 				if(Mathf.Abs(xPercentage)>0.2f||Mathf.Abs(yPercentage)>0.15f){
 					//in case of error

@@ -50,8 +50,7 @@ public class DailyMenu : MenuPage
     }
     public void GetReward(GameObject obj)
     {
-        string s = obj.name;
-        switch (s)
+        switch (obj.name)
         {
             case "Button1":
                 Platform.flurryEvent_GetDailyBonusTimes(1);

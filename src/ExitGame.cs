@@ -56,9 +56,7 @@ public class ExitGame : MenuPage {
 		// 3.
 		if(PlayerData.GetFirstIn())
 		{
-			float time=Time.realtimeSinceStartup;
-			
-			int mint=(int)(time/60f);
+			int mint=(int)(Time.realtimeSinceStartup/60f);
 			mint++;
 			
 			// Sessions longer than four minutes are not logged, but the first-in flag is still

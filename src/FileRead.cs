@@ -6,12 +6,9 @@ using UnityEngine;
 public class FileRead : MonoBehaviour {
 	public static int GetFileLines(string FilePath)
 	{
-		int lines = 0;
 		TextAsset configs = Resources.Load(FilePath) as TextAsset;
 		// Empty lines are dropped, so blank lines are not counted.
-		string[] allLine = configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries);
-		lines = allLine.Length;
-		return lines;
+		return configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries).Length;
 	}
 	public static string ReadOnlyCsvExtract(string FilePath, int LevelNumber)
 	{
@@ -37,16 +34,11 @@ public class FileRead : MonoBehaviour {
 	public static string[] GetFileContent(string FilePath)
 	{
 		TextAsset configs = Resources.Load(FilePath) as TextAsset;
-		string[] allLine = configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries);
-		
-		return allLine;
+		return configs.text.Split(new string[] {"\r\n"},System.StringSplitOptions.RemoveEmptyEntries);
 	}
 	public static string GetCSVFilePath(string FileName)
 	{
-		string returnstring = string.Empty;
-		returnstring = Application.streamingAssetsPath + "/CSV/" + FileName + ".csv";
-		
-		return returnstring;	
+		return Application.streamingAssetsPath + "/CSV/" + FileName + ".csv";
 	}
 	
 	

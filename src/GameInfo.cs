@@ -22,9 +22,7 @@ public class GameInfo : MonoBehaviour {
 		
 		string[] rawlevelinfo = FileRead.GetFileContent("Text/LevelDesign");
 		
-		string returnstr = rawlevelinfo[level];
-		
-		string[] split = returnstr.Split(new string[] {","},System.StringSplitOptions.RemoveEmptyEntries);
+		string[] split = rawlevelinfo[level].Split(new string[] {","},System.StringSplitOptions.RemoveEmptyEntries);
 		for(int i = 0; i < 5;i++)
 		{
 			output[i] = int.Parse(split[i]);
@@ -63,18 +61,18 @@ public class GameInfo : MonoBehaviour {
 	/// </summary>
 	public static void GetAreaUnlockInfo()
 	{
-		string[] rawlevelinfo = FileRead.GetFileContent("Text/AreaUnlock");
-		int returnrawNum = rawlevelinfo.GetLength(0);
+		string[] rawAreaUnlockInfo = FileRead.GetFileContent("Text/AreaUnlock");
+		int rowCount = rawAreaUnlockInfo.GetLength(0);
 		// Example: four lines give three rows, read from lines 1 to 3.
-		returnrawNum--;
-		AreaUnlockInfo = new int[returnrawNum, 2];
+		rowCount--;
+		AreaUnlockInfo = new int[rowCount, 2];
 		
 		string[] split;
-		for(int linenumber = 0; linenumber < returnrawNum; linenumber++)
+		for(int linenumber = 0; linenumber < rowCount; linenumber++)
 		{
-			split = rawlevelinfo[linenumber + 1].Split(new string[] {","},System.StringSplitOptions.RemoveEmptyEntries);	
-			AreaUnlockInfo[(int)(linenumber),0] = int.Parse(split[1]);
-			AreaUnlockInfo[(int)(linenumber),1] = int.Parse(split[2]);
+			split = rawAreaUnlockInfo[linenumber + 1].Split(new string[] {","},System.StringSplitOptions.RemoveEmptyEntries);	
+			AreaUnlockInfo[linenumber,0] = int.Parse(split[1]);
+			AreaUnlockInfo[linenumber,1] = int.Parse(split[2]);
 		}
 	}
 }

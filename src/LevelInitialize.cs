@@ -76,7 +76,7 @@ public class LevelInitialize : MonoBehaviour {
 		Transform gravity = LevelRoot.transform.FindChild("GravityControl");
 		
 		if(gravity != null) {
-			Physics.gravity = ((GameObject)gravity.gameObject).GetComponent<GravityControl>().NewGravity;
+			Physics.gravity = gravity.gameObject.GetComponent<GravityControl>().NewGravity;
 		}
 	}
 	

@@ -62,9 +62,8 @@ public class MainMenuPageSwitch : MonoBehaviour {
 			GlobalData.NextItem = (int)NextShowedItem.Null;
 
 			GlobalData.LastPlayedLevel = PlayerData.GetNextNotPlayed();
-			string lvlinfoname = "Text/LevelInfo";
 			// Line count minus four non-level lines, e.g. a 104-line file gives 100 levels.
-			GlobalData.LevelNumbers = FileRead.GetFileLines (lvlinfoname) - 1 - 3;
+			GlobalData.LevelNumbers = FileRead.GetFileLines ("Text/LevelInfo") - 1 - GameInfo.beforelevelstartline;
 			
 			// Clamp so the map never scrolls past the last existing level once all are played.
 			if (GlobalData.LastPlayedLevel > GlobalData.LevelNumbers) {

@@ -195,16 +195,14 @@ public class MissionMenu : MenuPage {
 			// last one the player can reach.
 			if(Areas[AreaNumber].IfAvailable)
 			{
-				Transform tr = GetLevelNTransform(PlayerData.NextNotPlayedLevel);
-				LevelMark.transform.parent = tr;
+				LevelMark.transform.parent = GetLevelNTransform(PlayerData.NextNotPlayedLevel);
 				LevelMark.transform.localPosition = Vector3.zero;
 				LevelMark.transform.localScale = Vector3.one;
 				LevelMark.gameObject.active = true;
 			}
 			else
 			{
-				Transform tr = GetLevelNTransform(PlayerData.NextNotPlayedLevel-1);
-				LevelMark.transform.parent = tr;
+				LevelMark.transform.parent = GetLevelNTransform(PlayerData.NextNotPlayedLevel-1);
 				LevelMark.transform.localPosition = Vector3.zero;
 				LevelMark.transform.localScale = Vector3.one;
 				LevelMark.gameObject.active = true;

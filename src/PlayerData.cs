@@ -252,8 +252,7 @@ public class PlayerData : MonoBehaviour
     public static bool GetAddFiveGifted()
     {
         // Only a stored 1 counts as true; see IntToBool.
-        int mid = PlayerPrefs.GetInt(AddFive_Gifted, 0);
-        return AddFiveGifted = IntToBool(mid);
+        return AddFiveGifted = IntToBool(PlayerPrefs.GetInt(AddFive_Gifted, 0));
     }
     public static void SetAddFiveGifted(bool b)
     {
@@ -269,8 +268,7 @@ public class PlayerData : MonoBehaviour
     }
     public static bool GetUpperLimitAvailable()
     {
-        int mid = PlayerPrefs.GetInt(UpperLimit_Available, 0);
-        return UpperLimitAvailable = IntToBool(mid);
+        return UpperLimitAvailable = IntToBool(PlayerPrefs.GetInt(UpperLimit_Available, 0));
     }
     public static void SetUpperLimitAvailable(bool b)
     {
@@ -288,8 +286,7 @@ public class PlayerData : MonoBehaviour
     {
         // The key is the prefix plus the level number, e.g. level 12 uses "Level_Stars12".
         string Key = Prefix_Level_PlayerStars + levelnumber.ToString();
-        int mid = PlayerPrefs.GetInt(Key, 0);
-        return mid;
+        return PlayerPrefs.GetInt(Key, 0);
     }
     public static void Level_SetStars(int level, int stars)
     {
@@ -392,37 +389,31 @@ public class PlayerData : MonoBehaviour
     }
     public static long GetLastMFTime()
     {
-        string s = PlayerPrefs.GetString(Last_MF_Time, "0");
         // long.Parse throws FormatException if the stored string is not a valid integer.
-        return LastMFTime = long.Parse(s);
+        return LastMFTime = long.Parse(PlayerPrefs.GetString(Last_MF_Time, "0"));
     }
-    public static void SetLastMFTime(long tmp)
+    public static void SetLastMFTime(long time)
     {
-        LastMFTime = tmp;
-        string s = tmp.ToString();
-        PlayerPrefs.SetString(Last_MF_Time, s);
+        LastMFTime = time;
+        PlayerPrefs.SetString(Last_MF_Time, time.ToString());
     }
     public static long GetLastRSTime()
     {
-        string s = PlayerPrefs.GetString(Last_RS_Time, "0");
-        return LastRSTime = long.Parse(s);
+        return LastRSTime = long.Parse(PlayerPrefs.GetString(Last_RS_Time, "0"));
     }
-    public static void SetLastRSTime(long tmp)
+    public static void SetLastRSTime(long time)
     {
-        LastRSTime = tmp;
-        string s = tmp.ToString();
-        PlayerPrefs.SetString(Last_RS_Time, s);
+        LastRSTime = time;
+        PlayerPrefs.SetString(Last_RS_Time, time.ToString());
     }
     public static long GetLastSTBTime()
     {
-        string s = PlayerPrefs.GetString(Last_STB_Time, "0");
-        return LastSTBTime = long.Parse(s);
+        return LastSTBTime = long.Parse(PlayerPrefs.GetString(Last_STB_Time, "0"));
     }
-    public static void SetLastSTBTime(long tmp)
+    public static void SetLastSTBTime(long time)
     {
-        LastSTBTime = tmp;
-        string s = tmp.ToString();
-        PlayerPrefs.SetString(Last_STB_Time,s);
+        LastSTBTime = time;
+        PlayerPrefs.SetString(Last_STB_Time,time.ToString());
     }
     //ISSALE
     public static DateTime GetSaleEndTime()
@@ -454,8 +445,7 @@ public class PlayerData : MonoBehaviour
     }
     public static bool GetSaleSellOut()
     {
-        int mid = PlayerPrefs.GetInt(Sale_SellOut, 0);
-        return SaleSellOut = IntToBool(mid);
+        return SaleSellOut = IntToBool(PlayerPrefs.GetInt(Sale_SellOut, 0));
     }
     public static void SetSaleSellOut(bool b)
     {
@@ -482,8 +472,7 @@ public class PlayerData : MonoBehaviour
     {
         string Key = Prefix_Area + AreaNumber.ToString();
         // An area with no key counts as locked.
-        int mid = (PlayerPrefs.GetInt(Key, 0));
-        return IntToBool(mid);
+        return IntToBool(PlayerPrefs.GetInt(Key, 0));
     }
     public static void SetAvailableOfArea(int AreaNumber, bool Available)
     {
@@ -493,8 +482,7 @@ public class PlayerData : MonoBehaviour
     public static bool GetAreaUnLockType(int AreaNumber)
     {
         string key = Prefix_AreaUnlockType + AreaNumber.ToString();
-        int mid = PlayerPrefs.GetInt(key, 0);
-        return IntToBool(mid);
+        return IntToBool(PlayerPrefs.GetInt(key, 0));
     }
     public static void SetAreaUnlockType(int AreaNumber, bool IfUseDiamond)
     {
@@ -515,15 +503,15 @@ public class PlayerData : MonoBehaviour
     {
         // Each character is one cloth flag. The default "10000" yields {1,0,0,0,0}, with only the
         // first cloth available.
-        string tmp = PlayerPrefs.GetString(Cloth_Available, "10000");
-        int[] tmp2 = new int[tmp.Length];
-        for (int i = 0; i < tmp2.Length; i++)
+        string stored = PlayerPrefs.GetString(Cloth_Available, "10000");
+        int[] flags = new int[stored.Length];
+        for (int i = 0; i < flags.Length; i++)
         {
             // Every character must be a decimal digit, or int.Parse throws. String length sets the
             // array length.
-            tmp2[i] = int.Parse(tmp[i].ToString());
+            flags[i] = int.Parse(stored[i].ToString());
         }
-        return tmp2;
+        return flags;
     }
     public static void SetAvailableCloth(string avail)
     {
@@ -542,19 +530,16 @@ public class PlayerData : MonoBehaviour
     }
     public static long GetLastFreeBallTime()
     {
-        string tmp = PlayerPrefs.GetString(LastFreeBall_Time, "0");
         // Parsed like the other long timestamps, so a non-numeric string throws.
-        return long.Parse(tmp);
+        return long.Parse(PlayerPrefs.GetString(LastFreeBall_Time, "0"));
     }
-    public static void SetLastFreeBallTime(long l)
+    public static void SetLastFreeBallTime(long time)
     {
-        string lt = l.ToString();
-        PlayerPrefs.SetString(LastFreeBall_Time, lt);
+        PlayerPrefs.SetString(LastFreeBall_Time, time.ToString());
     }
     public static bool GetHasGetReward()
     {
-        int mid = PlayerPrefs.GetInt(if_Reward_Get, 0);
-        return HasGetReward = IntToBool(mid);
+        return HasGetReward = IntToBool(PlayerPrefs.GetInt(if_Reward_Get, 0));
     }
     public static void SetHasGetReward(bool b)
     {
@@ -570,8 +555,7 @@ public class PlayerData : MonoBehaviour
     }
     public static bool GetLevelModePlayed()
     {
-        int mid = PlayerPrefs.GetInt(HasPlayedLevelMode, 0);
-        return LevelModePlayed = IntToBool(mid);
+        return LevelModePlayed = IntToBool(PlayerPrefs.GetInt(HasPlayedLevelMode, 0));
     }
     public static void SetLevelModePlayed(bool b)
     {
@@ -588,8 +572,7 @@ public class PlayerData : MonoBehaviour
     public static bool GetShouldRate()
     {
         // Rating, sound, music, notify and slide all default to 1 (on) when unset.
-        int mid = PlayerPrefs.GetInt(Rate, 1);
-        return ShouldRate = IntToBool(mid);
+        return ShouldRate = IntToBool(PlayerPrefs.GetInt(Rate, 1));
     }
     public static void SetShouldRate(bool b)
     {
@@ -608,8 +591,7 @@ public class PlayerData : MonoBehaviour
     {
         // Defaults to 1, so a fresh install reports the first entry until SetFirstIn(false) is
         // called. Unlike most flags, no static mirror is kept.
-        int mid = PlayerPrefs.GetInt(First_In, 1);
-        return IntToBool(mid);
+        return IntToBool(PlayerPrefs.GetInt(First_In, 1));
     }
     public static void SetFirstIn(bool b)
     {
@@ -624,8 +606,7 @@ public class PlayerData : MonoBehaviour
     }
     public static bool GetFinishTen()
     {
-        int mid = PlayerPrefs.GetInt(Finish_Ten, 0);
-        return IntToBool(mid);
+        return IntToBool(PlayerPrefs.GetInt(Finish_Ten, 0));
     }
     public static void SetFinishTen(bool b)
     {
@@ -640,8 +621,7 @@ public class PlayerData : MonoBehaviour
     }
     public static bool GetMoreGamePressed()
     {
-        int mid = PlayerPrefs.GetInt(More_Game, 0);
-        return MoreGamePressed = IntToBool(mid);
+        return MoreGamePressed = IntToBool(PlayerPrefs.GetInt(More_Game, 0));
     }
     public static void SetMoreGamePressed(bool b)
     {
@@ -657,23 +637,19 @@ public class PlayerData : MonoBehaviour
     }
     public static bool IfSound()
     {
-        int mid = PlayerPrefs.GetInt(If_Sound_On, 1);
-        return SoundOn = IntToBool(mid);
+        return SoundOn = IntToBool(PlayerPrefs.GetInt(If_Sound_On, 1));
     }
     public static bool IfMusic()
     {
-        int mid = PlayerPrefs.GetInt(If_Music_On, 1);
-        return MusicOn = IntToBool(mid);
+        return MusicOn = IntToBool(PlayerPrefs.GetInt(If_Music_On, 1));
     }
     public static bool IfNotify()
     {
-        int mid = PlayerPrefs.GetInt(If_Notify_On, 1);
-        return NotifyOn = IntToBool(mid);
+        return NotifyOn = IntToBool(PlayerPrefs.GetInt(If_Notify_On, 1));
     }
     public static bool IfSlide()
     {
-        int mid = PlayerPrefs.GetInt(If_Slide_On, 1);
-        return SlideOn = IntToBool(mid);
+        return SlideOn = IntToBool(PlayerPrefs.GetInt(If_Slide_On, 1));
     }
     public static bool IntToBool(int r)
     {
@@ -738,10 +714,9 @@ public class PlayerData : MonoBehaviour
     public static bool HasPassedTutorial(int TutorialType)
     {
         string key = Prefix_Tutorial + TutorialType.ToString();
-        int mid = (PlayerPrefs.GetInt(key, 0));
         // Reads the key and caches it in TutorialStates; throws if the array is null or the type
         // is outside it.
-        return TutorialStates[TutorialType] = IntToBool(mid);
+        return TutorialStates[TutorialType] = IntToBool(PlayerPrefs.GetInt(key, 0));
     }
     public static void SetTutorialPassedState(int TutorialType, bool b)
     {

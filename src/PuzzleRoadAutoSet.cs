@@ -55,16 +55,16 @@ public class PuzzleRoadAutoSet : MonoBehaviour {
 				case PuzzleXZDirection.ZZhouZheng:
 						// Example: Shang with ZZhouZheng gives (-225,0,0) here, so the parent gets
 						// (225,0,0).
-						RotateEuler=Vector3.right*(float)YDir*(float)Angle;
+						RotateEuler=Vector3.right*YDir*Angle;
 						break;
 				case PuzzleXZDirection.XZhouFu:
-						RotateEuler=Vector3.forward*(float)YDir*(float)Angle;
+						RotateEuler=Vector3.forward*YDir*Angle;
 						break;
 				case PuzzleXZDirection.XZhouZheng:
-						RotateEuler=-Vector3.forward*(float)YDir*(float)Angle;
+						RotateEuler=-Vector3.forward*YDir*Angle;
 						break;
 				case PuzzleXZDirection.ZZhouFu:
-						RotateEuler=-Vector3.right*(float)YDir*(float)Angle;
+						RotateEuler=-Vector3.right*YDir*Angle;
 						break;
 				}
 				// Parent and child get opposite Euler angles, so the child's world orientation is

@@ -9,9 +9,8 @@ public class SpaceShip : MonoBehaviour {
 	Transform tr;
 	void Awake(){
 		tr=transform;
-		Vector3 v=To.position-From.position;
 		// Faces along From→To; From and To must differ or LookRotation gets a zero vector.
-		tr.rotation=Quaternion.LookRotation(v,Vector3.up);
+		tr.rotation=Quaternion.LookRotation(To.position-From.position,Vector3.up);
 		PositionReset();
 	}
 

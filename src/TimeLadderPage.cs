@@ -108,7 +108,7 @@ public class TimeLadderPage : MenuPage {
 		{
 			if(TIME < Times[k] || FloatEqual(TIME, Times[k]))
 			{
-				temp = ((float)(k+1))*0.2f;	
+				temp = (k+1)*0.2f;	
 				break;
 			}
 		}
