@@ -15,15 +15,15 @@ public class AddScript : MonoBehaviour {
 		// Scans every transform in the scene, including inactive ones.
 		Object[] all=Object.FindSceneObjectsOfType(typeof(Transform));
 		
-		foreach(Transform go in all)
+		foreach(Transform tr in all)
 		{
 			// Skips objects that already carry MaterialChange, so rerunning never adds a
 			// duplicate.
-			if(go.GetComponent<Renderer>()&&go.renderer.sharedMaterial&&!go.GetComponent<MaterialChange>())
+			if(tr.GetComponent<Renderer>()&&tr.renderer.sharedMaterial&&!tr.GetComponent<MaterialChange>())
 			{
-				if(go.renderer.sharedMaterial.Equals(Normal)||go.renderer.sharedMaterial.Equals(Normal_Trans)||go.renderer.sharedMaterial.Equals(Hidden))
+				if(tr.renderer.sharedMaterial.Equals(Normal)||tr.renderer.sharedMaterial.Equals(Normal_Trans)||tr.renderer.sharedMaterial.Equals(Hidden))
 				{
-					go.gameObject.AddComponent<MaterialChange>();
+					tr.gameObject.AddComponent<MaterialChange>();
 				}
 			}
 		}

@@ -6,7 +6,7 @@ public class AdvertisementSystem : MenuPage
 	private int[] AdsTime = {5,8,12,15,20};
 	public bool AdActive;
     public int BeforeCloseTime;
-    private int Timetmp;
+    private int SecondsLeft;
     public UILabel TimeCountDownLabel;
     public GameObject BackCollider;
 	private float timer;
@@ -26,7 +26,7 @@ public class AdvertisementSystem : MenuPage
         BackCollider.active = true;
         BlackMask.instance.ShowAdsMask();
 		BeforeCloseTime = AdsTime[Random.Range(0,AdsTime.Length)];
-        Timetmp = BeforeCloseTime + 1;
+        SecondsLeft = BeforeCloseTime + 1;
         Invoke("TimeUp", BeforeCloseTime);
         InvokeRepeating("TimeCountDown", 0, 1);
     }
@@ -38,8 +38,8 @@ public class AdvertisementSystem : MenuPage
     }
     private void TimeCountDown()
     {
-        TimeCountDownLabel.text = Timetmp.ToString();
-        Timetmp--;
+        TimeCountDownLabel.text = SecondsLeft.ToString();
+        SecondsLeft--;
     }
 	public void Pause()
 	{

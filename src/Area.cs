@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Area : MonoBehaviour
 {
-    private const string Thirty = "/30";
+    private const string MaxStarsSuffix = "/30";
     
     public UILabel AreaStarNum;
     public UISprite StarSprite;
@@ -155,7 +155,7 @@ public class Area : MonoBehaviour
             }
 
         }
-        AreaStarNum.text = TotalStarOfArea.ToString() + Thirty;
+        AreaStarNum.text = TotalStarOfArea.ToString() + MaxStarsSuffix;
     }
 
     private bool FloatEqual(float a, float b)
@@ -169,10 +169,10 @@ public class Area : MonoBehaviour
         UnLockButton.isEnabled = true;
         UnLockButton.gameObject.SetActiveRecursively(true);
         
-        string s = CostOfStars.ToString();
-        string s2 = PlayerData.GetTotalStars().ToString();
-        s2 += "/";
-        StarUnlockCondition.text = s2 + s;
+        string costText = CostOfStars.ToString();
+        string starsText = PlayerData.GetTotalStars().ToString();
+        starsText += "/";
+        StarUnlockCondition.text = starsText + costText;
     }
     private void UnLock()
     {

@@ -294,7 +294,7 @@ public class BallMove : MonoBehaviour {
 				if(Mathf.Abs(xPercentage)>0.2f||Mathf.Abs(yPercentage)>0.15f){
 					//in case of error
 						return;}
-					Vector2 tmpvec=FingerSlide;
+					Vector2 slideDir=FingerSlide;
 				if(OnPC==true){
 						xPercentage*=RatioOnPc;
 						yPercentage*=RatioOnPc;
@@ -321,9 +321,9 @@ public class BallMove : MonoBehaviour {
 				Stick.Normalize();
 				Front.Normalize();
 		Vector3 Dir=Vector3.zero;
-				tmpvec.Normalize();
+				slideDir.Normalize();
 				// Camera-relative direction flattened to the ground plane.
-				Dir=Stick*tmpvec.x+Front*tmpvec.y;
+				Dir=Stick*slideDir.x+Front*slideDir.y;
 				Dir.Normalize();
 
 				float angle=Vector3.Angle(Dir,tr.forward);

@@ -96,17 +96,17 @@ public class BigSaleMenu : MenuPage {
             PlayerData.SetUpperLimitAvailable(true);
 			PlayerData.Level_SetCards(PlayerData.PlayerCard);
 			
-			int[] a = PlayerData.GetAvailableCloth();
-            a[4] = 1;
+			int[] availables = PlayerData.GetAvailableCloth();
+            availables[4] = 1;
 			PlayerData.SetBallCloth(4);
 
-            string s = string.Empty;
+            string availablesString = string.Empty;
 			
-            for (int i = 0; i < a.Length; i++)
+            for (int i = 0; i < availables.Length; i++)
             {
-                s += a[i].ToString();
+                availablesString += availables[i].ToString();
             }
-            PlayerData.SetAvailableCloth(s);
+            PlayerData.SetAvailableCloth(availablesString);
 			if(PlayerDataDisplay.instance != null) PlayerDataDisplay.instance.Display();
 			PlayerData.SetSaleSellOut(true);
             if (LevelGameManager.instance != null) LevelGameManager.instance.InLevelPurchase();

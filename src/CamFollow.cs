@@ -24,7 +24,7 @@ public class CamFollow :MonoBehaviour {
 	public float HeightNotFollowDistanceDamping;
 
 	private bool ChangeHeight;
-	private float disdamptmp;
+	private float initialDistanceDamping;
 	private BallMove bm;
 	private RaycastHit[] hits;
 	Vector3 InitialEular;
@@ -42,27 +42,27 @@ public class CamFollow :MonoBehaviour {
 		heightDamping=3.0f;
 		bm=Ball.GetComponent<BallMove>();
 		ChangeHeight=false;
-		disdamptmp=distanceDamping;
+		initialDistanceDamping=distanceDamping;
 		delta=Time.fixedDeltaTime;
 	}
 
 
 	void FixedUpdate ()
 	{
-		distanceDamping=disdamptmp;
+		distanceDamping=initialDistanceDamping;
 		// Early out if we don't have a target
 		if (!target)
 			return;
-		float s=bm.GetSpeed();
-		float ss=bm.GetNOYSpeed();
+		float speed=bm.GetSpeed();
+		float flatSpeed=bm.GetNOYSpeed();
 
 		//follow damping rule
-		rotationDamping=s*3;
+		rotationDamping=speed*3;
 		if(bm.GD.OnGround==false){
 			rotationDamping=3;}
 		rotationDamping=Mathf.Clamp(rotationDamping,0f,12f);
 		// Example: horizontal speed 6 gives 2.5+2.7=5.2; the clamp range is 2.5 to 6.5.
-		float NowDis=BaseDistance+(ss)*0.45f;
+		float NowDis=BaseDistance+(flatSpeed)*0.45f;
 		NowDis=Mathf.Clamp(NowDis,BaseDistance,6.5f);
 
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class DayButton : MonoBehaviour
 {
     public UIButton btn;
-    private string s = "day";
+    private string DayPrefix = "day";
     private string BrightBack = "meiRiDengLu_XiaoBeiJing_02";
     private string DarkBack = "meiRiDengLu_XiaoBeiJing_01";
     private string Get = "get";
@@ -15,12 +15,12 @@ public class DayButton : MonoBehaviour
     public void Initial(int index)
     {
         btn.isEnabled = false;
-        btn.transform.FindChild("Label").GetComponent<UILabel>().text = s + index.ToString();
+        btn.transform.FindChild("Label").GetComponent<UILabel>().text = DayPrefix + index.ToString();
         btn.transform.FindChild("Label").localScale = OriginalScale;
-        UISprite temp = transform.FindChild("Back").GetComponent<UISprite>();
-        temp.spriteName = DarkBack;
-        temp.width = (int)DarkBGDimension.x;
-        temp.height = (int)DarkBGDimension.y;
+        UISprite backSprite = transform.FindChild("Back").GetComponent<UISprite>();
+        backSprite.spriteName = DarkBack;
+        backSprite.width = (int)DarkBGDimension.x;
+        backSprite.height = (int)DarkBGDimension.y;
         transform.FindChild("New").gameObject.active = false;
 
     }
@@ -30,10 +30,10 @@ public class DayButton : MonoBehaviour
         transform.FindChild("New").gameObject.active = false;
         btn.transform.FindChild("Label").GetComponent<UILabel>().text = complete;
         btn.transform.FindChild("Label").localScale = SmallScale;
-        UISprite temp = transform.FindChild("Back").GetComponent<UISprite>();
-        temp.spriteName = DarkBack;
-        temp.width = (int)DarkBGDimension.x;
-        temp.height = (int)DarkBGDimension.y;
+        UISprite backSprite = transform.FindChild("Back").GetComponent<UISprite>();
+        backSprite.spriteName = DarkBack;
+        backSprite.width = (int)DarkBGDimension.x;
+        backSprite.height = (int)DarkBGDimension.y;
         transform.FindChild("New").gameObject.active = false;
     }
     public void SetActive()
@@ -41,10 +41,10 @@ public class DayButton : MonoBehaviour
         btn.isEnabled = true;
         transform.FindChild("New").gameObject.active = true;
         btn.transform.FindChild("Label").GetComponent<UILabel>().text = Get;	
-        UISprite temp = transform.FindChild("Back").GetComponent<UISprite>();
-        temp.spriteName = BrightBack;
-        temp.width = (int)BrightBGDimension.x;
-        temp.height = (int)BrightBGDimension.y;
+        UISprite backSprite = transform.FindChild("Back").GetComponent<UISprite>();
+        backSprite.spriteName = BrightBack;
+        backSprite.width = (int)BrightBGDimension.x;
+        backSprite.height = (int)BrightBGDimension.y;
     }
     public void SetComplete()
     {

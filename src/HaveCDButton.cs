@@ -51,9 +51,9 @@ public class HaveCDButton : MonoBehaviour {
 	}
 	bool FloatEqual(float x,float y)
 	{
-		const float MaxValue = 0.00001f;
+		const float Tolerance = 0.00001f;
 		float result = x-y;
-		if(result>-MaxValue&&result<MaxValue)
+		if(result>-Tolerance&&result<Tolerance)
 		{
 			return true;
 		}

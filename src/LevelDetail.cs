@@ -52,9 +52,9 @@ public class LevelDetail : MenuPage
             {
                 Label_TimeLadder[i].text = GenericFunction.IntToTimeString(TimeLadder[i]);
             }
-            int a;
-            a = PlayerData.Level_GetStars(levelnum);
-            for (int i = 0; i < a; i++)
+            int starCount;
+            starCount = PlayerData.Level_GetStars(levelnum);
+            for (int i = 0; i < starCount; i++)
             {
                 Stars[i].spriteName = StarAcquireSpriteName;
             }

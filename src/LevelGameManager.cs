@@ -516,27 +516,27 @@ public class LevelGameManager : BaseGameManager {
 	
 	public void StarAdd() {
 		
-		int PlayerTemp;
+		int previousTotalStars;
 		
-		int GetStars = 0;
+		int earnedStars = 0;
 		
 		// Counts thresholds from the last one down that the whole seconds beat, stopping at the
 		// first miss; e.g. ladder 20,30,40,50,60 and 35 s gives 3 stars.
 		for(int i = LevelTimeLadder.Length-1; i >= 0; --i) {
 			if((int)PlayedTime < LevelTimeLadder[i])
-				GetStars ++;
+				earnedStars ++;
 			else
 				break;	
 		}
-		Platform.flurryEvent_LevelGetStars( NowLevel , GetStars);
+		Platform.flurryEvent_LevelGetStars( NowLevel , earnedStars);
 		// Only the gain over the stored stars is added to the total, so replays never count stars
 		// twice.
-		GetStars = GetStars - PlayerStars;
+		earnedStars = earnedStars - PlayerStars;
 		
-		if(GetStars >= 1) {
-			PlayerTemp = PlayerData.PlayerStar;
-			PlayerData.Level_SetStars(NowLevel, (PlayerStars + GetStars));
-			PlayerData.SetTotalStars(PlayerTemp + GetStars);
+		if(earnedStars >= 1) {
+			previousTotalStars = PlayerData.PlayerStar;
+			PlayerData.Level_SetStars(NowLevel, (PlayerStars + earnedStars));
+			PlayerData.SetTotalStars(previousTotalStars + earnedStars);
 		}
 	}
 	
@@ -595,7 +595,7 @@ public class LevelGameManager : BaseGameManager {
 		
 		int AreaLength = Area.LevelPerArea;
 		
-		// Areas are 1-based; with 10 levels per area, levels 10 and 11 fall in areas 1 and 2.
+		// Areas are 1-based; with 6 levels per area, levels 6 and 7 fall in areas 1 and 2.
 		int NextLevelArea = (nextLevel-1) / AreaLength + 1;
 		
 		int NowLevelArea = (NowLevel-1) / AreaLength + 1;

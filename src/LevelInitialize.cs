@@ -137,15 +137,15 @@ public class LevelInitialize : MonoBehaviour {
 			// ItemGrowPos.
 			if(chance <= ItemGrowChance) {
 			
-				Transform[] T = new Transform[GrowPos.childCount];
+				Transform[] growPoints = new Transform[GrowPos.childCount];
 			
 				for(int i = 0; i < GrowPos.childCount; ++i) {
-					T[i] = GrowPos.GetChild(i);
+					growPoints[i] = GrowPos.GetChild(i);
 				}
 			
 				int PosIndex = Random.Range(0, GrowPos.childCount);
 			
-				Instantiate( Item, T[PosIndex].position, T[PosIndex].rotation );
+				Instantiate( Item, growPoints[PosIndex].position, growPoints[PosIndex].rotation );
 			}
 		}
 	}

@@ -26,18 +26,18 @@ public class LevelLoad : MonoBehaviour {
 		{
 			if(GlobalData.LoadingLittleGame)
 			{
-				float[] temp = GameInfo.GetLevelInfo(levelnumber - GameInfo.beforelevelstartline);
+				float[] levelInfo = GameInfo.GetLevelInfo(levelnumber - GameInfo.beforelevelstartline);
 
-				levelscenenumber = (int)temp[0];
-				GlobalData.NextLoadedIndex = (int)temp[1];
+				levelscenenumber = (int)levelInfo[0];
+				GlobalData.NextLoadedIndex = (int)levelInfo[1];
 
 			}
 			else
 			{
-				float[] temp = GameInfo.GetLevelInfo(levelnumber);
+				float[] levelInfo = GameInfo.GetLevelInfo(levelnumber);
 
-				levelscenenumber = (int)temp[0];
-				GlobalData.LevelBallLimit = (int)temp[1];
+				levelscenenumber = (int)levelInfo[0];
+				GlobalData.LevelBallLimit = (int)levelInfo[1];
 			}
 		}
 		StartCoroutine (loading());

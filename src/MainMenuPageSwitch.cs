@@ -186,7 +186,7 @@ public class MainMenuPageSwitch : MonoBehaviour {
 	{
 		instance = null;
 	}
-	public void ButtonClicked(GameObject oobj)
+	public void ButtonClicked(GameObject button)
 	{
 		AudioController.instance.play (AudioType.Click);
 	}

@@ -179,7 +179,7 @@ public class MissionMenu : MenuPage {
 		// Returns null past the last level; callers use the transform without a check.
 		if(N > GlobalData.LevelNumbers)
 			return null;
-		// Levels are 1-based: with LevelPerArea 20, level 21 is area 1, slot 0.
+		// Levels are 1-based: with LevelPerArea 6, level 7 is area 1, slot 0.
 		int	AreaNumber = (N-1)/Area.LevelPerArea;
 		int	LevelNumber = N-AreaNumber*Area.LevelPerArea-1;
 		return Areas[AreaNumber].Lbtns[LevelNumber].transform;

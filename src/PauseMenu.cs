@@ -17,9 +17,9 @@ public class PauseMenu : MenuPage {
 		FreeCardNumber.text = LevelGameManager.instance.FreePlayCard.ToString();
 	}
 	
-	public void UpdateCardNumber(int i)
+	public void UpdateCardNumber(int cardNumber)
 	{
-		FreeCardNumber.text = i.ToString();
+		FreeCardNumber.text = cardNumber.ToString();
 	}
 	
 	public void UseCard()

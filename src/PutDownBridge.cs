@@ -10,7 +10,7 @@ public class PutDownBridge : MonoBehaviour {
 	float NowAngle;
 	bool Open;
 	Vector3 initialeularangle;
-	float angleytmp;
+	float angleY;
 	void Start () {
 		initialeularangle = Axis.localEulerAngles;
 		Open = false;
@@ -18,14 +18,14 @@ public class PutDownBridge : MonoBehaviour {
 
 	void Update () {
 
-		angleytmp = Axis.localEulerAngles.y;
+		angleY = Axis.localEulerAngles.y;
 		// Maps angles above 330 to negatives, e.g. 359 to -1, so an overshoot past zero stops the
 		// swing.
-		if(angleytmp>330){
-			angleytmp-=360f;
+		if(angleY>330){
+			angleY-=360f;
 		}
 		
-		if(Open && angleytmp > 0.1f){
+		if(Open && angleY > 0.1f){
 			Axis.localEulerAngles -= new Vector3(0,Speed*Time.deltaTime,0);
 			NowAngle += Speed*Time.deltaTime;
 		}

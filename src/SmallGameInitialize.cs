@@ -123,10 +123,10 @@ public class SmallGameInitialize : MonoBehaviour {
 
 		BallTr = Player.transform.Find("RotateBall");
 
-	    GameObject bg = Resources.Load("DynamicModel/ball2") as GameObject;
-		Mesh bbmesh = bg.GetComponent<MeshFilter>().mesh;
-	    GameObject gg = Resources.Load("DynamicModel/ballg") as GameObject;
-		Mesh gbmesh = gg.GetComponent<MeshFilter>().mesh;
+	    GameObject ballModel = Resources.Load("DynamicModel/ball2") as GameObject;
+		Mesh bbmesh = ballModel.GetComponent<MeshFilter>().mesh;
+	    GameObject goldBallModel = Resources.Load("DynamicModel/ballg") as GameObject;
+		Mesh gbmesh = goldBallModel.GetComponent<MeshFilter>().mesh;
 
 		// 0 is the default skin; any value outside 1 to 4 leaves the ball as it is.
 		int index = PlayerData.GetBallCloth();
@@ -176,10 +176,10 @@ public class SmallGameInitialize : MonoBehaviour {
     {
 		if(GlobalData.isGoodDevice)
 		{
-			GameObject obj = Instantiate(Resources.Load("DynamicPrefab/Shadow")) as GameObject;
-			obj.transform.parent = Player.transform;
+			GameObject shadow = Instantiate(Resources.Load("DynamicPrefab/Shadow")) as GameObject;
+			shadow.transform.parent = Player.transform;
 			// Places the shadow 0.26 units above the ball's centre.
-			obj.transform.position = Player.transform.position + new Vector3(0,0.26f,0);
+			shadow.transform.position = Player.transform.position + new Vector3(0,0.26f,0);
 		}
     }
     

@@ -137,12 +137,12 @@ public class StarSettle : ProgressBar {
 	/// <summary>
 	/// Only the first five entries fit; a longer array would overflow.
 	/// </summary>
-	public void SetTimeLadder(int[] l)
+	public void SetTimeLadder(int[] ladder)
 	{
 		TimeLadder = new int[5];
-		for(int i = 0;i < l.Length;i++)
+		for(int i = 0;i < ladder.Length;i++)
 		{
-			TimeLadder[i] = l[i];	
+			TimeLadder[i] = ladder[i];	
 		}
 	}
 	

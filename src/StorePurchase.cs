@@ -12,7 +12,7 @@ public class StorePurchase : MonoBehaviour
 	//Function the button call
 	public void BuyLifePack (GameObject obj)
 	{
-		int NowCard = PlayerData.PlayerAddFive;
+		int NowAddFive = PlayerData.PlayerAddFive;
 		int NowDiamond = PlayerData.PlayerDiamond;
 		switch (obj.name) {
 		case "AddFive1":
@@ -21,7 +21,7 @@ public class StorePurchase : MonoBehaviour
 				} else {
 						Platform.flurryEvent_ItemBought (1);
 						NowDiamond -= 25;
-						NowCard += 5;
+						NowAddFive += 5;
 				}
 			break;
 		case "AddFive2":
@@ -30,7 +30,7 @@ public class StorePurchase : MonoBehaviour
 				} else {
 						Platform.flurryEvent_ItemBought (2);
 						NowDiamond -= 50;
-						NowCard += 10;
+						NowAddFive += 10;
 				}
 			break;
 		case "AddFive3":
@@ -39,7 +39,7 @@ public class StorePurchase : MonoBehaviour
 				} else {
 						Platform.flurryEvent_ItemBought (3);
 						NowDiamond -= 80;
-						NowCard += 20;
+						NowAddFive += 20;
 				}
 			break;
 		case "AddFive4":
@@ -48,15 +48,15 @@ public class StorePurchase : MonoBehaviour
 				} else {
 						Platform.flurryEvent_ItemBought (4);
 						NowDiamond -= 300;
-						NowCard += 100;
+						NowAddFive += 100;
 				}
 			break;
 		default:
 			break;
 		}
-		PlayerData.Level_SetAddFive (NowCard);
+		PlayerData.Level_SetAddFive (NowAddFive);
 		PlayerData.SetDiamond (NowDiamond);
-		PlayerDataDisplay.instance.AddFiveDisplay (NowCard);
+		PlayerDataDisplay.instance.AddFiveDisplay (NowAddFive);
 		PlayerDataDisplay.instance.DiamondDisplay (NowDiamond);
 		MainMenuPageSwitch.instance.sm.DiamondDisplay ();
 		PlayerData.SaveData ();
@@ -234,11 +234,11 @@ public class StorePurchase : MonoBehaviour
 			break;
 		}
 		MainMenuPageSwitch.instance.sm.ClothButtonStateInitial ();
-		string ssaa = "";
+		string availString = "";
 		for (int i = 0; i < MainMenuPageSwitch.instance.sm.avail.Length; i++) {
-			ssaa += MainMenuPageSwitch.instance.sm.avail [i].ToString ();
+			availString += MainMenuPageSwitch.instance.sm.avail [i].ToString ();
 		}
-		PlayerData.SetAvailableCloth (ssaa);
+		PlayerData.SetAvailableCloth (availString);
 		PlayerData.SetDiamond (NowDiamond);
 		PlayerDataDisplay.instance.DiamondDisplay (NowDiamond);
 		MainMenuPageSwitch.instance.sm.DiamondDisplay ();

@@ -86,10 +86,10 @@ public class TimeLadderPage : MenuPage {
 	
 	private void GetTimes()
 	{
-		int[] a = LevelGameManager.instance.GetTimeLadder();
+		int[] ladder = LevelGameManager.instance.GetTimeLadder();
 		for(int i = 0;i < Times.Length;i++)
 		{
-			Times[i] = a[i];	
+			Times[i] = ladder[i];	
 		}
 	}
 	
