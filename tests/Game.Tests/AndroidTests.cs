@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4-6 on the device side: billing never pays until Android reports a purchase; the daily bonus kept by the device.</summary>
+/// <summary>The device side of the store, sale and rewards: billing never pays until Android reports a purchase; the daily bonus kept by the device.</summary>
 public class AndroidTests
 {
 	const string R = "UIRoot";

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9, part A: the switches, doors, bridges, floors, lifts, teleporters, pick-ups and resets of the example's level 3
+/// <summary>The switches, doors, bridges, floors, lifts, teleporters, pick-ups and resets of the example's level 3
 /// (lanes A..E beside the runway), met by the ball in a running level; each reset on a respawn and on a restart.</summary>
 public class LevelDevicesTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9, part B: the forces, movers, shooters and animated pieces of the example's level 6, met in a running level.</summary>
+/// <summary>The forces, movers, shooters and animated pieces of the example's level 6, met in a running level.</summary>
 public class LevelMoversTests
 {
 	const string Act = "GameScenes/Level6/ActiveObjects/";

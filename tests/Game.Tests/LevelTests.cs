@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: a mission level loaded from the map's level detail, then played by keys and touch.</summary>
+/// <summary>A mission level loaded from the map's level detail, then played by keys and touch.</summary>
 public class LevelTests
 {
 	const string UI = "UIRoot/";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-3: start, title, mission map, level detail, settings, help, tutorials, back key, return from a game.</summary>
+/// <summary>Start, title, mission map, level detail, settings, help, tutorials, back key, return from a game.</summary>
 public class MainMenuTests
 {
 	const string R = "UIRoot", Map = "UIRoot/MissionMenu/Map/";

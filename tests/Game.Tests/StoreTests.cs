@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4-6 from the main menu: store, big sale, daily reward, free diamonds, in-menu ad and reward video.</summary>
+/// <summary>From the main menu: store, big sale, daily reward, free diamonds, in-menu ad and reward video.</summary>
 public class StoreTests
 {
 	const string R = "UIRoot", S = R + "/StoreMenu", P = R + "/PopUpWindow/", D = R + "/DailyMenu/Day";
