@@ -52,8 +52,7 @@ public class LevelDetail : MenuPage
             {
                 Label_TimeLadder[i].text = GenericFunction.IntToTimeString(TimeLadder[i]);
             }
-            int starCount;
-            starCount = PlayerData.Level_GetStars(levelnum);
+            int starCount = PlayerData.Level_GetStars(levelnum);
             for (int i = 0; i < starCount; i++)
             {
                 Stars[i].spriteName = StarAcquireSpriteName;
